@@ -1,6 +1,6 @@
 namespace QuareTix.Drawing.SVG
 {
-    class SvgCircle: SvgElement
+    public class SvgCircle: SvgElement
     {
         public DrawingPoint		Position;
         public double			Radius;

@@ -1,0 +1,64 @@
+using System;
+using System.Drawing;
+using QuareTix.Drawing;
+using QuareTix.Drawing.SVG;
+using Xunit;
+
+namespace Diwa.Tests
+{
+  public class SvgDrawingTests
+  {
+    private class FremdesElement : SvgElement
+    {
+      public override string GetNodeName() => "polygon";
+    }
+
+    private static SvgStyle Stil(Color farbe, double breite = 3) =>
+      new SvgStyle { Color = farbe, Width = breite, FontFamily = "DejaVu Sans", FontSize = 20 };
+
+    [Fact]
+    public void Draw_zeichnet_jedes_Element_an_seiner_Stelle()
+    {
+      var svg = new SvgFile();
+      var rechteck = new SvgRectangle { Rectangle = new DrawingRect(10, 10, 50, 50), Style = Stil(Color.Blue) };
+      rechteck.Style.IsFilled = true;
+      rechteck.Style.FillColor = Color.Yellow;
+      svg.AddElement(rechteck, "a");
+      svg.AddElement(new SvgLine { StartPoint = new DrawingPoint(60, 5), EndPoint = new DrawingPoint(60, 95), Style = Stil(Color.Red) }, "a");
+      svg.AddElement(new SvgCircle { Position = new DrawingPoint(150, 50), Radius = 20, Style = Stil(Color.Green) }, "b");
+      svg.AddElement(new SvgText { Text = "XXXX", Position = new DrawingPoint(10, 110), Style = Stil(Color.Black) }, "b");
+
+      using (var bmp = new Bitmap(200, 150))
+      {
+        using (var g = Graphics.FromImage(bmp))
+        {
+          g.Clear(Color.White);
+          new SvgDrawing().Draw(g, svg);
+        }
+        Assert.Equal(Color.Yellow.ToArgb(), bmp.GetPixel(30, 30).ToArgb());
+        Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(30, 10).ToArgb());
+        Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(60, 70).ToArgb());
+        Assert.Equal(Color.Green.ToArgb(), bmp.GetPixel(170, 50).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(150, 50).ToArgb());
+        bool textPixel = false;
+        for (int x = 10; x < 80; x++)
+          for (int y = 110; y < 140; y++)
+            textPixel |= bmp.GetPixel(x, y).GetBrightness() < 0.5f;
+        Assert.True(textPixel);
+      }
+    }
+
+    [Fact]
+    public void Draw_wirft_bei_unbekanntem_Element()
+    {
+      var svg = new SvgFile();
+      svg.AddElement(new FremdesElement(), "a");
+      using (var bmp = new Bitmap(10, 10))
+      using (var g = Graphics.FromImage(bmp))
+      {
+        var ex = Assert.Throws<Exception>(() => new SvgDrawing().Draw(g, svg));
+        Assert.Contains("Unknown SVG element", ex.Message);
+      }
+    }
+  }
+}
