@@ -177,7 +177,7 @@ namespace QuareTix.DiwaCalculations
                             CalculateNennleistungWT(
                                 GesamtDauerleistungAllerSpeicher(false),
                                 GesamtDauerleistungAllerSpeicher(true),
-                                _model.Speicher.Bereitschaft.GesamtBereitschaftsvolumen);
+                                _model.Speicher.Bereitschaft.GesamtBereitschaftsvolumen, true);
                         _heizlinieSpeicher.PrepareLeistung(nennleistungBereitschaft,
                             nennleistungVorwaermung);
                         _heizlinieSpeicher.Calculate(false, Gesamtbevorratung());
@@ -215,7 +215,7 @@ namespace QuareTix.DiwaCalculations
                     _model.Heizen.Vorwaermung.Leistung.SIValue > 0 && _model.Heizen.Vorwaermung.Volumen.SIValue > 0;
                 switch (_model.Heizen.VorwaermungTyp)
                 {
-                    case VorwaermungTyp.WarmwasserBereitschaft:
+                    case VorwaermungTyp.Keine:
                     case VorwaermungTyp.EinSpeicher:
                         return true;
                     case VorwaermungTyp.ZweiSpeicher:
@@ -405,7 +405,7 @@ namespace QuareTix.DiwaCalculations
             }
             else
             {
-                Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf);
+                Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf, false);
                 // Raises the volume in 0.001 m³ steps (one litre) from zero until the curve is Ok,
                 // total storage is reached or the maximum is passed.
                 double volumenSchrittweite = 0.001;
@@ -560,7 +560,7 @@ namespace QuareTix.DiwaCalculations
         void CalculateVolumenIteration(ref double volumen, ref bool gefunden,
             double schrittweite, ref bool abbrechen, BlockingCollection<double> fertigeVolumina)
         {
-            Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf);
+            Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf, false);
             double leistungBereitschaft = _model.Heizen.Bereitschaft.Leistung.SIValue;
             do
             {
@@ -598,14 +598,14 @@ namespace QuareTix.DiwaCalculations
             CalculationPreferences.BerechnungenUI.StartIterationProgress(
                 Resources.rs_LeistungErmitteln, CancelIterationHandler);
             _model.Heizen.GesamtbevorratungAufheizzeit.LimitToMaxValue();
-            Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf);
+            Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf, false);
             heizlinie.PrepareVolumen(_model.Heizen.Bereitschaft.Volumen.SIValue,
                 _model.Heizen.Vorwaermung.Volumen.SIValue);
             double leistungSchrittweite = _simParameters.SchrittweiteLeistung;
             double leistungBereitschaft = 0;
             double leistungVorwaermung = _model.Heizen.Vorwaermung.Leistung.SIValue;
             bool speichersystem = _model.Heizen.Systemtyp == Systemtyp.Speichersystem;
-            bool zweispeicherSystem = _model.Heizen.VorwaermungTyp != VorwaermungTyp.WarmwasserBereitschaft;
+            bool zweispeicherSystem = _model.Heizen.VorwaermungTyp != VorwaermungTyp.Keine;
 
             do
             {
@@ -664,14 +664,14 @@ namespace QuareTix.DiwaCalculations
             CalculationPreferences.BerechnungenUI.StartIterationProgress(
                 Resources.rs_LeistungErmitteln, CancelIterationHandler);
             _model.Heizen.Bereitschaft.IterationAbgebrochen = false;
-            Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf);
+            Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf, false);
             heizlinie.PrepareVolumen(_model.Heizen.Bereitschaft.Volumen.SIValue,
                 _model.Heizen.Vorwaermung.Volumen.SIValue);
             double leistungSchrittweite = _simParameters.SchrittweiteLeistung;
             double leistungBereitschaft = 0;
             double leistungVorwaermung = _model.Heizen.Vorwaermung.Leistung.SIValue;
             bool speichersystem = _model.Heizen.Systemtyp == Systemtyp.Speichersystem;
-            bool zweispeicherSystem = _model.Heizen.VorwaermungTyp != VorwaermungTyp.WarmwasserBereitschaft;
+            bool zweispeicherSystem = _model.Heizen.VorwaermungTyp != VorwaermungTyp.Keine;
             // The search gives up at five times the peak demand slope.
             double leistungMax = 5 * _bedarf.MaxSteigung.Wert;
             do
@@ -806,13 +806,13 @@ namespace QuareTix.DiwaCalculations
                                _model.Speicher.Bereitschaft[0].Heizwasserbedarf,
                                _model.Zapftemperatur, _model.Heizen.Bereitschaft.Vorlauftemperatur,
                                _model.Heizen.KaltwasserTemperatur.SIValue,
-                               _model.Speicher.Bereitschaft[0].HeizwasserUserDefined.SIValue).Leistungszahl;
+                               _model.Speicher.Bereitschaft[0].HeizwasserUserDefined.SIValue).result;
                 }
 
                 return _model.Speicher.Bereitschaft.MitLeistungsdaten.Sum(s =>
                     s.Leistungsdaten.CalcLeistungszahl(s.Heizwasserbedarf,
                         _model.Zapftemperatur, _model.Heizen.Bereitschaft.Vorlauftemperatur,
-                        _model.Heizen.KaltwasserTemperatur.SIValue, s.HeizwasserUserDefined.SIValue).Leistungszahl);
+                        _model.Heizen.KaltwasserTemperatur.SIValue, s.HeizwasserUserDefined.SIValue).result);
             }
         }
 
@@ -834,14 +834,14 @@ namespace QuareTix.DiwaCalculations
                         s.Leistungsdaten.CalcLeistung(s.Heizwasserbedarf, _model.Zapftemperatur,
                             _model.Heizen.Vorwaermung.Vorlauftemperatur, _model.Heizen.KaltwasserTemperatur.SIValue,
                             true, _model.Heizen.Vorwaermung.SpeicherTemperatur.SIValue,
-                            s.HeizwasserUserDefined.SIValue).Leistung);
+                            s.HeizwasserUserDefined.SIValue).result);
 
                 double gesamtleistung = 0;
                 foreach (DbSpeicher s in _model.Speicher.Bereitschaft.MitLeistungsdaten)
                 {
                     double leistung = s.Leistungsdaten.CalcLeistung(s.Heizwasserbedarf, _model.Zapftemperatur,
                             _model.Heizen.Vorwaermung.Vorlauftemperatur, _model.Heizen.KaltwasserTemperatur.SIValue,
-                            false, 0, s.HeizwasserUserDefined.SIValue).Leistung;
+                            false, 0, s.HeizwasserUserDefined.SIValue).result;
                     // The output is scaled by the ratio of exchanger areas FlaecheWT3/FlaecheWT1
                     // to give the preheating share.
                     gesamtleistung += (leistung / s.FlaecheWT1.SIValue) * s.FlaecheWT3.SIValue;
@@ -853,23 +853,23 @@ namespace QuareTix.DiwaCalculations
             return _model.Speicher.Bereitschaft.MitLeistungsdaten.Sum(s =>
                 s.Leistungsdaten.CalcLeistung(s.Heizwasserbedarf, _model.Zapftemperatur,
                     _model.Heizen.Bereitschaft.Vorlauftemperatur, _model.Heizen.KaltwasserTemperatur.SIValue,
-                    false, 0, s.HeizwasserUserDefined.SIValue).Leistung);
+                    false, 0, s.HeizwasserUserDefined.SIValue).result);
         }
 
         double CalculateNennleistungWT_Bfix(double nennleistung_B, double volumenBereitschaft)
         {
-            Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf);
+            Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf, false);
             heizlinie.PrepareVolumen(volumenBereitschaft,
                 _model.Heizen.Vorwaermung.Volumen.SIValue);
             return CalculateNennleistungWT_V(heizlinie, nennleistung_B, Gesamtbevorratung());
         }
 
-        (double, double) CalculateNennleistungWT(double Pmax_B, double Pmax_V, double volumenBereitschaft)
+        (double, double) CalculateNennleistungWT(double Pmax_B, double Pmax_V, double volumenBereitschaft, bool speicherlinie = false)
         {
-            Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf);
+            Heizlinie heizlinie = Heizlinie.Create(_model, _bedarf, speicherlinie);
             heizlinie.PrepareVolumen(volumenBereitschaft,
                 _model.Heizen.Vorwaermung.Volumen.SIValue);
-            bool zweispeicherSystem = _model.Heizen.VorwaermungTyp != VorwaermungTyp.WarmwasserBereitschaft;
+            bool zweispeicherSystem = _model.Heizen.VorwaermungTyp != VorwaermungTyp.Keine;
             double schleifenSchrittweite = _simParameters.SchrittweiteLeistung;
             // Allows about 2*Pmax_B/step tries. Example: 10 kW at a 0.5 kW step gives 41.
             int anzIterationenMax = MathHelper.Round(2 * Pmax_B / schleifenSchrittweite) + 1;

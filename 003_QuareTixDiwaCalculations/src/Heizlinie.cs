@@ -1,4 +1,3 @@
-using QuareTix.DiwaCalculations.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -153,9 +152,9 @@ namespace QuareTix.DiwaCalculations
 				if (this.AbgabeBereitschaft.IsInvalid)
 					return false;
 
-				if (_heizen.Systemtyp == Systemtyp.Basis)
+				if (_heizen.Systemtyp == Systemtyp.Speichersystem)
 				{
-					// Ok recalculates the minimum capacity on every read in Basis mode.
+					// Ok recalculates the minimum capacity on every read for a Speichersystem.
 					CalculateMinimalkapazitaet();
 
 					return !BedarfslinieUnterschritten && !this.Minimalkapazitaet.Unterschritten;
@@ -363,7 +362,7 @@ namespace QuareTix.DiwaCalculations
 
 		internal void PrepareLeistung()
 		{
-			if (_model.Heizen.Systemtyp == Systemtyp.Basis)
+			if (_model.Heizen.Systemtyp == Systemtyp.Speichersystem)
 			{
 				_P_NennleistungBereitschaft = _heizen.Bereitschaft.NennleistungWT;
 				_P_NennleistungVorwaermung = _heizen.Vorwaermung.NennleistungWT;
@@ -581,7 +580,7 @@ namespace QuareTix.DiwaCalculations
 		internal void CalculateMinimalkapazitaet()
 		{
 			this.Minimalkapazitaet = new Minimalkapazitaet();
-			if (this._heizen.Systemtyp != Systemtyp.Basis)
+			if (this._heizen.Systemtyp != Systemtyp.Speichersystem)
 				return;
 
 			//Minimal erforderliche Leistung (7.3.1.2)

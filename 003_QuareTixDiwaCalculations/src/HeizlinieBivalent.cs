@@ -30,18 +30,18 @@ namespace QuareTix.DiwaCalculations
 			if (_speicherlinie == true)
 			{
 				// Verluste der Speicher
-				_bereitschaftsVerlustleistung = _model.Speicher.Bereitschaft.GesamtStandbyVerluste(_heizen.Bereitschaft.SpeicherTemperatur.SIValue) / Zeit.Tagessekunden;
+				_bereitschaftsVerlustleistung = _model.Speicher.Bereitschaft.GesamtStandbyVerluste(_heizen.Bereitschaft.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 				// Losses are divided by the seconds of a day, so the standby loss per day becomes
 				// a constant power in watts.
-				_vorwaermVerlustleistung = _model.Speicher.Vorwaermung.GesamtStandbyVerluste(_heizen.Vorwaermung.SpeicherTemperatur.SIValue) / Zeit.Tagessekunden;
+				_vorwaermVerlustleistung = _model.Speicher.Vorwaermung.GesamtStandbyVerluste(_heizen.Vorwaermung.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 			}
 			else
 			{
 				// Verluste der Standardspeicher
-				_bereitschaftsVerlustleistung = Speicher.StandardStandbyVerluste(_bereitschaftsVolumen, _heizen.Bereitschaft.SpeicherTemperatur.SIValue) / Zeit.Tagessekunden;
+				_bereitschaftsVerlustleistung = Speicher.StandardStandbyVerluste(_bereitschaftsVolumen, _heizen.Bereitschaft.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 				// The non-storage branch sizes the preheating loss from the preheating volume in
 				// the heating settings, not from the preheating volume field used elsewhere.
-				_vorwaermVerlustleistung = Speicher.StandardStandbyVerluste(_heizen.Vorwaermung.Volumen.SIValue, _heizen.Vorwaermung.SpeicherTemperatur.SIValue) / Zeit.Tagessekunden;
+				_vorwaermVerlustleistung = Speicher.StandardStandbyVerluste(_heizen.Vorwaermung.Volumen.SIValue, _heizen.Vorwaermung.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 			}
 		}
 

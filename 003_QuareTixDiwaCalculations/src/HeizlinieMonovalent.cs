@@ -28,18 +28,18 @@ namespace QuareTix.DiwaCalculations
 			if (_speicherlinie == true)
 			{
 				// Verluste der Speicher
-				_bereitschaftsVerlustleistung = _model.Speicher.Bereitschaft.GesamtStandbyVerluste(_heizen.Bereitschaft.SpeicherTemperatur.SIValue) / Zeit.Tagessekunden;
+				_bereitschaftsVerlustleistung = _model.Speicher.Bereitschaft.GesamtStandbyVerluste(_heizen.Bereitschaft.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 				// Losses become watts here, and Init later multiplies them by the interval to get
 				// the energy lost per step.
-				_vorwaermVerlustleistung = _model.Speicher.Vorwaermung.GesamtStandbyVerluste(_heizen.Vorwaermung.SpeicherTemperatur.SIValue) / Zeit.Tagessekunden;
+				_vorwaermVerlustleistung = _model.Speicher.Vorwaermung.GesamtStandbyVerluste(_heizen.Vorwaermung.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 			}
 			else
 			{
 				// Verluste der Standardspeicher
-				_bereitschaftsVerlustleistung = Speicher.StandardStandbyVerluste(_bereitschaftsVolumen, _heizen.Bereitschaft.SpeicherTemperatur.SIValue) / Zeit.Tagessekunden;
+				_bereitschaftsVerlustleistung = Speicher.StandardStandbyVerluste(_bereitschaftsVolumen, _heizen.Bereitschaft.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 				// The standard-loss branch takes the preheating volume from the heating settings
 				// rather than from the preheating volume field.
-				_vorwaermVerlustleistung = Speicher.StandardStandbyVerluste(_heizen.Vorwaermung.Volumen.SIValue, _heizen.Vorwaermung.SpeicherTemperatur.SIValue) / Zeit.Tagessekunden;
+				_vorwaermVerlustleistung = Speicher.StandardStandbyVerluste(_heizen.Vorwaermung.Volumen.SIValue, _heizen.Vorwaermung.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 			}
 		}
 

@@ -28,12 +28,12 @@ namespace QuareTix.DiwaCalculations
 			if (_speicherlinie == true)
 			{
 				// Verluste der Speicher
-				_bereitschaftsVerlustleistung = _model.Speicher.Bereitschaft.GesamtStandbyVerluste(_heizen.Bereitschaft.SpeicherTemperatur.SIValue) / Zeit.Tagessekunden;
+				_bereitschaftsVerlustleistung = _model.Speicher.Bereitschaft.GesamtStandbyVerluste(_heizen.Bereitschaft.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 			}
 			else
 			{
 				// Verluste der Standardspeicher
-				_bereitschaftsVerlustleistung = Speicher.StandardStandbyVerluste(_bereitschaftsVolumen, _heizen.Bereitschaft.SpeicherTemperatur.SIValue) / Zeit.Tagessekunden;
+				_bereitschaftsVerlustleistung = Speicher.StandardStandbyVerluste(_bereitschaftsVolumen, _heizen.Bereitschaft.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 			}
 		}
 

@@ -9,7 +9,7 @@ namespace QuareTix.DiwaCalculations
         /// <summary>
         /// Testet ob die Zahlen in einem engen relativen Epsilon-Kontext gleich sind.
         /// </summary>
-        internal static bool Equal(double a, double b)
+        internal static bool Equal(this double a, double b)
         {
             return Equal(a, b, 1e-15);
         }
@@ -22,7 +22,7 @@ namespace QuareTix.DiwaCalculations
         /// <summary>
         /// Testet ob die Zahlen eine relative Differenz haben.
         /// </summary>
-        internal static bool Equal(double a, double b, double epsRelative)
+        internal static bool Equal(this double a, double b, double epsRelative)
         {
             double absA = Math.Abs(a);
             double absB = Math.Abs(b);
@@ -52,7 +52,7 @@ namespace QuareTix.DiwaCalculations
         /// <summary>
         /// Wandelt die Zeit in ein String
         /// </summary>
-        internal static string FormatTime(int value, bool withSeconds = false)
+        internal static string FormatTime(this int value, bool withSeconds = false)
         {
             // Seconds to hh:mm; a negative value keeps its sign. Example: 3725 gives "01:02", or
             // "01:02:05" with seconds.

@@ -351,7 +351,7 @@ namespace QuareTix.DiwaCalculations
         {
             // aktuelle, durch die Speichertemperatur veränderte, Wärmepumpeneistung im Bereitschaftsteil
             double P_Uebertragung_Bereitschaft = _bereitschaft.Kesselzustand == Kesselzustand.Running
-                ? _model.Heizen.Systemtyp == Systemtyp.Bivalent
+                ? _model.Heizen.Systemtyp == Systemtyp.Speichersystem
                     // Carnot-T
                     ? P_NennleistungBereitschaft - (_bereitschaft.Pmax_relativ * (_bereitschaft.T_SpeicherGemittelt - 283.15))
                     // fixed
@@ -397,7 +397,7 @@ namespace QuareTix.DiwaCalculations
         {
             // aktuelle, durch die Speichertemperatur veränderte, Wärmepumpeneistung im Vorwaermungsteil
             double P_Uebertragung_Vorwaermung = _vorwaermung.Kesselzustand == Kesselzustand.Running
-                ? _model.Heizen.Systemtyp == Systemtyp.Bivalent
+                ? _model.Heizen.Systemtyp == Systemtyp.Speichersystem
                     // Carnot-T
                     ? P_NennleistungVorwaermung - (_vorwaermung.Pmax_relativ * (_vorwaermung.T_SpeicherGemittelt - 283.15))
                     // fixed

@@ -91,7 +91,7 @@ namespace QuareTix.DiwaCalculations
 		{
 			switch (Systemtyp)
 			{
-				case Systemtyp.Konventionell:
+				case Systemtyp.Speichersystem:
 					{
 						// When the tank was too cold, Calculate has already set the outlet
 						// temperature, and it is left as it is.
@@ -116,7 +116,7 @@ namespace QuareTix.DiwaCalculations
 						break;
 					}
 
-				case Systemtyp.Bivalent: case Systemtyp.BivalentFRIWA:
+				case Systemtyp.Ladesystem: case Systemtyp.Friwa:
 					{
 						// An empty tank (mean within 0.1 K of cold water) delivers its mean
 						// temperature; otherwise it delivers the setpoint.

@@ -105,7 +105,7 @@ namespace QuareTix.DiwaCalculations
 			double P_Uebertragung;
 			if (_speicher.Kesselzustand == Kesselzustand.Running)
 			{
-				if (_model.Heizen.Systemtyp == Systemtyp.Konventionell)
+				if (_model.Heizen.Systemtyp == Systemtyp.Speichersystem)
 				{
 					// The conventional heater delivers less as the tank warms: the rated power
 					// minus Pmax_relativ per kelvin above 283.15 K.

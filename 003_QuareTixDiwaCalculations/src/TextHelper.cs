@@ -31,4 +31,16 @@ namespace QuareTix.DiwaCalculations
             return " (" + text + ")";
 		}
 	}
+
+	/// <summary>
+	/// The TextHelper functions in extension form ("text".DP()); Projektbericht calls the plain ones
+	/// through using static, which does not import extension methods.
+	/// </summary>
+	internal static class TextHelperExtensions
+	{
+		internal static string DP(this string text) => TextHelper.DP(text);
+		internal static string DPL(this string text) => TextHelper.DPL(text);
+		internal static string KK(this string text) => TextHelper.KK(text);
+		internal static string LKK(this string text) => TextHelper.LKK(text);
+	}
 }

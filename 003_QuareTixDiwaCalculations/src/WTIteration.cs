@@ -1,5 +1,3 @@
-using QuareTix.DiwaCalculations.Plants.wp;
-using QuareTix.DiwaCalculations.ProductModel.Products;
 using System;
 
 namespace QuareTix.DiwaCalculations

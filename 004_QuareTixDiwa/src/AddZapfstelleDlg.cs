@@ -88,7 +88,7 @@ namespace QuareTix.Diwa
             int i = 0;
             foreach (Zapfstelle z in _zapfstellen)
             {
-                LST_Zapfstellen.Rows[i].Cells[COL_NAME].Value = z.GetFullName(Berechnungsvariante.Praxis);
+                LST_Zapfstellen.Rows[i].Cells[COL_NAME].Value = z.GetFullName(Berechnungsvariante.Normalverteilung);
                 // Rate and duration are shown only for a positive duration. Otherwise those cells
                 // stay empty.
                 if (z.Bedarfsdauer.SIValue > 0.0)

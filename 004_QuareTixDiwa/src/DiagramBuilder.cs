@@ -70,7 +70,7 @@ namespace QuareTix.Diwa
 			get
 			{
 				return Preferences.Options.Expertenmodus
-					&& (_profile.Berechnungsschritt == Berechnungsschritt.Wärmenetz);
+					&& (_profile.Berechnungsschritt == Berechnungsschritt.Heizen);
 			} 
 		}
 
@@ -175,7 +175,7 @@ namespace QuareTix.Diwa
 			// Scales to the largest demand or output of the current step plus 10 % headroom, e.g.
 			// a peak of 50 kWh gives an axis top of 55 kWh.
 			double max = _projekt.Profile.Bedarf.Max;
-			if (_profile.Berechnungsschritt == Berechnungsschritt.Wärmenetz)
+			if (_profile.Berechnungsschritt == Berechnungsschritt.Heizen)
 			{
 				max = System.Math.Max(max, _projekt.Profile.Heizlinie.Abgabe.Max);
                 if (_projekt.Model.Heizen.VorwaermungTyp != VorwaermungTyp.Keine)

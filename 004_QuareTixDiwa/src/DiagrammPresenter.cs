@@ -71,7 +71,7 @@ namespace QuareTix.Diwa
 			// Nothing is drawn before a project is set or while the calculation step is Leer.
 			if (_profile == null)
 				return;
-			if (_profile.Berechnungsschritt == Berechnungsschritt.Leer)
+			if (_profile.Berechnungsschritt == Berechnungsschritt.NichtDefiniert)
 				return;
 
 			// Events are suspended while the view is refilled so the updates do not trigger new

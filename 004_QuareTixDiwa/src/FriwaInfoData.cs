@@ -41,7 +41,7 @@ namespace QuareTix.Diwa
          get
          {
              // Only selected Bereitschaftsspeicher count toward the combination rules.
-             var gewaehlteProdukte = GetAusgewaehlteBereitschaftsSpeicher().Where(s => s.Typ == SpeicherTyp.Bereitschaftsspeicher).ToList();
+             var gewaehlteProdukte = GetAusgewaehlteBereitschaftsSpeicher().Where(s => s.Typ == SpeicherTyp.Frischwasserstation).ToList();
 
              //Keines ausgewaehlt, also dann schon auxwaehlen
             if(gewaehlteProdukte.Count == 0)

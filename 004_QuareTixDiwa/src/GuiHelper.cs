@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using QuareTix.Diwa.Dialogs;
 using QuareTix.Diwa.Properties;
 
 namespace QuareTix.Diwa

@@ -281,11 +281,11 @@ namespace QuareTix.Diwa
         XmlHelper.AddDoubleNodeWithAttribute(productNode, "Bereitschaftsverluste", speicher.Bereitschaftsverluste.SIValue / 1000 / 3600, "Einheit", "kWh/d");
 
         // Instantaneous water heaters are always written with power and performance figure 0.
-        if (speicher.Typ != SpeicherTyp.Durchlauferhitzer)
+        if (speicher.Typ != SpeicherTyp.Heizungswasser)
         {
           // Item2 of the result holds the power in W, which is divided by 1000 to give kW.
-          XmlHelper.AddDoubleNodeWithAttribute(productNode, "Leistung", speicher.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.Standard, tHei, tHeiB, tKa, false, tSpB).Item2 / 1000, "Einheit", "kW");
-          XmlHelper.AddDoubleNode(productNode, "Leistungskennzahl", speicher.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.Standard, tHei, tHeiB, tKa).Item2);
+          XmlHelper.AddDoubleNodeWithAttribute(productNode, "Leistung", speicher.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.High, tHei, tHeiB, tKa, false, tSpB).Item2 / 1000, "Einheit", "kW");
+          XmlHelper.AddDoubleNode(productNode, "Leistungskennzahl", speicher.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.High, tHei, tHeiB, tKa).Item2);
         }
         else
         {
@@ -320,10 +320,10 @@ namespace QuareTix.Diwa
         XmlHelper.AddDoubleNodeWithAttribute(productNode, "Bereitschaftsvolumen", speicher.Bereitschaftsvolumen.SIValue * 1000, "Einheit", "l");
         XmlHelper.AddDoubleNodeWithAttribute(productNode, "Bereitschaftsverluste", speicher.Bereitschaftsverluste.SIValue / 1000 / 3600, "Einheit", "kWh/d");
 
-        if (speicher.Typ != SpeicherTyp.Durchlauferhitzer)
+        if (speicher.Typ != SpeicherTyp.Heizungswasser)
         {
-          XmlHelper.AddDoubleNodeWithAttribute(productNode, "Leistung", speicher.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.Standard, tHei, tHeiB, tKa, false, tSpB).Item2 / 1000, "Einheit", "kW");
-          XmlHelper.AddDoubleNode(productNode, "Leistungskennzahl", speicher.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.Standard, tHei, tHeiB, tKa).Item2);
+          XmlHelper.AddDoubleNodeWithAttribute(productNode, "Leistung", speicher.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.High, tHei, tHeiB, tKa, false, tSpB).Item2 / 1000, "Einheit", "kW");
+          XmlHelper.AddDoubleNode(productNode, "Leistungskennzahl", speicher.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.High, tHei, tHeiB, tKa).Item2);
         }
         else
         {

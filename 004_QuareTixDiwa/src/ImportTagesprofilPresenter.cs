@@ -102,16 +102,16 @@ namespace QuareTix.Diwa
         {
             // ViewOpenRequest must run before the unit selections are read, as it fills the unit
             // lists the view chooses from.
-            _view.AddTemperaturEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.Grad).Symbol, TagesprofilEinheit.Grad));
+            _view.AddTemperaturEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.Celsius).Symbol, TagesprofilEinheit.Celsius));
             _view.AddTemperaturEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.Kelvin).Symbol, TagesprofilEinheit.Kelvin));
-            _view.AddEnergieEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.Wh_Tag).Symbol, TagesprofilEinheit.Wh_Tag));
-            _view.AddEnergieEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.W).Symbol, TagesprofilEinheit.W));
-            _view.AddEnergieEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.kWh_Tag).Symbol, TagesprofilEinheit.kWh_Tag));
+            _view.AddEnergieEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.Wattstunde).Symbol, TagesprofilEinheit.Wattstunde));
+            _view.AddEnergieEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.Joule).Symbol, TagesprofilEinheit.Joule));
+            _view.AddEnergieEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.Kilowattstunde).Symbol, TagesprofilEinheit.Kilowattstunde));
 			
-			_view.AddVolumenstromEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.Liter).Symbol, TagesprofilEinheit.Liter));
-            _view.AddVolumenstromEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.m3).Symbol, TagesprofilEinheit.m3));
-            _view.AddVolumenstromEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.Liter_pro_Stunde).Symbol, TagesprofilEinheit.Liter_pro_Stunde));
-            _view.AddVolumenstromEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.m3_pro_Stunde).Symbol, TagesprofilEinheit.m3_pro_Stunde));
+			_view.AddVolumenstromEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.LiterProMinute).Symbol, TagesprofilEinheit.LiterProMinute));
+            _view.AddVolumenstromEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.LiterProSekunde).Symbol, TagesprofilEinheit.LiterProSekunde));
+            _view.AddVolumenstromEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.LiterProStunde).Symbol, TagesprofilEinheit.LiterProStunde));
+            _view.AddVolumenstromEinheit(new EinheitComboItem(Tagesprofil.GetEinheit(TagesprofilEinheit.KubikmeterProStunde).Symbol, TagesprofilEinheit.KubikmeterProStunde));
 
             UpdateView();
         }

@@ -240,28 +240,6 @@ namespace QuareTix.Diwa
     void SetDatei(string datei, bool dateiVorhanden);
   }
 
-  internal interface ITagesprofileVerwaltenView
-  {
-    void Close();
-    void InitProfiles(TagesprofilDictionary systemProfiles, List<Tagesprofil> userProfiles);
-    void AddUserProfile(Tagesprofil profil);
-    void RemoveUserProfile(Tagesprofil profil);
-    void RenameUserProfile(Tagesprofil profil);
-    void SelectProfile(Tagesprofil profil);
-    void EnableDataInput(bool userDefined);
-    void ShowParameters(Tagesprofil profil);
-    void ReadParameters(Tagesprofil profil);
-    void ShowDaten(Dataseries daten);
-    void ShowGesamtbedarf(double gesamtbedarf);
-    bool DiagrammAnsichtSummenlinie { get; }
-    void ShowDiagramm(Bitmap bmp);
-    int DiagramWidth { get; }
-    int DiagramHeight { get; }
-    TagesprofilEinheit TabelleEinheit { get; }
-    void EnableSave(bool enabled);
-    void EnableSelect(bool enabled);
-  }
-
   internal interface IOptionenView
   {
     void Close();

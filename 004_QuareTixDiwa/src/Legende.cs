@@ -28,7 +28,7 @@ namespace QuareTix.Diwa
     {
       // Fixed width of 300 pixels, adjusted for screen DPI; the height follows from the entry
       // count.
-      Width = QuareTix.Common.GuiHelper.ScaleDpi((int)300, null);
+      Width = GuiHelper.ScaleDpi((int)300, null);
     }
 
     /// <summary>
@@ -143,7 +143,7 @@ namespace QuareTix.Diwa
       get
       {
         // Line length of 30 is scaled both by Skalierung and by screen DPI.
-        int lineLength = QuareTix.Common.GuiHelper.ScaleDpi(MathHelper.Round((float)30 * _properties.Skalierung), null);
+        int lineLength = GuiHelper.ScaleDpi(MathHelper.Round((float)30 * _properties.Skalierung), null);
         return new PointF(_position.X + lineLength, _position.Y);
       }
     }
@@ -151,7 +151,7 @@ namespace QuareTix.Diwa
     {
       get
       {
-        int checkboxWidth = QuareTix.Common.GuiHelper.ScaleDpi(MathHelper.Round((float)14 * _properties.Skalierung), null);
+        int checkboxWidth = GuiHelper.ScaleDpi(MathHelper.Round((float)14 * _properties.Skalierung), null);
         return new RectangleF(LineEnd.X + 5 * _properties.Skalierung,
                                 LineEnd.Y - checkboxWidth / 2f,
                                 checkboxWidth,

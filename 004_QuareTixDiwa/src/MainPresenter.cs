@@ -276,7 +276,7 @@ namespace QuareTix.Diwa
         private void LeistungsdatenChangedHandler()
         {
             // Only the hot-water output step is recalculated for a change in output data.
-            this._projekt.Berechnungen.Calculate(Berechnungsschritt.WARMWASSERLEISTUNG);
+            this._projekt.Berechnungen.Calculate(Berechnungsschritt.Speicher);
             this.UpdateDiagramHandler(true);
             this.UpdateStatusHandler();
         }
@@ -376,16 +376,16 @@ namespace QuareTix.Diwa
                 case PageID.Bedarf:
                     switch (this.Projekt.Model.Berechnungsvariante)
                     {
-                        case Berechnungsvariante.NormverteilungGleich:
+                        case Berechnungsvariante.Normalverteilung:
                             newId = PageID.BedarfNormverteilung;
                             break;
-                        case Berechnungsvariante.NormverteilungUngleich:
+                        case Berechnungsvariante.NormalverteilungAbweichend:
                             newId = PageID.BedarfNormverteilungAbweichend;
                             break;
                         case Berechnungsvariante.Komplex:
                             newId = PageID.BedarfKomplex;
                             break;
-                        case Berechnungsvariante.Serie:
+                        case Berechnungsvariante.Seriell:
                             newId = PageID.BedarfSeriell;
                             break;
                         case Berechnungsvariante.Tagesprofil:
@@ -419,7 +419,7 @@ namespace QuareTix.Diwa
             this._currentPage = page;
             // The diagram area is shown only if the page has a diagram step and the simplified
             // normal distribution is off.
-            var hasVisibleDiagram = (this._currentPage.DiagramVisible != Berechnungsschritt.None) && !this._projekt.Model.NormalverteilungVereinfacht;
+            var hasVisibleDiagram = (this._currentPage.DiagramVisible != Berechnungsschritt.NichtDefiniert) && !this._projekt.Model.NormalverteilungVereinfacht;
             // The view is placed and configured before the page is activated.
             this._view.SetPage(this._currentPage.View.AsUserControl, newId, hasVisibleDiagram, this._currentPage.WholeClientArea);
             this._currentPage.View.ConfigureGui();
@@ -463,7 +463,7 @@ namespace QuareTix.Diwa
             // preheating permission is forced to the standby-only preheating type.
             if (!Preferences.HydraSchnittstelle.AktivesProjekt.VorwaermungErlaubt)
             {
-                this._projekt.Model.Heizen.VorwaermungTyp = VorwaermungTyp.AutomatikSpeicher_Bereitschaft;
+                this._projekt.Model.Heizen.VorwaermungTyp = VorwaermungTyp.Keine;
             }
         }
 
@@ -543,7 +543,7 @@ namespace QuareTix.Diwa
             this.ReadActivePage();
             // Demand data is recalculated from the just-read page before the profile check and the
             // export.
-            this._projekt.Berechnungen.Calculate(Berechnungsschritt.BEDARFSDATEN);
+            this._projekt.Berechnungen.Calculate(Berechnungsschritt.Bedarf);
 
             if (this._projekt.Profile.Bedarf.MittlereSteigung <= 0)
             {

@@ -36,7 +36,7 @@ namespace QuareTix.Diwa
         // mit Vorwärmung
         private bool _mitVorwaermung
         {
-            get { return _heizen.VorwaermungTyp != Vorwaermungstyp.Keine; }
+            get { return _heizen.VorwaermungTyp != VorwaermungTyp.Keine; }
         }
 
         // ohne Vorwärmung
@@ -64,7 +64,7 @@ namespace QuareTix.Diwa
             CollectWarnungen();
             // The separator goes on the last warning, so it only appears when there are warnings
             // and always sits between the warnings and the first info.
-            if (this.Count > 0) { Last().TrennerDanach = true; }
+            if (this.Count > 0) { this.Last().TrennerDanach = true; }
             CollectInfos();
         }
 
@@ -138,7 +138,7 @@ namespace QuareTix.Diwa
 
             // The minimum capacity is shown only for the gas-boiler draw system. When it is not
             // relevant to the process, the label says so, but the value is still shown.
-            if (this._model.Heizen.Systemtyp == Systemtyp.HolsystemGaskessel && _model.Heizen.Bereitschaft.Volumen.SIValue > 0)
+            if (this._model.Heizen.Systemtyp == Systemtyp.Speichersystem && _model.Heizen.Bereitschaft.Volumen.SIValue > 0)
             {
                 UnitConvert.ToUserValueAndUnitWithDecimalPlaces(_profile.Heizlinie.Minimalkapazitaet.Wert,
                     Quantity.ThermischeEnergie, _stellenEnergie, out wert, out einheit);
@@ -218,7 +218,7 @@ namespace QuareTix.Diwa
                 Quantity.ThermischeEnergie, _stellenEnergie, out wert, out einheit);
             this.Add(new Meldung(Resources.rs_Speicherkapazitaet.DP(), wert, einheit, false));
 
-            if (_model.Heizen.Systemtyp == Systemtyp.HolsystemGaskessel)
+            if (_model.Heizen.Systemtyp == Systemtyp.Speichersystem)
             {
                 UnitConvert.ToUserValueAndUnitWithDecimalPlaces(_profile.HeizlinieSpeicher.Minimalkapazitaet.Wert, Quantity.ThermischeEnergie, _stellenEnergie, out wert, out einheit);
                 Add(new Meldung(Resources.rs_Minimalkapazitaet.DP(), wert, einheit, false));
@@ -230,7 +230,7 @@ namespace QuareTix.Diwa
             this.Add(new Meldung(Resources.rs_Speicherverluste.DP(), wert, einheit, false));
 
             // The fresh-water system gets no running-time rows on the storage line.
-            if (_model.Heizen.Systemtyp != Systemtyp.Frischwassersystem)
+            if (_model.Heizen.Systemtyp != Systemtyp.Friwa)
             {
                 int meldungGesamteKesselbindung = _profile.HeizlinieSpeicher.GesamteKesselbindungBereitschaft;
                 int meldungGesamteKesselbindungVorwaermung = _profile.HeizlinieSpeicher.GesamteKesselbindungVorwaermung;
@@ -304,8 +304,8 @@ namespace QuareTix.Diwa
 
             // Only the two heating-circuit steps have a heating line. For any other step the list
             // ends after the demand peak.
-            if (!new[] { Berechnungsschritt.Heizkreis_inklusive_Longfluid_Speicher,
-                         Berechnungsschritt.Heizkreis_exklusive_Longfluid_Speicher }.Contains(_profile.Berechnungsschritt))
+            if (!new[] { Berechnungsschritt.Heizen,
+                         Berechnungsschritt.Speicher }.Contains(_profile.Berechnungsschritt))
             {
                 return;
             }
@@ -318,7 +318,7 @@ namespace QuareTix.Diwa
             // friwa
             switch (_model.Heizen.Systemtyp)
             {
-                case Systemtyp.Frischwassersystem:
+                case Systemtyp.Friwa:
                     UnitConvert.ToUserValueAndUnitWithDecimalPlaces(ModelHelper.MaxSchuettleistungFriwa(_projekt), Quantity.Bedarfsrate, 1, out wert, out einheit);
                     // For the fresh-water system the rate is given at the fresh-water outlet
                     // temperature. The gas-boiler system uses the highest draw temperature rounded
@@ -327,13 +327,13 @@ namespace QuareTix.Diwa
                     Add(new Meldung((($"  ({Resources.rs_Austrittstemperatur} = {_model.Heizen.FriwaAustrittTemperatur.ToUserValueAndUnit()})")).DP(), wert, einheit, true));
                     break;
 
-                case Systemtyp.HolsystemGaskessel:
+                case Systemtyp.Speichersystem:
                     UnitConvert.ToUserValueAndUnitWithDecimalPlaces(ModelHelper.MaxZapfrate(_projekt, _model.MaxBedarfZapftemperatur), Quantity.Bedarfsrate, 1, out wert, out einheit);
                     Add(new Meldung((($"  ({Resources.rs_Austrittstemperatur} = "
                         + UnitConvert.ToUserValueWithDecimalPlaces(_model.MaxBedarfZapftemperatur, Unit.Celsius, 0) + " °C)")).DP(), wert, einheit, true));
                     break;
 
-                case Systemtyp.Speicherladesystem:
+                case Systemtyp.Ladesystem:
                     UnitConvert.ToUserValueAndUnitWithDecimalPlaces(ModelHelper.MaxZapfrate(_projekt, _heizen.Bereitschaft.SpeicherTemperatur.SIValue), Quantity.Bedarfsrate, 1, out wert, out einheit);
                     Add(new Meldung((($"  ({Resources.rs_Speichertemperatur} = "
                         + _heizen.Bereitschaft.SpeicherTemperatur.ToUserValueAndUnit() + ")")).DP(), wert, einheit, true));
@@ -387,7 +387,7 @@ namespace QuareTix.Diwa
             CollectHeizenInfos();
 
             // meldungen für Gewählte Speicher
-            if ((_profile.Berechnungsschritt == Berechnungsschritt.Heizkreis_exklusive_Longfluid_Speicher)
+            if ((_profile.Berechnungsschritt == Berechnungsschritt.Speicher)
              && _model.Speicher.Bereitschaft.Count > 0)
             {
                 AddTrenner();
@@ -402,7 +402,7 @@ namespace QuareTix.Diwa
         private void CollectWarnungen()
         {
             // This calculation step never produces warnings, so the list stays empty.
-            if (_profile.Berechnungsschritt == Berechnungsschritt.Brauchwasserbereitung_Zirkulationssystem)
+            if (_profile.Berechnungsschritt == Berechnungsschritt.Bedarf)
             {
                 return;
             }
@@ -475,7 +475,7 @@ namespace QuareTix.Diwa
 
             // The steps below compare the storage line. With this step they are skipped, and only
             // the heating-line warnings are kept.
-            if (this._profile.Berechnungsschritt == Berechnungsschritt.Heizkreis_inklusive_Longfluid_Speicher)
+            if (this._profile.Berechnungsschritt == Berechnungsschritt.Heizen)
             {
                 return;
             }
@@ -497,7 +497,7 @@ namespace QuareTix.Diwa
 
             // The minimum-capacity warning for the storage line is given only for the gas-boiler
             // draw system, and only when the storage line does not count as instantaneous heating.
-            if ((_model.Heizen.Systemtyp == Systemtyp.HolsystemGaskessel
+            if ((_model.Heizen.Systemtyp == Systemtyp.Speichersystem
                   && _profile.HeizlinieSpeicher.Minimalkapazitaet.Unterschritten && !_berechnungen.Durchflusserwaermung(true)))
             {
                 this.Add(new Meldung(MeldungTyp.WarnungSpeicher, Resources.rs_MinimalkapazitaetUnterschritten, true));

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using QuareTix.Common.UnitConversion;
-using QuareTix.Diwa.Dialogs;
 using QuareTix.DiwaCalculations;
 using MathHelperDiwa = QuareTix.DiwaCalculations.MathHelper;
 
@@ -32,7 +31,7 @@ namespace QuareTix.Diwa
 
     internal static bool GesamtVorwaermVolumenNichtAusreichend(Model model)
     {
-      if (model.Heizen.VorwaermungTyp == VorwaermungTyp.MitVolumen)
+      if (model.Heizen.VorwaermungTyp == VorwaermungTyp.EinSpeicher)
         return ((model.Speicher.Bereitschaft.GesamtVolumen - model.Speicher.Bereitschaft.GesamtBereitschaftsvolumen) < model.Heizen.Vorwaermung.Volumen.SIValue);
       else
         return (model.Speicher.Vorwaermung.GesamtVolumen < model.Heizen.Vorwaermung.Volumen.SIValue);
@@ -40,7 +39,7 @@ namespace QuareTix.Diwa
 
     internal static bool GesamtDauerleistungNichtAusreichend(Projekt projekt)
     {
-      if (projekt.Model.Heizen.Systemtyp == Systemtyp.Heizung)
+      if (projekt.Model.Heizen.Systemtyp == Systemtyp.Friwa)
         return projekt.Berechnungen.GesamtDauerleistungAllerSpeicher(false) < projekt.Profile.Heizlinie.BedarfMitVerlusten.MaxSteigung.Wert;
       else
         return projekt.Berechnungen.GesamtDauerleistungAllerSpeicher(false) < projekt.Model.Heizen.Bereitschaft.Leistung.SIValue;
@@ -81,7 +80,7 @@ namespace QuareTix.Diwa
         return false;
 
 
-      if (immerMitAbfrage || (Preferences.Options.IterationStartwert == IterationStartwert.Nachfragen))
+      if (immerMitAbfrage || (Preferences.Options.IterationStartwert == IterationStartwert.Abfragedialog))
       {
         var frageVorschlag = new DlgFrageErsterVorschlag()
         {
@@ -100,8 +99,8 @@ namespace QuareTix.Diwa
       }
       else
       {
-        heizen.VolumenFix = Preferences.Options.IterationStartwert == IterationStartwert.Volumen;
-        heizen.LeistungFix = Preferences.Options.IterationStartwert == IterationStartwert.Leistung;
+        heizen.VolumenFix = Preferences.Options.IterationStartwert == IterationStartwert.Startvolumen;
+        heizen.LeistungFix = Preferences.Options.IterationStartwert == IterationStartwert.Startleistung;
       }
 
       //setze Startwert auf die Leistung, wenn die Iteration die Leistung iterieren soll
@@ -119,11 +118,11 @@ namespace QuareTix.Diwa
       var heizen = model.Heizen;
 
       // wenn Ruecklaufanhebung aktiviert ist und Zapftemperatur größer als 45 °C dann explizite Messagebox
-      if (model.Berechnungsvariante == Berechnungsvariante.NormalUmlauf && zapfstelle.Zapftemperatur.UserValue > 45.0 &&
+      if (model.Berechnungsvariante == Berechnungsvariante.Normalverteilung && zapfstelle.Zapftemperatur.UserValue > 45.0 &&
           DialogResult.Yes == MessageBox.Show(DiwaCalculations.Properties.Resources.rs_DIN4708_TemperaturMax45GradFrageNachAnpassen, "", MessageBoxButtons.YesNo, MessageBoxIcon.Warning))
         zapfstelle.Zapftemperatur.SIValue = 318.15;
 
-      if (heizen.Systemtyp == Systemtyp.Heizung)
+      if (heizen.Systemtyp == Systemtyp.Friwa)
       {
         // wenn FWA-Temperatur kleiner Zapftemperatur
         if (MathHelperDiwa.LessThan(heizen.FriwaAustrittTemperatur.SIValue, zapfstelle.Zapftemperatur.SIValue, eps))
@@ -161,7 +160,7 @@ namespace QuareTix.Diwa
     {
       var heizen = model.Heizen;
 
-      if (heizen.Systemtyp == Systemtyp.Heizung)
+      if (heizen.Systemtyp == Systemtyp.Friwa)
       {
         heizen.Bereitschaft.HeizwasserTemperatur.SIValue = heizen.Bereitschaft.SpeicherTemperatur.SIValue;
 
@@ -192,9 +191,9 @@ namespace QuareTix.Diwa
           heizen.Bereitschaft.HeizwasserTemperatur.SIValue = heizen.Bereitschaft.SpeicherTemperatur.SIValue + 1;
         }
       }
-      if (heizen.VorwaermungTyp != VorwaermungTyp.OhneVorwaermung)
+      if (heizen.VorwaermungTyp != VorwaermungTyp.Keine)
       {
-        if (heizen.Systemtyp == Systemtyp.Heizung)
+        if (heizen.Systemtyp == Systemtyp.Friwa)
         {
           heizen.Vorwaermung.HeizwasserTemperatur.SIValue = heizen.Vorwaermung.SpeicherTemperatur.SIValue;
         }
@@ -228,7 +227,7 @@ namespace QuareTix.Diwa
       var heizen = model.Heizen;
       var berechnung = projekt.Berechnungen;
 
-      if (model.NormalverteilungVereinfacht || model.Berechnungsvariante != Berechnungsvariante.NormalUmlauf)
+      if (model.NormalverteilungVereinfacht || model.Berechnungsvariante != Berechnungsvariante.Normalverteilung)
         return;
 
       // das folgende gilt nur falls ein Speicher ausgewählt ist
@@ -236,12 +235,12 @@ namespace QuareTix.Diwa
         return;
 
       // falls Vorwärmung vorhanden wird keine Iteration ausgeführt
-      if (heizen.VorwaermungTyp != VorwaermungTyp.OhneVorwaermung)
+      if (heizen.VorwaermungTyp != VorwaermungTyp.Keine)
         return;
       var setzeVolumen = false;
       var setzeLeistung = false;
 
-      if (heizen.Systemtyp == Systemtyp.Heizung)
+      if (heizen.Systemtyp == Systemtyp.Friwa)
       {
         if (DialogResult.Yes == MessageBox.Show(DiwaCalculations.Properties.Resources.rs_SollDasVolumenUebernommenWerden, "", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
         {

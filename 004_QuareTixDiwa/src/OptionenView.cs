@@ -146,13 +146,13 @@ namespace QuareTix.Diwa
                 // The query-dialog choice maps to Undefiniert. With no button checked, the getter
                 // returns Volumen.
                 return this.RB_IterationStartwert_Abfragedialog.Checked
-                    ? IterationStartwert.Undefiniert : this.RB_IterationStartwert_Leistung.Checked ? IterationStartwert.Leistung : IterationStartwert.Volumen;
+                    ? IterationStartwert.Abfragedialog : this.RB_IterationStartwert_Leistung.Checked ? IterationStartwert.Startleistung : IterationStartwert.Startvolumen;
             }
             set
             {
-                this.RB_IterationStartwert_Abfragedialog.Checked = value == IterationStartwert.Undefiniert;
-                this.RB_IterationStartwert_Leistung.Checked = value == IterationStartwert.Leistung;
-                this.RB_IterationStartwert_Volumen.Checked = value == IterationStartwert.Volumen;
+                this.RB_IterationStartwert_Abfragedialog.Checked = value == IterationStartwert.Abfragedialog;
+                this.RB_IterationStartwert_Leistung.Checked = value == IterationStartwert.Startleistung;
+                this.RB_IterationStartwert_Volumen.Checked = value == IterationStartwert.Startvolumen;
             }
         }
         #endregion

@@ -1,4 +1,3 @@
-using QuareTix.Common.Serialization;
 using QuareTix.Common.UnitConversion;
 using QuareTix.DiwaCalculations;
 using System;
@@ -59,14 +58,14 @@ namespace QuareTix.Diwa
             ProfileImportPath = String.Empty;
             ProjektePath = String.Empty;
             BerichtePath = String.Empty;
-            IterationStartwert = IterationStartwert.Mittelwert;
+            IterationStartwert = IterationStartwert.Abfragedialog;
 
             // Raw default 2700 in SI units; user-facing range 1 to 600 is set by the next line.
-            MaxBindungBereitschaft = new IntModelValue(String.Empty, Quantity.Bedarfsdauer, 2700, minRawValue: 0, maxRawValue: -1);
+            MaxBindungBereitschaft = new IntModelValue(String.Empty, Quantity.Bedarfsdauer, 2700);
             MaxBindungBereitschaft.InitMinMaxCheckUserValue(1, 600, Preferences.ModelErrorLogger);
             MaxBindungBereitschaftWarnungAusgeben = true;
 
-            MaxBindungVorwaermung = new IntModelValue(String.Empty, Quantity.Bedarfsdauer, 2700, minRawValue: 0, maxRawValue: -1);
+            MaxBindungVorwaermung = new IntModelValue(String.Empty, Quantity.Bedarfsdauer, 2700);
             MaxBindungVorwaermung.InitMinMaxCheckUserValue(1, 600, Preferences.ModelErrorLogger);
             MaxBindungVorwaermungWarnungAusgeben = true;
 

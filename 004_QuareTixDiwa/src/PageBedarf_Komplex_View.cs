@@ -289,7 +289,7 @@ namespace QuareTix.Diwa {
 
         private void LST_Zapfstellen_Format(object sender, ListControlConvertEventArgs e) {
             // Every entry is labelled with the Membran variant, whatever the current calculation.
-            e.Value = (e.ListItem as Zapfstelle).GetFullName(Berechnungsvariante.Membran);
+            e.Value = (e.ListItem as Zapfstelle).GetFullName(Berechnungsvariante.Komplex);
         }
 
         private void LST_Zapfstellen_SelectedIndexChanged(object sender, EventArgs e) {

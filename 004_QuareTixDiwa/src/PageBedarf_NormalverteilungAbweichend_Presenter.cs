@@ -20,7 +20,7 @@ namespace QuareTix.Diwa
         { 
         }
 
-        public override Berechnungsschritt DiagramVisible => Berechnungsschritt.Zapfdaten;
+        public override Berechnungsschritt DiagramVisible => Berechnungsschritt.Bedarf;
         public override bool BrauchtDefiniertenBedarf  => false;
         private IPageBedarf_NormalverteilungAbweichend_View _view => View as IPageBedarf_NormalverteilungAbweichend_View;
         /// <summary>
@@ -78,7 +78,7 @@ namespace QuareTix.Diwa
             // requests back into this presenter while it is calculating.
             _view.SuspendEvents();
             // Wir berechnen immer die Zapfdaten, egal wie die Wahl auf der Seite aktuell steht
-            _projekt.Berechnungen.Calculate(Berechnungsschritt.Zapfdaten);
+            _projekt.Berechnungen.Calculate(Berechnungsschritt.Bedarf);
             _view.ResumeEvents();
         }
 

@@ -269,7 +269,7 @@ internal partial class PageBedarf_NormalverteilungAbweichend_View : AbstractPage
 		{
 			// The list text always uses the EWWU_Teilumsetzung variant, whatever variant is
 			// calculated elsewhere.
-			e.Value = (e.ListItem as Zapfstelle).GetFullName(Berechnungsvariante.EWWU_Teilumsetzung);
+			e.Value = (e.ListItem as Zapfstelle).GetFullName(Berechnungsvariante.NormalverteilungAbweichend);
 		}
 
 		/// <summary>

@@ -21,7 +21,7 @@ namespace QuareTix.Diwa
 
         #region Overrides
 
-        public override Berechnungsschritt DiagramVisible => _model.NormalverteilungVereinfacht ? Berechnungsschritt.Undefined : Berechnungsschritt.Bedarf;
+        public override Berechnungsschritt DiagramVisible => _model.NormalverteilungVereinfacht ? Berechnungsschritt.NichtDefiniert : Berechnungsschritt.Bedarf;
 
         #endregion
 
@@ -172,17 +172,17 @@ namespace QuareTix.Diwa
             }
         }
 
-        private void AddRaum(RaumTyp typ = RaumTyp.BadUndDusche)
+        private void AddRaum(RaumTyp typ = RaumTyp.Badezimmer)
         {
             Wohnungsgruppe.AddRaum(typ);
             _selectedRaum = Raeume.Count - 1;
         }
 
-        private void AddZapfstelle(ZapfstellenTyp typ = ZapfstellenTyp.UngenormtesObjekt)
+        private void AddZapfstelle(ZapfstellenTyp typ = ZapfstellenTyp.Ungenormt)
         {
             var tap = Zapfstelle.Create(Preferences.ModelErrorLogger,
                                         typ,
-                                        ZapfstelleUngenormtTyp.Keine);
+                                        ZapfstelleUngenormtTyp.Benutzerdefiniert);
             Raum.Zapfstellen.Add(tap, _model.Heizen.KaltwasserTemperatur.SIValue);
             _selectedZapfstelle = Zapfstellen.Count - 1;
         }

@@ -367,7 +367,7 @@ namespace QuareTix.Diwa
 
 				// Parallel use only applies to Wohnraum rooms. Setting Checked raises RaumChanged,
 				// gated by EventsAllowed.
-				CHK_ParalleleNutzung.Visible = (raum.Raumtyp == RaumTyp.Wohnraum);
+				CHK_ParalleleNutzung.Visible = (raum.Raumtyp == RaumTyp.Badezimmer);
 				CHK_ParalleleNutzung.Checked = raum.ParalleleNutzung;
 
 				BT_AddZapfstelle.Enabled = true;

@@ -19,7 +19,7 @@ namespace QuareTix.Diwa
 
     public override Berechnungsschritt DiagramVisible
     {
-      get { return VOLUMENSTROM; }
+      get { return Berechnungsschritt.Bedarf; }
     }
 
     public override bool BrauchtDefiniertenBedarf { get { return false; } }
@@ -100,7 +100,7 @@ namespace QuareTix.Diwa
       // the calculation runs.
       _view.SuspendEvents();
 
-      _projekt.Berechnungen.Calculate(VOLUMENSTROM);
+      _projekt.Berechnungen.Calculate(Berechnungsschritt.Bedarf);
 
       _view.ResumeEvents();
     }

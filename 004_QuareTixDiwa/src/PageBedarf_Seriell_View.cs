@@ -211,9 +211,9 @@ namespace QuareTix.Diwa
 
     private void LST_Zapfstellen_Format(object sender, ListControlConvertEventArgs e)
     {
-      // Entries are listed by their full name for Berechnungsvariante.NENNWERT rather than by
+      // Entries are listed by their full name for Berechnungsvariante.Seriell rather than by
       // ToString.
-      e.Value = (e.ListItem as Zapfstelle).GetFullName(Berechnungsvariante.NENNWERT);
+      e.Value = (e.ListItem as Zapfstelle).GetFullName(Berechnungsvariante.Seriell);
     }
 
     private void LST_Zapfstellen_SelectedIndexChanged(object sender, EventArgs e)

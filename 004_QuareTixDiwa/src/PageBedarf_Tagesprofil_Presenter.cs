@@ -18,7 +18,7 @@ namespace QuareTix.Diwa
 
 		public override Berechnungsschritt DiagramVisible
 		{
-			get { return Berechnungsschritt.Tagesprofil; }
+			get { return Berechnungsschritt.Bedarf; }
 		}
 
 		public override bool BrauchtDefiniertenBedarf
@@ -68,8 +68,8 @@ namespace QuareTix.Diwa
 		{
 			// The min/max check applies only to the scaling input that is currently in use, so the
 			// inactive field cannot raise errors.
-			_model.Bedarf_Tagesprofil.SkalierungFaktor.WithMinMaxCheck = (_model.Bedarf_Tagesprofil.Skalierung == TagesprofilSkalierung.mitFaktor);
-			_model.Bedarf_Tagesprofil.SkalierungGesamtbedarf.WithMinMaxCheck = (_model.Bedarf_Tagesprofil.Skalierung == TagesprofilSkalierung.aufGesamtbedarf);
+			_model.Bedarf_Tagesprofil.SkalierungFaktor.WithMinMaxCheck = (_model.Bedarf_Tagesprofil.Skalierung == TagesprofilSkalierung.Faktor);
+			_model.Bedarf_Tagesprofil.SkalierungGesamtbedarf.WithMinMaxCheck = (_model.Bedarf_Tagesprofil.Skalierung == TagesprofilSkalierung.Gesamtbedarf);
 			 _view.DisplayData(_model.Bedarf_Tagesprofil);
 			OnUpdateDiagram(true);
 			OnUpdateStatus();
@@ -84,7 +84,7 @@ namespace QuareTix.Diwa
 			// ggf. Mindestspeichertemperatur aktualisieren
 			_model.Bedarf_Tagesprofil.Zapftemperatur.SetUserValue(wert);
 
-			if (this._model.Heizen.Systemtyp == Systemtyp.Truma_Friwa)
+			if (this._model.Heizen.Systemtyp == Systemtyp.Friwa)
 			{
 				// The 0.01 tolerance avoids warnings when values are equal apart from rounding.
 				if (MathHelper.LessThan(_model.Heizen.FriwaAustrittTemperatur.SIValue, _model.Bedarf_Tagesprofil.Zapftemperatur.SIValue, 0.01))
@@ -122,7 +122,7 @@ namespace QuareTix.Diwa
 			// Events are suspended so that the view updates made during the calculation do not
 			// fire DataChanged again.
 			_view.SuspendEvents();
-			_projekt.Berechnungen.Calculate(Berechnungsschritt.Tagesprofil);
+			_projekt.Berechnungen.Calculate(Berechnungsschritt.Bedarf);
 			_view.ResumeEvents();
 		}
 

@@ -9,7 +9,7 @@ namespace QuareTix.Diwa
     {
         Model _initialModel = null;
 
-        public override Berechnungsschritt DiagramVisible => Berechnungsschritt.KeinBerechnungsschritt;
+        public override Berechnungsschritt DiagramVisible => Berechnungsschritt.NichtDefiniert;
 
         //***********************************************************************************
 
@@ -66,8 +66,8 @@ namespace QuareTix.Diwa
             // as it was.
             if (_model.Bedarf_Normalverteilung.VereinfachtesVerfahren == true)
             {
-                // Checkbox ist an, also mit vereinfachtem Verfahren vorgewärmtes Volumenstromprofil verwenden. Dazu muss VorwärmungTyp==VereinfachtVorgewärmtesMischwasser sein.
-                _model.Heizen.VorwaermungTyp = VorwaermungTyp.VereinfachtVorgewärmtesMischwasser;
+                // Checkbox ist an, also mit vereinfachtem Verfahren vorgewärmtes Volumenstromprofil verwenden. Dazu muss VorwärmungTyp==Keine sein (keine Vorwärmung beim vereinfachten DIN-Verfahren).
+                _model.Heizen.VorwaermungTyp = VorwaermungTyp.Keine;
             }
         }
 

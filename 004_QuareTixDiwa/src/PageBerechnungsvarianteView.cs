@@ -1,10 +1,8 @@
 using System;
 using QuareTix.Common;
-using QuareTix.Gui;
 using QuareTix;
 using System.Windows.Forms;
 using QuareTix.DiwaCalculations;
-using QuareTix.DocumentCreation;
 using System.Drawing;
 using System.IO;
 
@@ -87,17 +85,17 @@ namespace QuareTix.Diwa
 
         private void BT_KomplexeBedarfe_Click(object sender, EventArgs e)
         {
-            _presenter.BerechnungsvarianteChangedRequest(Berechnungsvariante.KomplexeBedarfe);
+            _presenter.BerechnungsvarianteChangedRequest(Berechnungsvariante.Komplex);
         }
 
         private void BT_SerielleBedarfe_Click(object sender, EventArgs e)
         {
-            _presenter.BerechnungsvarianteChangedRequest(Berechnungsvariante.SerielleBedarfe);
+            _presenter.BerechnungsvarianteChangedRequest(Berechnungsvariante.Seriell);
         }
 
         private void BT_Tagesprofile_Click(object sender, EventArgs e)
         {
-            _presenter.BerechnungsvarianteChangedRequest(Berechnungsvariante.Tagesprofile);
+            _presenter.BerechnungsvarianteChangedRequest(Berechnungsvariante.Tagesprofil);
         }
 
         public void SetBerechnungsvariante(Berechnungsvariante variante)
@@ -149,19 +147,19 @@ namespace QuareTix.Diwa
 
                 // The other variants hide the warning left over from a normal distribution
                 // selection.
-                case Berechnungsvariante.SerielleBedarfe:
+                case Berechnungsvariante.Seriell:
                     PNL_SerielleBedarfe.BackColor = Preferences.Configuration.BackgroundColor2;
                     LBL_WarnungNormalverteilung.Visible = false;
 
                     break;
 
-                case Berechnungsvariante.KomplexeBedarfe:
+                case Berechnungsvariante.Komplex:
                     PNL_KomplexeBedarfe.BackColor = Preferences.Configuration.BackgroundColor2;
                     LBL_WarnungNormalverteilung.Visible = false;
 
                     break;
 
-                case Berechnungsvariante.Tagesprofile:
+                case Berechnungsvariante.Tagesprofil:
                     PNL_Tagesprofile.BackColor = Preferences.Configuration.BackgroundColor2;
                     LBL_WarnungNormalverteilung.Visible = false;
 

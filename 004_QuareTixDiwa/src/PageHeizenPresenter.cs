@@ -22,10 +22,10 @@ namespace QuareTix.Diwa
             {
                 if (_model.NormalverteilungVereinfacht)
                 {
-                    return Berechnungsschritt.None;
+                    return Berechnungsschritt.NichtDefiniert;
                 }
 
-                return Berechnungsschritt.Storage;
+                return Berechnungsschritt.Heizen;
             }
         }
 
@@ -120,7 +120,7 @@ namespace QuareTix.Diwa
             // DIN projects expect exactly 60 °C storage temperature; the user is asked and only a
             // Yes overwrites the entered value. The dialog is only shown once the Friwa and DIN
             // checks pass, because the conditions are evaluated left to right.
-            if (_heizen.Systemtyp != Systemtyp.Friwa && _model.Berechnungsvariante == Berechnungsvariante.Din &&
+            if (_heizen.Systemtyp != Systemtyp.Friwa && _model.Berechnungsvariante == Berechnungsvariante.Normalverteilung &&
                 !MathHelper.Equal(_heizen.Bereitschaft.SpeicherTemperatur.SIValue, 333.15) &&
                 MessageBox.Show(Resources.rs_DINProjekteNurMit60GradSpeicherTemperaturFrageNachAnpassen, "", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation)
                 == DialogResult.Yes)
@@ -162,7 +162,7 @@ namespace QuareTix.Diwa
             if (!_model.NormalverteilungVereinfacht)
             {
                 _view.ZirkulationEnabled = !_model.BedarfInklVerteilverlusten;
-                _view.KaltwassertemperaturEnabled = _model.Berechnungsvariante != Berechnungsvariante.Din;
+                _view.KaltwassertemperaturEnabled = _model.Berechnungsvariante != Berechnungsvariante.Normalverteilung;
                 _view.GesamtbevorratungVisible = _projekt.Berechnungen.Gesamtbevorratung(false);
                 _view.GesamtbevorratungEnabled = _projekt.Berechnungen.GesamtbevorratungAktiv;
                 _view.DataValid = _projekt.Berechnungen.ValidResults;
@@ -187,7 +187,7 @@ namespace QuareTix.Diwa
             if (!_berechnungen.ValidResults)
             {
                 _iterationsDlg.Fehlermeldung = "Berechnung gestartet...";
-                _projekt.Berechnungen.Calculate(Berechnungsschritt.Demand, Berechnungsschritt.Storage);
+                _projekt.Berechnungen.Calculate(Berechnungsschritt.Bedarf, Berechnungsschritt.Heizen);
                 // Replaces the "started" text with the curve's error message once the synchronous
                 // calculation returns.
                 _iterationsDlg.Fehlermeldung = _profile.Heizlinie.Error.Message;

@@ -197,7 +197,7 @@ namespace QuareTix.Diwa
                 // Each preset box is only editable while its fix flag is set.
                 this.TXT_LeistungVorgabe.Enabled = data.LeistungFix;
                 this.TXT_VolumenVorgabe.Enabled = data.VolumenFix;
-                if (data.VorwaermungTyp == VorwaermungTyp.Heizen)
+                if (data.VorwaermungTyp == VorwaermungTyp.Keine)
                 {
                     this.GRP_Berechnungsmodus.Text = QuareTix.DiwaCalculations.Properties.Resources.rs_ErmittlungVonVolumenUndLeistung;
                 }

@@ -23,7 +23,7 @@ namespace QuareTix.Diwa
         public PageProjektdatenPresenter(PageID id, IAbstractPageView view) : base(id, view)
         { }
 
-        public override Berechnungsschritt DiagramVisible => Berechnungsschritt.None;
+        public override Berechnungsschritt DiagramVisible => Berechnungsschritt.NichtDefiniert;
 
         public override bool BrauchtDefiniertenBedarf => false;
 

@@ -1,7 +1,6 @@
 using QuareTix.Common.UnitConversion;
 using QuareTix.DiwaCalculations.Properties;
 using QuareTix.DiwaCalculations;
-using QuareTix.DiwaCalculations.DiwaProfile.Series;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -19,7 +18,7 @@ namespace QuareTix.Diwa
 		{
 			get
 			{
-				return !_model.NormalverteilungVereinfacht ? Berechnungsschritt.DiagramVisible : Berechnungsschritt.Nothing;
+				return !_model.NormalverteilungVereinfacht ? Berechnungsschritt.Speicher : Berechnungsschritt.NichtDefiniert;
 			}
 		}
 
@@ -35,32 +34,32 @@ namespace QuareTix.Diwa
 
 		public bool IstFriwasystem
 		{
-			get { return _model.Heizen.Systemtyp == Systemtyp.FRIWA; }
+			get { return _model.Heizen.Systemtyp == Systemtyp.Friwa; }
 		}
 
 		public bool MitVorwaermSpeicher
 		{
-			get { return _model.Heizen.VorwaermungTyp == VorwaermungTyp.ZWEITER_SPEICHER; }
+			get { return _model.Heizen.VorwaermungTyp == VorwaermungTyp.ZweiSpeicher; }
 		}
 
 		public bool VorwaermungBivalent
 		{
-			get { return _model.Heizen.VorwaermungTyp == VorwaermungTyp.BIVALENT; }
+			get { return _model.Heizen.VorwaermungTyp == VorwaermungTyp.EinSpeicher; }
 		}
 
 		public bool MitFilterUebertragungsleistung
 		{
-			get { return _view.Auswahl == SpeicherViewAuswahl.Bereitschaftsspeicher || _model.Heizen.Systemtyp != Systemtyp.FRIWA; }
+			get { return _view.Auswahl == SpeicherViewAuswahl.Bereitschaftsspeicher || _model.Heizen.Systemtyp != Systemtyp.Friwa; }
 		}
 
 		public bool MitFilterLeistungszahl
 		{
-			get { return _model.Berechnungsvariante == Berechnungsvariante.Normalverteilung && _model.Heizen.VorwaermungTyp == VorwaermungTyp.KEINE && (_model.Heizen.Systemtyp != Systemtyp.FRIWA || _view.Auswahl != SpeicherViewAuswahl.Bereitschaftsspeicher); }
+			get { return _model.Berechnungsvariante == Berechnungsvariante.Normalverteilung && _model.Heizen.VorwaermungTyp == VorwaermungTyp.Keine && (_model.Heizen.Systemtyp != Systemtyp.Friwa || _view.Auswahl != SpeicherViewAuswahl.Bereitschaftsspeicher); }
 		}
 
 		public bool MitFilterSolarspeicher
 		{
-			get { return (_view.Auswahl != SpeicherViewAuswahl.Bereitschaftsspeicher && _model.Heizen.VorwaermungTyp != VorwaermungTyp.BIVALENT); }
+			get { return (_view.Auswahl != SpeicherViewAuswahl.Bereitschaftsspeicher && _model.Heizen.VorwaermungTyp != VorwaermungTyp.EinSpeicher); }
 		}
 
 		#endregion
@@ -95,7 +94,7 @@ namespace QuareTix.Diwa
 				_profile.Heizlinie.Abgabe.Visible = true;
 				// The storage output line is shown only for systems other than fresh-water
 				// stations.
-				_profile.HeizlinieSpeicher.Abgabe.Visible = (_model.Heizen.Systemtyp != Systemtyp.FRIWA);
+				_profile.HeizlinieSpeicher.Abgabe.Visible = (_model.Heizen.Systemtyp != Systemtyp.Friwa);
 			}
 			else if (!_profile.Bedarf.VisibilityChanged)
 			{
@@ -130,14 +129,14 @@ namespace QuareTix.Diwa
 			// The result and tag steps run only when the cached results are invalid.
 			if (!_berechnungen.ValidResults)
 			{
-				calculationSteps.Add(Berechnungsschritt.Ergebnis);
-				calculationSteps.Add(Berechnungsschritt.Tags);
+				calculationSteps.Add(Berechnungsschritt.Bedarf);
+				calculationSteps.Add(Berechnungsschritt.Heizen);
 			}
 
 			// The diagram step is requested only when at least one tank of the current view is
 			// selected.
 			if (_speicher.Count > 0)
-				calculationSteps.Add(Berechnungsschritt.DiagramVisible);
+				calculationSteps.Add(Berechnungsschritt.Speicher);
 
 			_berechnungen.Calculate(calculationSteps.ToArray());
 		}
@@ -167,8 +166,8 @@ namespace QuareTix.Diwa
 			// A clone is stored so that later edits to the listed product do not change the
 			// selected tank.
 			_speicher.Add(info.Speicher.Clone());
-			// Heat-pump tanks skip the question about taking over power and volume into the model.
-			if (info.Speicher.Typ != SpeicherTyp.WP_SPEICHER)
+			// Fresh-water stations skip the question about taking over power and volume into the model.
+			if (info.Speicher.Typ != SpeicherTyp.Frischwasserstation)
 				ModelHelper.FrageLeistungVolumenUebernehmen(_projekt);
 			// The storage heating line is cleared before recalculating so that the chart does not
 			// keep series from the previous selection.
@@ -184,7 +183,7 @@ namespace QuareTix.Diwa
 		{
 			_view.SetProductColors();
 
-			if (_model.Heizen.Systemtyp == Systemtyp.FRIWA)
+			if (_model.Heizen.Systemtyp == Systemtyp.Friwa)
 			{
 				var warnungen = new List<(string text, bool anzeigen)>()
 					{(Resources.rs_BitteStutzengroeszeBeachten, false), GetFriwaWarnungWennSpeicherZuKlein() };
@@ -198,8 +197,8 @@ namespace QuareTix.Diwa
 		{
 			// Both groups are read from the standby list regardless of which list the view
 			// currently shows, so the warning depends only on the standby selection.
-			var friwaSpeicher = _model.Speicher.Bereitschaft.Where(s => s.Typ == SpeicherTyp.WP_SPEICHER);
-			var pufferSpeicher = _model.Speicher.Bereitschaft.Where(s => s.Typ == SpeicherTyp.ANDERER_SPEICHER);
+			var friwaSpeicher = _model.Speicher.Bereitschaft.Where(s => s.Typ == SpeicherTyp.Frischwasserstation);
+			var pufferSpeicher = _model.Speicher.Bereitschaft.Where(s => s.Typ == SpeicherTyp.Heizungswasser);
 
 			// The estimate needs at least one station and one buffer. Without both, an empty text
 			// with the flag off is returned, so no warning appears.
@@ -305,7 +304,7 @@ namespace QuareTix.Diwa
 			if (MitVorwaermSpeicher)
 			{
 				_model.SpeicherfilterVorwaermung.Reset();
-				_model.SpeicherfilterVorwaermung.CheckUebertragungsleistung = _model.Heizen.Systemtyp != Systemtyp.FRIWA;
+				_model.SpeicherfilterVorwaermung.CheckUebertragungsleistung = _model.Heizen.Systemtyp != Systemtyp.Friwa;
 				_model.SpeicherfilterVorwaermung.CheckBereitschaftsvolumen = true;
 				_model.SpeicherfilterVorwaermung.UebertragungsleistungVon.SIValue = _model.Heizen.Vorwaermung.MaxBeladungsleistung.SIValue;
 				// An upper bound of -1 is used throughout the reset for the "Bis" fields.
@@ -315,7 +314,7 @@ namespace QuareTix.Diwa
 			}
 
 			_model.SpeicherfilterBereitschaft.Reset();
-			if (_model.Heizen.Systemtyp == Systemtyp.FRIWA)
+			if (_model.Heizen.Systemtyp == Systemtyp.Friwa)
 			{
 				_model.SpeicherfilterBereitschaft.WpSpeicher = false;
 				// In the fresh-water system the preheating filter is also changed here, even when
@@ -343,13 +342,13 @@ namespace QuareTix.Diwa
 			// becomes the upper bound.
 			_model.SpeicherfilterBereitschaft.VorwaermvolumenBis.SIValue = -1 * _filter.VorwaermvolumenVon.SIValue;
 
-			if (_model.Berechnungsvariante == Berechnungsvariante.Normalverteilung && _model.Heizen.VorwaermungTyp == VorwaermungTyp.KEINE)
+			if (_model.Berechnungsvariante == Berechnungsvariante.Normalverteilung && _model.Heizen.VorwaermungTyp == VorwaermungTyp.Keine)
 			{
 				_model.SpeicherfilterBereitschaft.CheckLeistungskennzahl = true;
 				// This cast assumes the normal-distribution calculation object whenever this
 				// variant is selected. Any other type gives null and then an exception.
 				_model.SpeicherfilterBereitschaft.MinLeistungskennzahl.SIValue = (_projekt.Berechnungen as Berechnungen_Normalverteilung).Bedarfskennzahl;
-				if (_model.Heizen.Systemtyp == Systemtyp.FRIWA)
+				if (_model.Heizen.Systemtyp == Systemtyp.Friwa)
 					_model.SpeicherfilterBereitschaft.CheckBereitschaftsvolumen = true;
 			}
 			else

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using QuareTix.Common;
-using QuareTix.Common.Gui.SharedControls;
 using QuareTix.Common.UnitConversion;
 using QuareTix.DiwaCalculations;
 using QuareTix.DiwaCalculations.Properties;
@@ -236,7 +235,7 @@ namespace QuareTix.Diwa
       }
     }
 
-    public void ZeigeHinweise(List<(string hinweis, bool fehler)> hinweise)
+    public void ZeigeHinweise(List<(string, bool)> hinweise)
     {
       // Null or an empty list hides the box. Blank entries are skipped, but a list of only blank
       // entries still shows an empty box of height 25.
@@ -305,7 +304,7 @@ namespace QuareTix.Diwa
       filter.MaxHoehe.SetUserValue(TXT_MaxHoehe.Text);
 
       filter.CheckAufstellung = CHK_Einbauart.Checked;
-      filter.Aufstellung = RB_stehend.Checked ? SpeicherAufstellart.stehend : SpeicherAufstellart.liegend;
+      filter.Aufstellung = RB_stehend.Checked ? SpeicherAufstellart.Stehend : SpeicherAufstellart.Liegend;
 
       filter.CheckLeistungskennzahl = CHK_Leistungskennzahl.Checked;
 
@@ -385,8 +384,8 @@ namespace QuareTix.Diwa
       TXT_MaxHoehe.Text = filter.MaxHoehe.ToUserValue();
 
       CHK_Einbauart.Checked = filter.CheckAufstellung;
-      RB_stehend.Checked = (filter.Aufstellung == SpeicherAufstellart.stehend);
-      RB_liegend.Checked = (filter.Aufstellung == SpeicherAufstellart.liegend);
+      RB_stehend.Checked = (filter.Aufstellung == SpeicherAufstellart.Stehend);
+      RB_liegend.Checked = (filter.Aufstellung == SpeicherAufstellart.Liegend);
 
       CHK_Leistungskennzahl.Checked = filter.CheckLeistungskennzahl;
       TXT_Leistungskennzahl.Text = filter.MinLeistungskennzahl.ToUserValue();
@@ -457,7 +456,7 @@ namespace QuareTix.Diwa
       {
         // Visibility of the power column follows the first product only; the other products' flags
         // are not consulted.
-        InitColumns(false, products[0].LeistungsdatenSichtbar);
+        InitColumns(false, products[0].MitLeistungsdaten);
 
         GRID_Products.RowCount = products.Count;
 
@@ -474,17 +473,17 @@ namespace QuareTix.Diwa
           // when ascending.
           if(product.Leistungsdaten.HasHighPerformanceData)
           {
-            var performance = product.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.hoch, T_zapfen, T_heizwasser, T_kaltwasser, VorwaermspeicherSelected, T_speicher);
-            leistungskennzahl = UnitConvert.ToUserValueWithSignificantPlaces(product.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.hoch, T_zapfen, T_heizwasser, T_kaltwasser).Item2, Quantity.Dimensionslos, 3);
+            var performance = product.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.High, T_zapfen, T_heizwasser, T_kaltwasser, VorwaermspeicherSelected, T_speicher);
+            leistungskennzahl = UnitConvert.ToUserValueWithSignificantPlaces(product.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.High, T_zapfen, T_heizwasser, T_kaltwasser).Item2, Quantity.Dimensionslos, 3);
             leistung = UnitConvert.ToUserValueWithSignificantPlaces(performance.Item2, Quantity.ThermischeLeistung, 3);
-            volumenstrom = UnitConvert.ToUserValueWithSignificantPlaces(product.Leistungsdaten.CalcHotWaterVolumeFlow(SpeicherPerformanceTyp.hoch, T_zapfen, T_heizwasser, T_kaltwasser), Quantity.Bedarfsrate, 3);
+            volumenstrom = UnitConvert.ToUserValueWithSignificantPlaces(product.Leistungsdaten.CalcHotWaterVolumeFlow(SpeicherPerformanceTyp.High, T_zapfen, T_heizwasser, T_kaltwasser), Quantity.Bedarfsrate, 3);
           }
           else if(product.Leistungsdaten.HasLowPerformanceData)
           {
-            var performance = product.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.niedrig, T_zapfen, T_heizwasser, T_kaltwasser, VorwaermspeicherSelected, T_speicher);
-            leistungskennzahl = UnitConvert.ToUserValueWithSignificantPlaces(product.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.niedrig, T_zapfen, T_heizwasser, T_kaltwasser).Item2, Quantity.Dimensionslos, 3);
+            var performance = product.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.Low, T_zapfen, T_heizwasser, T_kaltwasser, VorwaermspeicherSelected, T_speicher);
+            leistungskennzahl = UnitConvert.ToUserValueWithSignificantPlaces(product.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.Low, T_zapfen, T_heizwasser, T_kaltwasser).Item2, Quantity.Dimensionslos, 3);
             leistung = UnitConvert.ToUserValueWithSignificantPlaces(performance.Item2, Quantity.ThermischeLeistung, 1);
-            volumenstrom = UnitConvert.ToUserValueWithSignificantPlaces(product.Leistungsdaten.CalcHotWaterVolumeFlow(SpeicherPerformanceTyp.niedrig, T_zapfen, T_heizwasser, T_kaltwasser), Quantity.Bedarfsrate, 3);
+            volumenstrom = UnitConvert.ToUserValueWithSignificantPlaces(product.Leistungsdaten.CalcHotWaterVolumeFlow(SpeicherPerformanceTyp.Low, T_zapfen, T_heizwasser, T_kaltwasser), Quantity.Bedarfsrate, 3);
           }
           else
           {
@@ -500,12 +499,12 @@ namespace QuareTix.Diwa
           // both data sets shows values in both columns.
           if(product.Leistungsdaten.HasHighPerformanceData)
           {
-            heizwasserHoch = product.Leistungsdaten.GetHeatingWaterVolumeFlow(SpeicherPerformanceTyp.hoch).ToUserValue();
+            heizwasserHoch = product.Leistungsdaten.GetHeatingWaterVolumeFlow(SpeicherPerformanceTyp.High).ToUserValue();
           }
 
           if(product.Leistungsdaten.HasLowPerformanceData)
           {
-            heizwasserNiedrig = product.Leistungsdaten.GetHeatingWaterVolumeFlow(SpeicherPerformanceTyp.niedrig).ToUserValue();
+            heizwasserNiedrig = product.Leistungsdaten.GetHeatingWaterVolumeFlow(SpeicherPerformanceTyp.Low).ToUserValue();
           }
 
           // This changes a setting on UnitConvert itself and is not restored here, so it stays off

@@ -15,7 +15,7 @@ namespace QuareTix.Diwa
             : base(id, view) {
         }
 
-        public override Berechnungsschritt DiagramVisible => Berechnungsschritt.Leistung;
+        public override Berechnungsschritt DiagramVisible => Berechnungsschritt.Heizen;
 
         public override Boolean BrauchtDefiniertenBedarf => true;
 
@@ -45,7 +45,7 @@ namespace QuareTix.Diwa
         }
 
         private void PruefeUndSetzeLeistungen() {
-            if (_model.Heizen.VorwaermungTyp != VorwaermungTyp.KeineVorwaermung
+            if (_model.Heizen.VorwaermungTyp != VorwaermungTyp.Keine
                 && _heizen.Vorwaermung.Leistung.SIValue > _heizen.Vorwaermung.MaxBeladungsleistung.SIValue) {
                 _ = MessageBox.Show(Resources.rs_VorwaermungMaxLeistungMussKleinerLeistungSeinMitKorrektur, String.Empty,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -64,7 +64,7 @@ namespace QuareTix.Diwa
             if (_model.NormalverteilungVereinfacht) {
                 _view.EnableVorwaermung = false;
                 _view.GrundVorwaermungDisabled = Resources.rs_KeineVorwaermungBeiVereinfachtemDINVerfahren;
-            } else if (_heizen.Systemtyp == Systemtyp.Ladesysteme) {
+            } else if (_heizen.Systemtyp == Systemtyp.Ladesystem) {
                 _view.EnableVorwaermung = false;
                 _view.GrundVorwaermungDisabled = Resources.rs_KeineVorwaermungBeiLadesystemen;
             } else if (Preferences.CalledFromHydra && !Preferences.HydraSchnittstelle.AktivesProjekt.VorwaermungErlaubt) {
@@ -94,7 +94,7 @@ namespace QuareTix.Diwa
             }
 
             switch (typ) {
-                case Systemtyp.Speichersysteme:
+                case Systemtyp.Speichersystem:
                     if (DialogResult.OK == MessageBox.Show(
                 String.Format(Resources.rs_WechselZuSpeichersystemenDefaultTemperaturen,
                               333.15.ToUserValueAndUnitWithDecimalPlaces(Quantity.Temperatur),
@@ -111,7 +111,7 @@ namespace QuareTix.Diwa
                     }
                     break;
 
-                case Systemtyp.Ladesysteme:
+                case Systemtyp.Ladesystem:
                     if (DialogResult.OK == MessageBox.Show(
 String.Format(Resources.rs_WechselZuSpeicherLadesystemDefaultTemperaturen,
                               333.15.ToUserValueAndUnitWithDecimalPlaces(Quantity.Temperatur),
@@ -121,11 +121,11 @@ String.Format(Resources.rs_WechselZuSpeicherLadesystemDefaultTemperaturen,
                         _heizen.Systemtyp = typ;
                         _heizen.Bereitschaft.SpeicherTemperatur.SIValue = 333.15;
                         _heizen.Bereitschaft.HeizwasserTemperatur.SIValue = 343.15;
-                        _heizen.VorwaermungTyp = VorwaermungTyp.KeineVorwaermung;
+                        _heizen.VorwaermungTyp = VorwaermungTyp.Keine;
                     }
                     break;
 
-                case Systemtyp.Frischwasserstationen:
+                case Systemtyp.Friwa:
                     if (DialogResult.OK == MessageBox.Show(
                         String.Format(Resources.rs_WechselZuFrischwasserstationenDefaultTemperaturen,
                                       343.15.ToUserValueAndUnitWithDecimalPlaces(Quantity.Temperatur),

@@ -36,9 +36,9 @@ namespace QuareTix.Diwa {
 			if (this.RB_Speichersystem.Checked) {
 				this._presenter.SystemtypChangedRequest(QuareTix.DiwaCalculations.Systemtyp.Speichersystem);
 			} else if (this.RB_Speicherladesystem.Checked) {
-				this._presenter.SystemtypChangedRequest(QuareTix.DiwaCalculations.Systemtyp.Speicherladesystem);
+				this._presenter.SystemtypChangedRequest(QuareTix.DiwaCalculations.Systemtyp.Ladesystem);
 			} else if (this.RB_Frischwasserstation.Checked) {
-				this._presenter.SystemtypChangedRequest(QuareTix.DiwaCalculations.Systemtyp.Frischwasserstation);
+				this._presenter.SystemtypChangedRequest(QuareTix.DiwaCalculations.Systemtyp.Friwa);
 			} else {
 				// Reached only when no system-type button is checked while events are allowed.
 				throw new InvalidOperationException();
@@ -83,10 +83,10 @@ namespace QuareTix.Diwa {
 			// Each button gets a comparison result, so a type matching none leaves the whole group
 			// unchecked.
 			RB_Speichersystem.Checked = data.Systemtyp == QuareTix.DiwaCalculations.Systemtyp.Speichersystem;
-			RB_Speicherladesystem.Checked = data.Systemtyp == QuareTix.DiwaCalculations.Systemtyp.Speicherladesystem;
-			RB_Frischwasserstation.Checked = data.Systemtyp == QuareTix.DiwaCalculations.Systemtyp.Frischwasserstation;
-			RB_Vorwaermung_1Speicher.Checked = data.VorwaermungTyp == QuareTix.DiwaCalculations.VorwaermungTyp.Vorwaermung_1_Speicher;
-			RB_Vorwaermung_2Speicher.Checked = data.VorwaermungTyp == QuareTix.DiwaCalculations.VorwaermungTyp.Vorwaermung_2_Speicher;
+			RB_Speicherladesystem.Checked = data.Systemtyp == QuareTix.DiwaCalculations.Systemtyp.Ladesystem;
+			RB_Frischwasserstation.Checked = data.Systemtyp == QuareTix.DiwaCalculations.Systemtyp.Friwa;
+			RB_Vorwaermung_1Speicher.Checked = data.VorwaermungTyp == QuareTix.DiwaCalculations.VorwaermungTyp.EinSpeicher;
+			RB_Vorwaermung_2Speicher.Checked = data.VorwaermungTyp == QuareTix.DiwaCalculations.VorwaermungTyp.ZweiSpeicher;
 			RB_Vorwaermung_Keine.Checked = data.VorwaermungTyp == QuareTix.DiwaCalculations.VorwaermungTyp.Keine;
 			TXT_Vorwaermstufe_Leistung.Text = data.Vorwaermung.Leistung.ToUserValue();
 			TXT_Vorwaermung_MaxLeistung.Text = data.Vorwaermung.MaxBeladungsleistung.ToUserValue();
@@ -98,9 +98,9 @@ namespace QuareTix.Diwa {
 			CHK_Vorwaermung_AnfangsDurchgeladen.Checked = data.Vorwaermung.AnfangsDurchgeladen;
 			// The heating-water temperature and its two labels are hidden for a fresh-water
 			// station.
-			TXT_Vorwaermung_Heizwassertemperatur.Visible = data.Systemtyp != QuareTix.DiwaCalculations.Systemtyp.Frischwasserstation;
-			label16.Visible = data.Systemtyp != QuareTix.DiwaCalculations.Systemtyp.Frischwasserstation;
-			label17.Visible = data.Systemtyp != QuareTix.DiwaCalculations.Systemtyp.Frischwasserstation;
+			TXT_Vorwaermung_Heizwassertemperatur.Visible = data.Systemtyp != QuareTix.DiwaCalculations.Systemtyp.Friwa;
+			label16.Visible = data.Systemtyp != QuareTix.DiwaCalculations.Systemtyp.Friwa;
+			label17.Visible = data.Systemtyp != QuareTix.DiwaCalculations.Systemtyp.Friwa;
 			GRP_DatenVorwaermung.Visible = data.VorwaermungTyp != QuareTix.DiwaCalculations.VorwaermungTyp.Keine;
 			ResumeEvents();
 		}
@@ -114,18 +114,18 @@ namespace QuareTix.Diwa {
 			if (RB_Speichersystem.Checked) {
 				data.Systemtyp = QuareTix.DiwaCalculations.Systemtyp.Speichersystem;
 			} else if (RB_Speicherladesystem.Checked) {
-				data.Systemtyp = QuareTix.DiwaCalculations.Systemtyp.Speicherladesystem;
+				data.Systemtyp = QuareTix.DiwaCalculations.Systemtyp.Ladesystem;
 			} else {
-				data.Systemtyp = QuareTix.DiwaCalculations.Systemtyp.Frischwasserstation;
+				data.Systemtyp = QuareTix.DiwaCalculations.Systemtyp.Friwa;
 			}
 			
 			// With no preheating button checked, VorwaermungTyp keeps its previous value.
 			if (RB_Vorwaermung_Keine.Checked) {
 				data.VorwaermungTyp = QuareTix.DiwaCalculations.VorwaermungTyp.Keine;
 			} else if (RB_Vorwaermung_1Speicher.Checked) {
-				data.VorwaermungTyp = QuareTix.DiwaCalculations.VorwaermungTyp.Vorwaermung_1_Speicher;
+				data.VorwaermungTyp = QuareTix.DiwaCalculations.VorwaermungTyp.EinSpeicher;
 			} else if (RB_Vorwaermung_2Speicher.Checked) {
-				data.VorwaermungTyp = QuareTix.DiwaCalculations.VorwaermungTyp.Vorwaermung_2_Speicher;
+				data.VorwaermungTyp = QuareTix.DiwaCalculations.VorwaermungTyp.ZweiSpeicher;
 			}
 			
 			// All fields are read back even when the data group is hidden.
@@ -165,10 +165,10 @@ namespace QuareTix.Diwa {
 					_presenter.VorwaermungTypChanged(QuareTix.DiwaCalculations.VorwaermungTyp.Keine);
 				}
 				else if (RB_Vorwaermung_1Speicher.Checked) {
-					_presenter.VorwaermungTypChanged(QuareTix.DiwaCalculations.VorwaermungTyp.Vorwaermung_1_Speicher);
+					_presenter.VorwaermungTypChanged(QuareTix.DiwaCalculations.VorwaermungTyp.EinSpeicher);
 				}
 				else if (RB_Vorwaermung_2Speicher.Checked) {
-					_presenter.VorwaermungTypChanged(QuareTix.DiwaCalculations.VorwaermungTyp.Vorwaermung_2_Speicher);
+					_presenter.VorwaermungTypChanged(QuareTix.DiwaCalculations.VorwaermungTyp.ZweiSpeicher);
 				}
 			}
 		}

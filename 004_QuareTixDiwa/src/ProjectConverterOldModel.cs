@@ -22,9 +22,9 @@ namespace QuareTix.Diwa
         /// </summary>
         private readonly Systemtyp[] SYSTEM_TYPEN =
             new Systemtyp[]{
-                                Systemtyp.Zirkulation,
-                                Systemtyp.Stichleitungen,
-                                Systemtyp.SanitaerInstallationsvorwand,
+                                Systemtyp.Speichersystem,   // Zirkulation
+                                Systemtyp.Speichersystem,   // Stichleitungen
+                                Systemtyp.Speichersystem,   // SanitaerInstallationsvorwand
                             };
 
         /// <summary>
@@ -33,18 +33,18 @@ namespace QuareTix.Diwa
         /// </summary>
         private readonly ZapfstellenTyp[] ZAPFSTELLEN_TYPEN =
             new ZapfstellenTyp[]{
-                                    ZapfstellenTyp.HandwaschbeckenKlein,
-                                    ZapfstellenTyp.HandwaschbeckenMittel,
-                                    ZapfstellenTyp.HandwaschbeckenGross,
-                                    ZapfstellenTyp.Waschtisch,
-                                    ZapfstellenTyp.Bidet,
-                                    ZapfstellenTyp.Badewanne,
-                                    ZapfstellenTyp.Brausebad,
-                                    ZapfstellenTyp.Dusche,
-                                    ZapfstellenTyp.Geschirrspuelmaschine,
-                                    ZapfstellenTyp.Waschmaschine,
-                                    ZapfstellenTyp.UrinalMitSpuelkasten,
-                                    ZapfstellenTyp.UrinalMitSpuelventil,
+                                    ZapfstellenTyp.Handwaschbecken_HT,      // HandwaschbeckenKlein
+                                    ZapfstellenTyp.Handwaschbecken_HT,      // HandwaschbeckenMittel
+                                    ZapfstellenTyp.Handwaschbecken_HT,      // HandwaschbeckenGross
+                                    ZapfstellenTyp.Waschtisch_WT,           // Waschtisch
+                                    ZapfstellenTyp.Bidet_BD,                // Bidet
+                                    ZapfstellenTyp.Badewanne140_NB1,        // Badewanne
+                                    ZapfstellenTyp.DuscheNormalbrause_BRN,  // Brausebad
+                                    ZapfstellenTyp.DuscheNormalbrause_BRN,  // Dusche
+                                    ZapfstellenTyp.Ungenormt,               // Geschirrspuelmaschine
+                                    ZapfstellenTyp.Ungenormt,               // Waschmaschine
+                                    ZapfstellenTyp.Ungenormt,               // UrinalMitSpuelkasten
+                                    ZapfstellenTyp.Ungenormt,               // UrinalMitSpuelventil
                                 };
 
         internal ProjectConverterOldModel(Model model)
@@ -115,13 +115,13 @@ namespace QuareTix.Diwa
                             switch(subType)
                             {
                                 case 1:
-                                    dbSpeicher.Typ = SpeicherTyp.Bereitschaftsspeicher_1W;
+                                    dbSpeicher.Typ = SpeicherTyp.Trinkwasser;   // Bereitschaftsspeicher_1W
                                     break;
                                 case 2:
-                                    dbSpeicher.Typ = SpeicherTyp.Frischwasserstation_2W;
+                                    dbSpeicher.Typ = SpeicherTyp.Frischwasserstation;   // Frischwasserstation_2W
                                     break;
                                 case 3:
-                                    dbSpeicher.Typ = SpeicherTyp.Bereitschaftsspeicher_1W;
+                                    dbSpeicher.Typ = SpeicherTyp.Trinkwasser;   // Bereitschaftsspeicher_1W
                                     break;
                                 default:
                                     throw new Exception("Error converting Storage Tank: " + shortDesc);
@@ -131,13 +131,13 @@ namespace QuareTix.Diwa
                             switch (basisType)
                             {
                                 case 1:
-                                    dbSpeicher.Typ = SpeicherTyp.Bereitschaftsspeicher_1W;
+                                    dbSpeicher.Typ = SpeicherTyp.Trinkwasser;   // Bereitschaftsspeicher_1W
                                     break;
                                 case 3:
-                                    dbSpeicher.Typ = SpeicherTyp.Bereitschaftsspeicher_2W;
+                                    dbSpeicher.Typ = SpeicherTyp.Trinkwasser;   // Bereitschaftsspeicher_2W
                                     break;
                                 case 4:
-                                    dbSpeicher.Typ = SpeicherTyp.Bereitschaftsspeicher_3W;
+                                    dbSpeicher.Typ = SpeicherTyp.Trinkwasser;   // Bereitschaftsspeicher_3W
                                     break;
                                 default:
                                     throw new Exception("Error converting Storage Tank: " + shortDesc);
@@ -153,7 +153,7 @@ namespace QuareTix.Diwa
                                     dbSpeicher.Aufstellart = SpeicherAufstellart.Liegend;
                                     break;
                                 case 3:
-                                    dbSpeicher.Aufstellart = SpeicherAufstellart.Unter;
+                                    dbSpeicher.Aufstellart = SpeicherAufstellart.Wandhaengend;   // Unter
                                     break;
                                 default:
                                     throw new Exception("Error converting Storage Tank: " + shortDesc);
@@ -206,13 +206,13 @@ namespace QuareTix.Diwa
                                     switch (performanceType)
                                     {
                                         case 0:
-                                            dbSpeicherLeistungsdaten.PerformanceTyp = SpeicherPerformanceTyp.KleinerEqual45;
+                                            dbSpeicherLeistungsdaten.PerformanceTyp = SpeicherPerformanceTyp.Low;   // KleinerEqual45
                                             break;
                                         case 1:
-                                            dbSpeicherLeistungsdaten.PerformanceTyp = SpeicherPerformanceTyp.GroesserEqual45;
+                                            dbSpeicherLeistungsdaten.PerformanceTyp = SpeicherPerformanceTyp.High;   // GroesserEqual45
                                             break;
                                         case 2:
-                                            dbSpeicherLeistungsdaten.PerformanceTyp = SpeicherPerformanceTyp.All;
+                                            dbSpeicherLeistungsdaten.PerformanceTyp = SpeicherPerformanceTyp.High;   // All
                                             break;
                                         default:
                                             throw new Exception("Error converting Storage Tank: " + shortDesc);
@@ -256,16 +256,16 @@ namespace QuareTix.Diwa
         {
             switch (_model.Berechnungsvariante)
             {
-                case Berechnungsvariante.DIN4708:
+                case Berechnungsvariante.Normalverteilung:
                     this.ConvertBedarf_DIN4708();
                     break;
-                case Berechnungsvariante.DIN4708abweichend:
+                case Berechnungsvariante.NormalverteilungAbweichend:
                     this.ConvertBedarf_DIN4708abweichend();
                     break;
-                case Berechnungsvariante.VereinfachtkomplexerZeitverlauf:
+                case Berechnungsvariante.Komplex:
                     this.ConvertBedarf_Komplex();
                     break;
-                case Berechnungsvariante.SerielleBerechnung:
+                case Berechnungsvariante.Seriell:
                     this.ConvertBedarf_Seriell();
                     break;
                 default:
@@ -278,7 +278,7 @@ namespace QuareTix.Diwa
             // The stored option is a zero-based index into SYSTEM_TYPEN, so only 0 to 2 are
             // accepted; any other value throws IndexOutOfRangeException.
             this._model.Heizen.Systemtyp = SYSTEM_TYPEN[int.Parse(this.GetProjectOption("SYSTEMTYPE"))];
-            this._model.Heizen.VorwaermungTyp = VorwaermungTyp.Speicherladeprinzip;
+            this._model.Heizen.VorwaermungTyp = VorwaermungTyp.Keine;   // Speicherladeprinzip
             this._model.Heizen.Bereitschaft.SpeicherTemperatur.SIValue = double.Parse(this.GetProjectOption("STORAGEWATERTEMPERATURE"), CultureInfo.InvariantCulture) + 273.15;
             // HEATSTARTLAG is stored as a percentage and becomes a fraction; 25 becomes 0.25.
             this._model.Heizen.Bereitschaft.VerzoegerungSpeicher.SIValue = double.Parse(this.GetProjectOption("HEATSTARTLAG"), CultureInfo.InvariantCulture) / 100d;

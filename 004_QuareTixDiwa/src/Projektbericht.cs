@@ -46,8 +46,8 @@ namespace QuareTix.Diwa
 		private readonly string LEERZEICHEN = " ";
 
 		private Systemtyp _systemtyp => _model.Heizen.Systemtyp;
-		private bool _mitVorwaermung => _projekt.Model.Heizen.VorwaermungTyp != KeineVorwaermung;
-		private bool _bivalent => _projekt.Model.Heizen.VorwaermungTyp == Bivalent;
+		private bool _mitVorwaermung => _projekt.Model.Heizen.VorwaermungTyp != Keine;
+		private bool _bivalent => _projekt.Model.Heizen.VorwaermungTyp == EinSpeicher;
 
 
 		internal Projektbericht(Projekt project)
@@ -136,7 +136,7 @@ namespace QuareTix.Diwa
 
 
 			// Projektbericht per OpenXML erstellen         
-			_docxFile = new DocxDocument(_docxFilePath, saveAsTemp: true, saveTPL: true, Preferences.ReportTemplateFullPath, HeaderFooterDic, Resources.rs_Inhaltsverzeichnis);
+			_docxFile = new DocxDocument(_docxFilePath, withTemplate: true, withTOC: true, Preferences.ReportTemplateFullPath, HeaderFooterDic, Resources.rs_Inhaltsverzeichnis);
 			// The styles are created right after the document is opened, so that every later Text
 			// and NewTable call can refer to them by name.
 			CreateStyles();
@@ -368,7 +368,7 @@ namespace QuareTix.Diwa
 
 
 			_docxFile.Text(Resources.rs_Anmerkungen, HEADING_NOT_TOC);
-			if (_model.Berechnungsvariante == bvDIN4708)
+			if (_model.Berechnungsvariante == Normalverteilung)
 			{
 				_docxFile.Text(Resources.rs_AnmerkungenDIN4708_Zeile_1, TEXT);
 				_docxFile.Text(Resources.rs_AnmerkungenDIN4708_Zeile_2, TEXT);
@@ -407,7 +407,7 @@ namespace QuareTix.Diwa
 
 			// This early return covers only the case without a charging tank. In that case, with
 			// no standby storage tanks, nothing else in the product selection is written.
-			if (_model.Heizen.VorwaermungTyp != FrischwasserstationLadespeicher && _model.Speicher.Bereitschaft.Count == 0)
+			if (_model.Heizen.VorwaermungTyp != ZweiSpeicher && _model.Speicher.Bereitschaft.Count == 0)
 			{
 				_docxFile.Text(Resources.rs_EsWurdenImProjektKeineSpeicherAusgewaehlt, TEXT);
 				return;
@@ -422,7 +422,7 @@ namespace QuareTix.Diwa
 					table.AddHeaderRow(Resources.rs_GewaehlteFriWaSystem);
 
 					//Warmwasserdauerleistung
-					UnitConvert.ToUserValueAndUnitWithDecimalPlaces(_berechnungen.GesamtDauerleistungAllerSpeicher(), Quantity.ThermischeLeistung, 1, out string wert1, out string einheit1);
+					UnitConvert.ToUserValueAndUnitWithDecimalPlaces(_berechnungen.GesamtDauerleistungAllerSpeicher(false), Quantity.ThermischeLeistung, 1, out string wert1, out string einheit1);
 					var nichtAusreichend1 = ModelHelper.GesamtDauerleistungNichtAusreichend(_projekt) ? LKK(Resources.rs_NichtAusreichend) : string.Empty;
 					table.AddRow(DP(Resources.rs_EntnahmeZapfleistung + nichtAusreichend1), wert1 + LEERZEICHEN + einheit1, "", "", "", "", "", "", "");
 
@@ -457,19 +457,19 @@ namespace QuareTix.Diwa
 				{
 					// Both branches yield the same text, so the label is independent of the
 					// preheating type.
-					var bereitschaftsvolumen = _model.Heizen.VorwaermungTyp == FrischwasserstationLadespeicher ? Resources.rs_Bereitschaftsvolumen : Resources.rs_Bereitschaftsvolumen;
-					var warmwasserdauerleistung = _model.Heizen.VorwaermungTyp == FrischwasserstationLadespeicher ? Resources.rs_Warmwasserdauerleistung + LEERZEICHEN + Resources.rs_Bereitschaftsspeicher : Resources.rs_Warmwasserdauerleistung;
+					var bereitschaftsvolumen = _model.Heizen.VorwaermungTyp == ZweiSpeicher ? Resources.rs_Bereitschaftsvolumen : Resources.rs_Bereitschaftsvolumen;
+					var warmwasserdauerleistung = _model.Heizen.VorwaermungTyp == ZweiSpeicher ? Resources.rs_Warmwasserdauerleistung + LEERZEICHEN + Resources.rs_Bereitschaftsspeicher : Resources.rs_Warmwasserdauerleistung;
 					table.AddHeaderRow(Resources.rs_GewaehlteSpeicher + " (" + Resources.rs_grueneSpeicherlinie + ")");
 					if (_mitVorwaermung)
 					{
-						if (_model.Heizen.VorwaermungTyp == FrischwasserstationLadespeicher)
+						if (_model.Heizen.VorwaermungTyp == ZweiSpeicher)
 						{
 							UnitConvert.ToUserValueAndUnitWithDecimalPlaces(_berechnungen.GesamtDauerleistungAllerSpeicher(vorwaermung: true), Quantity.ThermischeLeistung, 1, out string wert0, out string einheit0);
 							var nichtAusreichend0 = ModelHelper.GesamtDauerleistungVorwaermungNichtAusreichend(_projekt) ? LKK(Resources.rs_NichtAusreichend) : string.Empty;
 							table.AddRow(DP(Resources.rs_Warmwasserdauerleistung + " " + Resources.rs_Vorwaermspeicher + nichtAusreichend0), wert0 + LEERZEICHEN + einheit0, "", "", "", "", "", "", "");
 						}
 					}
-					UnitConvert.ToUserValueAndUnitWithDecimalPlaces(_berechnungen.GesamtDauerleistungAllerSpeicher(), Quantity.ThermischeLeistung, 1, out string wert1, out string einheit1);
+					UnitConvert.ToUserValueAndUnitWithDecimalPlaces(_berechnungen.GesamtDauerleistungAllerSpeicher(false), Quantity.ThermischeLeistung, 1, out string wert1, out string einheit1);
 					var nichtAusreichend1 = ModelHelper.GesamtDauerleistungNichtAusreichend(_projekt) ? LKK(Resources.rs_NichtAusreichend) : string.Empty;
 
 					table.AddRow(DP(warmwasserdauerleistung + LEERZEICHEN + nichtAusreichend1), wert1 + LEERZEICHEN + einheit1, "", "", "", "", "", "", "");
@@ -501,7 +501,7 @@ namespace QuareTix.Diwa
 
 				// Under DIN 4708 the performance figure NL is shown only when there is no
 				// preheating. With preheating it is left out.
-				if (_model.Berechnungsvariante == bvDIN4708 && !_mitVorwaermung)
+				if (_model.Berechnungsvariante == Normalverteilung && !_mitVorwaermung)
 				{
 					//Leistungszahl muss bei Nicht vorhandener Vorwärmung ausgewiesen werden
 					UnitConvert.ToUserValueAndUnitWithDecimalPlaces(_berechnungen.GesamtLeistungszahlAllerSpeicher, Quantity.Dimensionslos, 2, out string wert6, out string einheit6);
@@ -535,7 +535,7 @@ namespace QuareTix.Diwa
 			var k = 1;
 			var l = 1;
 			var m = 1;
-			var mitLadespeicher = _heizen.VorwaermungTyp == FrischwasserstationLadespeicher;
+			var mitLadespeicher = _heizen.VorwaermungTyp == ZweiSpeicher;
 
 			//Liste mit den Speichern, bei denen die Leistungen zugeordnet werden können
 			var speicherMitLeistungsdaten = _model.Speicher.Bereitschaft.MitLeistungsdaten;
@@ -550,7 +550,7 @@ namespace QuareTix.Diwa
 			{
 				foreach (var speicher in speicherMitLeistungsdaten)
 				{
-					if (speicher.Typ == SpeicherTyp.FrischwasserStation)
+					if (speicher.Typ == SpeicherTyp.Frischwasserstation)
 					{
 						SchreibeEinenSpeicher(speicher, m, true, "", _model.Zapftemperatur, _heizen.Bereitschaft.Vorlauftemperatur, false, 0);
 						m++;
@@ -558,7 +558,7 @@ namespace QuareTix.Diwa
 				}
 				foreach (var speicher in speicherOhneLeistungsdaten)
 				{
-					if (speicher.Typ == SpeicherTyp.FrischwasserStation)
+					if (speicher.Typ == SpeicherTyp.Frischwasserstation)
 					{
 						SchreibeEinenSpeicher(speicher, m, false, "", _model.Zapftemperatur, _heizen.Bereitschaft.Vorlauftemperatur, false, 0);
 						m++;
@@ -566,7 +566,7 @@ namespace QuareTix.Diwa
 				}
 			}
 
-			if (_model.Heizen.VorwaermungTyp == FrischwasserstationLadespeicher && _model.Speicher.Vorwaermung.Count == 0)
+			if (_model.Heizen.VorwaermungTyp == ZweiSpeicher && _model.Speicher.Vorwaermung.Count == 0)
 			{
 				DocxTable table = NewTable(3, null, TABLE, rowHeight: 400);
 				table.AddRow(Resources.rs_EsWurdenImProjektKeineVorwaermspeicherAusgewaehlt, "", "", "", "", "", "", "", "");
@@ -587,7 +587,7 @@ namespace QuareTix.Diwa
 				}
 			}
 
-			if (_model.Heizen.VorwaermungTyp == FrischwasserstationLadespeicher && _model.Speicher.Bereitschaft.Count == 0)
+			if (_model.Heizen.VorwaermungTyp == ZweiSpeicher && _model.Speicher.Bereitschaft.Count == 0)
 			{
 				DocxTable table = NewTable(1);
 				table.AddRow(Resources.rs_EsWurdenImProjektKeineBereitschaftsspeicherAusgewaehlt, "", "", "", "", "", "", "", "");
@@ -608,7 +608,7 @@ namespace QuareTix.Diwa
 
 				foreach (var speicher in speicherMitLeistungsdaten)
 				{
-					if (speicher.Typ == SpeicherTyp.FrischwasserStation)
+					if (speicher.Typ == SpeicherTyp.Frischwasserstation)
 						continue;
 
 					//Immer die Zapftemperatur (Warmwasser) verwenden
@@ -619,7 +619,7 @@ namespace QuareTix.Diwa
 
 				foreach (var speicher in speicherOhneLeistungsdaten)
 				{
-					if (speicher.Typ == SpeicherTyp.FrischwasserStation)
+					if (speicher.Typ == SpeicherTyp.Frischwasserstation)
 						continue;
 
 					SchreibeEinenSpeicher(speicher, l, false, mitLadespeicher ? KK(Resources.rs_Bereitschaftsspeicher) : "", _model.Zapftemperatur, _heizen.Bereitschaft.Vorlauftemperatur, false, _heizen.Bereitschaft.SpeicherTemperatur.SIValue);
@@ -630,8 +630,8 @@ namespace QuareTix.Diwa
 
 			if (_model.Heizen.Systemtyp == Systemtyp.Friwa)
 			{
-				var pss = _model.Speicher.Bereitschaft.Where(s => s.Typ == SpeicherTyp.FrischwasserStation);
-				var bsps = _model.Speicher.Bereitschaft.Where(s => s.Typ == SpeicherTyp.BereitschaftsSpeicher);
+				var pss = _model.Speicher.Bereitschaft.Where(s => s.Typ == SpeicherTyp.Frischwasserstation);
+				var bsps = _model.Speicher.Bereitschaft.Where(s => s.Typ == SpeicherTyp.Heizungswasser);
 
 				// The flush-time note appears only when the project has both fresh-water stations
 				// and standby storage tanks.
@@ -694,7 +694,7 @@ namespace QuareTix.Diwa
 			{
 				var Leistung_W = speicher.Leistungsdaten.CalcLeistung(speicher.Heizwasserbedarf, T_Zapfen, T_Heizen, _model.Heizen.KaltwasserTemperatur.SIValue, vorwaermung, T_speicher, speicher.HeizwasserUserDefined.SIValue).Item2;
 				UnitConvert.ToUserValueAndUnitWithDecimalPlaces(Leistung_W, Quantity.ThermischeLeistung, 1, out string Leistung_Wert, out string Leistung_Einheit);
-				if (speicher.Typ == SpeicherTyp.FrischwasserStation)
+				if (speicher.Typ == SpeicherTyp.Frischwasserstation)
 				{
 					// The water-side flow is the thermal output divided by 4186.046511627907, by
 					// 1000 and by the temperature lift from cold water to tap temperature. For
@@ -728,7 +728,7 @@ namespace QuareTix.Diwa
 			{
 				// The flow rate is formatted with the unit quantity VolumenstromLuft.
 				UnitConvert.ToUserValueAndUnitWithDecimalPlaces(speicher.HeizwasserVolumenstrom, Quantity.VolumenstromLuft, 1, out var wert31, out var einheit31);
-				var LeistungBezeichnung = speicher.Typ == SpeicherTyp.FrischwasserStation ? Resources.rs_PrimaererNennvolumenstrom : Resources.rs_Heizwasserbedarf;
+				var LeistungBezeichnung = speicher.Typ == SpeicherTyp.Frischwasserstation ? Resources.rs_PrimaererNennvolumenstrom : Resources.rs_Heizwasserbedarf;
 				table.AddRow(DP(LeistungBezeichnung), wert31 + LEERZEICHEN + einheit31, "", "", "", "", "", "", "");
 			}
 
@@ -744,7 +744,7 @@ namespace QuareTix.Diwa
 
 			// Stations have no standby losses. The value is shown as daily energy with "/d"
 			// appended.
-			if (speicher.Typ != SpeicherTyp.FrischwasserStation)
+			if (speicher.Typ != SpeicherTyp.Frischwasserstation)
 			{
 
 				var Bereitschaftsverluste = speicher.CalcBereitschaftsverluste(T_speicher);
@@ -752,7 +752,7 @@ namespace QuareTix.Diwa
 				table.AddRow(DP(Resources.rs_Bereitschaftsverluste), wert3 + LEERZEICHEN + einheit3 + "/d", "", "", "", "", "", "", "");
 			}
 
-			if (mitLeistungsdaten && _model.Berechnungsvariante == bvDIN4708 && !_mitVorwaermung)
+			if (mitLeistungsdaten && _model.Berechnungsvariante == Normalverteilung && !_mitVorwaermung)
 			{
 				//Leistungszahl muss bei Nicht vorhandener Vorwärmung ausgewiesen werden
 				var Leistungsziffer = speicher.Leistungsdaten.CalcLeistungszahl(speicher.Heizwasserbedarf, T_Zapfen, T_Heizen, _model.Heizen.KaltwasserTemperatur.SIValue, speicher.HeizwasserUserDefined.SIValue).Item2;
@@ -777,15 +777,15 @@ namespace QuareTix.Diwa
 			_docxFile.NewPage();
 			_docxFile.Text(Resources.rs_Kapazitaetenschaubild, HEADING1);
 
-			// The calculation step is switched to Grafik while the diagram and legend are drawn.
+			// The calculation step is switched to Speicher while the diagram and legend are drawn.
 			// It is restored afterwards so the profile keeps its previous step. An exception
 			// thrown while drawing skips the restore.
 			var berechnungsSchritt = _projekt.Profile.Berechnungsschritt;
-			_projekt.Profile.Berechnungsschritt = Berechnungsschritt.Grafik;
+			_projekt.Profile.Berechnungsschritt = Berechnungsschritt.Speicher;
 			// The image is rendered at 2000×1500 px with scale factor 3, so that text and lines
 			// are still readable once Word scales the image down.
 			var builder = new DiagramBuilder(_projekt, 3);       // scaleFaktor auf 3, da der Inhalt dann größer wird
-			using (var image = builder.GetBitmap(new System.Drawing.Size(2000, 1500), addHintergrundBild: true))
+			using (var image = builder.GetBitmap(new System.Drawing.Size(2000, 1500)))
 			{
 				// Each image gets a unique file name from a GUID without hyphens, so the diagram
 				// and the legend never overwrite each other or earlier reports in the temp folder.
@@ -1065,19 +1065,19 @@ namespace QuareTix.Diwa
 			// new methods must be added here.
 			switch (_model.Berechnungsvariante)
 			{
-				case bvDIN4708:
+				case Normalverteilung:
 					SchreibeEntnahmen_DIN4708();
 					break;
-				case bvNormalverteilungAbweichend:
+				case NormalverteilungAbweichend:
 					SchreibeEntnahmen_DIN4708_Abweichend();
 					break;
-				case bvKomplex:
+				case Komplex:
 					SchreibeEntnahmen_Komplex();
 					break;
-				case bvSeriell:
+				case Seriell:
 					SchreibeEntnahmen_Seriell();
 					break;
-				case bvTagesprofile:
+				case Berechnungsvariante.Tagesprofil:
 					SchreibeEntnahmen_Tagesprofile();
 					break;
 				default:
@@ -1143,7 +1143,7 @@ namespace QuareTix.Diwa
 			foreach (var zapfzstelle in _model.Bedarf_Seriell.Zapfstellen)
 			{
 				DocxTable table = NewTable(2, null, TABLE, rowHeight: 400);
-				table.AddHeaderRow(Resources.rs_ZapfstelleVerbraucher + LEERZEICHEN + j.ToString(), zapfzstelle.GetFullName(bvNormalverteilung));
+				table.AddHeaderRow(Resources.rs_ZapfstelleVerbraucher + LEERZEICHEN + j.ToString(), zapfzstelle.GetFullName(Normalverteilung));
 				table.AddRow(Resources.rs_ParalleleVerbraucher, zapfzstelle.ParalleleVerbraucher.ToUserValue(), "", "", "", "", "", "", "");
 
 				zapfzstelle.Bedarfsdauer.ToUserValueAndUnit(out var wert, out var einheit);
@@ -1181,7 +1181,7 @@ namespace QuareTix.Diwa
 			foreach (var zapfzstelle in _model.Bedarf_Komplex.Zapfstellen)
 			{
 				table = NewTable(2, null, TABLE, rowHeight: 400);
-				table.AddHeaderRow(Resources.rs_ZapfstelleVerbraucher + LEERZEICHEN + j.ToString() + " - " + zapfzstelle.GetFullName(bvNormalverteilung));
+				table.AddHeaderRow(Resources.rs_ZapfstelleVerbraucher + LEERZEICHEN + j.ToString() + " - " + zapfzstelle.GetFullName(Normalverteilung));
 				table.AddRow(DP(Resources.rs_ParalleleVerbraucher), zapfzstelle.ParalleleVerbraucher.ToUserValue(), "", "", "", "", "", "", "");
 
 				zapfzstelle.Bedarfsdauer.ToUserValueAndUnit(out var wert, out var einheit);
@@ -1250,7 +1250,7 @@ namespace QuareTix.Diwa
 				foreach (var zapfstelle in bedarfseinheit.Zapfstellen)
 				{
 					table = NewTable(2, null, TABLE, rowHeight: 400);
-					table.AddHeaderRow(Resources.rs_Zapfstelle + LEERZEICHEN + j.ToString() + " - " + zapfstelle.GetFullName(bvNormalverteilung));
+					table.AddHeaderRow(Resources.rs_Zapfstelle + LEERZEICHEN + j.ToString() + " - " + zapfstelle.GetFullName(Normalverteilung));
 
 					table.AddRow(DP(Resources.rs_ParalleleVerbraucher), zapfstelle.ParalleleVerbraucher.ToUserValue(), "", "", "", "", "", "", "");
 					zapfstelle.Bedarfsdauer.ToUserValueAndUnit(out wert, out einheit);
@@ -1284,9 +1284,9 @@ namespace QuareTix.Diwa
 			UnitConvert.ToUserValueAndUnitWithDecimalPlaces(((Berechnungen_Normalverteilung)_berechnungen).Kesselzuschlag, Quantity.ThermischeLeistung, 1, out string wert, out string einheit);
 			table.AddRow(DP(Resources.rs_Kesselzuschlag + " (Qww)"), wert + " " + einheit, "", "", "", "", "", "", "");
 
-			table.AddRow(DP(Resources.rs_Gebaeudetyp), _model.Bedarf_Normalverteilung.Gebaeudetyp == EinfamilienHaus ? Resources.rs_Einfamilienhaus : Resources.rs_Mehrfamilienhaus, "", "", "", "", "", "", "");
+			table.AddRow(DP(Resources.rs_Gebaeudetyp), _model.Bedarf_Normalverteilung.Gebaeudetyp == Einfamilienhaus ? Resources.rs_Einfamilienhaus : Resources.rs_Mehrfamilienhaus, "", "", "", "", "", "", "");
 
-			if (_model.Bedarf_Normalverteilung.Gebaeudetyp == MehrfamilienHaus)
+			if (_model.Bedarf_Normalverteilung.Gebaeudetyp == Mehrfamilienhaus)
 			{
 				table.AddRow(DP(Resources.rs_UeberwiegendEinZweiZimmerWohnungen), _model.Bedarf_Normalverteilung.KleineWohnungen ? Resources.rs_ja : Resources.rs_nein, "", "", "", "", "", "", "");
 			}
@@ -1313,7 +1313,7 @@ namespace QuareTix.Diwa
 					{
 						table = NewTable(2, null, TABLE, rowHeight: 400);
 
-						table.AddHeaderRow(Resources.rs_Zapfstelle + LEERZEICHEN + l.ToString() + " - " + raum.Name + " - " + zapfstelle.GetFullName(bvNormalverteilung));
+						table.AddHeaderRow(Resources.rs_Zapfstelle + LEERZEICHEN + l.ToString() + " - " + raum.Name + " - " + zapfstelle.GetFullName(Normalverteilung));
 
 						if (zapfstelle.Aktiv)
 						{

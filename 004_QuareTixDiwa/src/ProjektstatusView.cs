@@ -61,11 +61,11 @@ namespace QuareTix.Diwa
         /// <summary>
         /// True for every preheating type except Ohne, not only Bivalent and Monovalent.
         /// </summary>
-        private bool _mitVorwaermung => _projekt.Model.Heizen.VorwaermungTyp != VorwaermungTyp.Ohne;
+        private bool _mitVorwaermung => _projekt.Model.Heizen.VorwaermungTyp != VorwaermungTyp.Keine;
 
-        private bool _bivalent => _projekt.Model.Heizen.VorwaermungTyp == VorwaermungTyp.Bivalent;
+        private bool _bivalent => _projekt.Model.Heizen.VorwaermungTyp == VorwaermungTyp.EinSpeicher;
 
-        private bool _monovalent => _projekt.Model.Heizen.VorwaermungTyp == VorwaermungTyp.Monovalent;
+        private bool _monovalent => _projekt.Model.Heizen.VorwaermungTyp == VorwaermungTyp.ZweiSpeicher;
 
         private void ProjektstatusView_Load(object sender, EventArgs e)
         {
@@ -165,11 +165,11 @@ namespace QuareTix.Diwa
                         WriteRight(Resources.rs_NormalverteilungAbweichend_2zeilig);
                         break;
 
-                    case Berechnungsvariante.KomplexeBedarfe:
+                    case Berechnungsvariante.Komplex:
                         WriteRight(Resources.rs_KomplexeBedarfe_2zeilig);
                         break;
 
-                    case Berechnungsvariante.SerielleBedarfe:
+                    case Berechnungsvariante.Seriell:
                         WriteRight(Resources.rs_SerielleBedarfe);
                         break;
 
@@ -189,7 +189,7 @@ namespace QuareTix.Diwa
                 WriteLeft(Resources.rs_Vorwaermung.DP());
                 WriteRight(_projekt.Model.TitelVorwaermung);
 
-                if (_projekt.Model.Heizen.VorwaermungTyp != VorwaermungTyp.Ohne)
+                if (_projekt.Model.Heizen.VorwaermungTyp != VorwaermungTyp.Keine)
                 {
                     AddRow();
                     WriteLeft(Resources.rs_Vorwaermvolumen.DP());
@@ -199,7 +199,7 @@ namespace QuareTix.Diwa
 
                 // Blank spacer row that separates the temperature block.
                 AddRow();
-                if (_projekt.Model.Heizen.Systemtyp == Systemtyp.Durchlaufsystem)
+                if (_projekt.Model.Heizen.Systemtyp == Systemtyp.Friwa)
                 {
                     AddRow();
                     WriteLeft(Resources.rs_Puffertemperatur.DP());
@@ -240,7 +240,7 @@ namespace QuareTix.Diwa
                 if (!_projekt.Model.NormalverteilungVereinfacht)
                 {
                     AddRow();
-                    if (_projekt.Model.Heizen.Systemtyp == Systemtyp.Durchlaufsystem)
+                    if (_projekt.Model.Heizen.Systemtyp == Systemtyp.Friwa)
                     {
                         WriteLeft(Resources.rs_BeladungsLeistungWarmwasser);
                     }
@@ -281,7 +281,7 @@ namespace QuareTix.Diwa
                     // heading turns red as well if any of its sub-rows fell short.
                     int rowNo = GRID_Daten.RowCount - 1;
 
-                    if (_projekt.Model.Heizen.Systemtyp == Systemtyp.Durchlaufsystem)
+                    if (_projekt.Model.Heizen.Systemtyp == Systemtyp.Friwa)
                     {
                         AddRow();
                         WriteLeft("  " + Resources.rs_Entnahmeleistung.DP());
@@ -387,7 +387,7 @@ namespace QuareTix.Diwa
                     bool error = false;
                     int rowNo = GRID_Daten.RowCount - 1;
 
-                    if (_projekt.Model.Heizen.Systemtyp == Systemtyp.Durchlaufsystem)
+                    if (_projekt.Model.Heizen.Systemtyp == Systemtyp.Friwa)
                     {
                         AddRow();
                         WriteLeft("  " + Resources.rs_Volumen.DP());
@@ -553,7 +553,7 @@ namespace QuareTix.Diwa
         {
             // True only for the Monovalent preheating type. It is passed as the text flag for
             // standby products, while preheating products always get true.
-            bool isDurchlauf = _projekt.Model.Heizen.VorwaermungTyp == VorwaermungTyp.Monovalent;
+            bool isDurchlauf = _projekt.Model.Heizen.VorwaermungTyp == VorwaermungTyp.ZweiSpeicher;
 
             for (int i = 0; i < _projekt.Model.Speicher.Bereitschaft.Count; i++)
             {
@@ -603,9 +603,9 @@ namespace QuareTix.Diwa
             CategoryPanel panel = new CategoryPanel();
             // The Friwa flag goes to the tab group, and Friwa products also get FriwaInfoData
             // instead of SpeicherInfoData.
-            TABS_Speicher.AddPanel(panel, speicher.Typ == SpeicherTyp.Friwa);
+            TABS_Speicher.AddPanel(panel, speicher.Typ == SpeicherTyp.Frischwasserstation);
 
-            SpeicherInfoData data = speicher.Typ == SpeicherTyp.Friwa ? new FriwaInfoData(speicher) : new SpeicherInfoData(speicher);
+            SpeicherInfoData data = speicher.Typ == SpeicherTyp.Frischwasserstation ? new FriwaInfoData(speicher) : new SpeicherInfoData(speicher);
             data.MitTextVorwaermung = mitTextVorwaermung;
             data.IstVorwaermspeicher = vorwaermSpeicher;
             // The lambda reads _projekt each time it is called. A tab therefore sees the current
@@ -636,7 +636,7 @@ namespace QuareTix.Diwa
 
             if (_projekt.Model.Speicher.Count == 0)
             {
-                if (_projekt.Model.Heizen.Systemtyp == Systemtyp.Durchlaufsystem)
+                if (_projekt.Model.Heizen.Systemtyp == Systemtyp.Friwa)
                 {
                     LBL_KeineSpeicherAusgewaehlt.Text = Resources.rs_KeineTrinkwassererwaermerAusgewaehlt;
                 }

@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuareTix.Common.GUI;
-using QuareTix.Common.IO;
 using QuareTix.DiwaCalculations;
 using QuareTix.Common.UnitConversion;
-using QuareTix.DiwaCalculations.DataExchange.Xml;
-using QuareTix.DiwaCalculations.Liquids;
-using QuareTix.Common.IO.Files;
 using System.Windows.Forms;
-using Properties = QuareTix.DiwaCalculations.Properties;
 
 namespace QuareTix.Diwa
 {
@@ -35,7 +29,7 @@ namespace QuareTix.Diwa
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(Preferences.Configuration.Language);
             if (!Preferences.Configuration.ChecksumValid)
             {
-                MessageBox.Show(Properties.Resources.rs_KonfigurationBeschaedigtBitteNeuInstallieren, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(DiwaCalculations.Properties.Resources.rs_KonfigurationBeschaedigtBitteNeuInstallieren, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Application.Exit();
                 // With no message loop running, Exit does not end Main; this return is what keeps
                 // the main window from opening.
@@ -238,66 +232,65 @@ namespace QuareTix.Diwa
 
         /// <summary>
         /// Rebuilt on every read, and the order of the entries is the order of the tooltip lines.
-        /// Each early return matches how far the calculation got: Nichts gives an empty list,
-        /// NutzwaermeAdjustment gives demand only, and Emitterleitungen stops before the storage
-        /// series.
+        /// Each early return matches how far the calculation got: NichtDefiniert gives an empty
+        /// list, Bedarf gives demand only, and Heizen stops before the storage series.
         /// </summary>
         protected List<DiagramData> AktiveDatenreihen
         {
             get
             {
                 List<DiagramData> result = new List<DiagramData>();
-                // True for every VorwaermungTyp except Vorwaermung. It adds the standby and
+                // True for every VorwaermungTyp except Keine. It adds the standby and
                 // preheating series and, in expert mode, their storage temperatures.
-                bool vorwaermungAnBereitschaft = _projekt.Model.Heizen.VorwaermungTyp != Vorwaermung.Vorwaermung;
-                bool dwlSystem = _projekt.Model.Heizen.Systemtyp == Systemtyp.Durchlaufwasserheizer;
+                bool vorwaermungAnBereitschaft = _projekt.Model.Heizen.VorwaermungTyp != VorwaermungTyp.Keine;
+                bool dwlSystem = _projekt.Model.Heizen.Systemtyp == Systemtyp.Friwa;
 
-                if (_profile.Berechnungsschritt == Berechnungsschritt.Nichts)return result;
+                if (_profile.Berechnungsschritt == Berechnungsschritt.NichtDefiniert)return result;
 
                 // --- Bilanzzeiten ---
                 //----------------------
                 if (_projekt.Model.BedarfInklVerteilverlusten)
-                    result.Add(new DiagramData(_profile.Bedarf, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.BedarfPen, Properties.Resources.rs_BedarfsLastprofilInklVerteilverlusten));
-                else if (_projekt.Model.Berechnungsvariante == Berechnungsvariante.Nutzenergie)
-                    result.Add(new DiagramData(_profile.Bedarf, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.BedarfPen, Properties.Resources.rs_BedarfsLastprofil));
+                    result.Add(new DiagramData(_profile.Bedarf, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.BedarfPen, DiwaCalculations.Properties.Resources.rs_BedarfsLastprofilInklVerteilverlusten));
+                else if (_projekt.Model.Berechnungsvariante == Berechnungsvariante.Tagesprofil)
+                    result.Add(new DiagramData(_profile.Bedarf, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.BedarfPen, DiwaCalculations.Properties.Resources.rs_BedarfsLastprofil));
                 else
-                    result.Add(new DiagramData(_profile.Bedarf, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.BedarfPen, Properties.Resources.rs_DefinierterBedarf));
+                    result.Add(new DiagramData(_profile.Bedarf, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.BedarfPen, DiwaCalculations.Properties.Resources.rs_DefinierterBedarf));
 
-                if (_profile.Berechnungsschritt == Berechnungsschritt.NutzwaermeAdjustment)return result;
+                if (_profile.Berechnungsschritt == Berechnungsschritt.Bedarf)return result;
 
                 // --- Heizzeiten ---
                 //--------------------
                 if (_projekt.Model.BedarfInklVerteilverlusten)
                 {
-                    result.Add(new DiagramData(_profile.Heizlinie.BedarfMitVerlusten, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.BedarfMitVerlustenPen, Properties.Resources.rs_BedarfInklSpeicherverluste, true));
-                    result.Add(new DiagramData(_profile.Heizlinie.Nutzwaerme, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.NutzwaermePen, Properties.Resources.rs_NutzwaermeOhneSpeicherverluste));
+                    result.Add(new DiagramData(_profile.Heizlinie.BedarfMitVerlusten, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.BedarfMitVerlustenPen, DiwaCalculations.Properties.Resources.rs_BedarfInklSpeicherverluste, true));
+                    result.Add(new DiagramData(_profile.Heizlinie.Nutzwaerme, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.NutzwaermePen, DiwaCalculations.Properties.Resources.rs_NutzwaermeOhneSpeicherverluste));
                 }
                 else
                 {
-                    result.Add(new DiagramData(_profile.Heizlinie.BedarfMitVerlusten, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.BedarfMitVerlustenPen, Properties.Resources.rs_BedarfInklVerluste, true));
-                    result.Add(new DiagramData(_profile.Heizlinie.Nutzwaerme, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.NutzwaermePen, Properties.Resources.rs_NutzwaermeOhneVerluste));
+                    result.Add(new DiagramData(_profile.Heizlinie.BedarfMitVerlusten, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.BedarfMitVerlustenPen, DiwaCalculations.Properties.Resources.rs_BedarfInklVerluste, true));
+                    result.Add(new DiagramData(_profile.Heizlinie.Nutzwaerme, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.NutzwaermePen, DiwaCalculations.Properties.Resources.rs_NutzwaermeOhneVerluste));
                 }
-                result.Add(new DiagramData(_profile.Heizlinie.Abgabe, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.HeizenPen, Properties.Resources.rs_Heizen, true));
+                result.Add(new DiagramData(_profile.Heizlinie.Abgabe, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.HeizenPen, DiwaCalculations.Properties.Resources.rs_Heizen, true));
                 if (vorwaermungAnBereitschaft)
                 {
-                    result.Add(new DiagramData(_profile.Heizlinie.AbgabeBereitschaft, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.HeizenBereitschaftPen, Properties.Resources.rs_KesselAnBereitschaft));
-                    result.Add(new DiagramData(_profile.Heizlinie.VorwaermungAnBereitschaft, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.HeizenVonVorwaermungPen, Properties.Resources.rs_VorwaermungAnBereitschaft));
-                    result.Add(new DiagramData(_profile.Heizlinie.AbgabeVorwaermung, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.HeizenVorwaermungPen, Properties.Resources.rs_NTQuelleAnVorwaermung, true));
+                    result.Add(new DiagramData(_profile.Heizlinie.AbgabeBereitschaft, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.HeizenBereitschaftPen, DiwaCalculations.Properties.Resources.rs_KesselAnBereitschaft));
+                    result.Add(new DiagramData(_profile.Heizlinie.VorwaermungAnBereitschaft, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.HeizenVonVorwaermungPen, DiwaCalculations.Properties.Resources.rs_VorwaermungAnBereitschaft));
+                    result.Add(new DiagramData(_profile.Heizlinie.AbgabeVorwaermung, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.HeizenVorwaermungPen, DiwaCalculations.Properties.Resources.rs_NTQuelleAnVorwaermung, true));
                 }
 
-                if (_profile.Berechnungsschritt == Berechnungsschritt.Emitterleitungen)
+                if (_profile.Berechnungsschritt == Berechnungsschritt.Heizen)
                 {
                     // Speichertemperaturen für Debugging
                     if (Preferences.Options.Expertenmodus)
                     {
                         // Temperature series go on the right axis and have no per-time quantity,
                         // so the tooltip shows no slope for them.
-                        result.Add(new DiagramData(_profile.Heizlinie.SpeicherMittelTemperaturBereitschaft, Quantity.Temperatur, null, YAchseRechts, _properties.TemperaturMittelBereitschaftPen, Properties.Resources.rs_MittlereSpeichertemperatur + " (" + Properties.Resources.rs_Abk_Bereitschaft + ")"));
-                        result.Add(new DiagramData(_profile.Heizlinie.SpeicherAustrittsTemperaturBereitschaft, Quantity.Temperatur, null, YAchseRechts, _properties.TemperaturAustrittBereitschaftPen, Properties.Resources.rs_Speicheraustrittstemperatur + " (" + Properties.Resources.rs_Abk_Bereitschaft + ")", true));
+                        result.Add(new DiagramData(_profile.Heizlinie.SpeicherMittelTemperaturBereitschaft, Quantity.Temperatur, null, YAchseRechts, _properties.TemperaturMittelBereitschaftPen, DiwaCalculations.Properties.Resources.rs_MittlereSpeichertemperatur + " (" + DiwaCalculations.Properties.Resources.rs_Abk_Bereitschaft + ")"));
+                        result.Add(new DiagramData(_profile.Heizlinie.SpeicherAustrittsTemperaturBereitschaft, Quantity.Temperatur, null, YAchseRechts, _properties.TemperaturAustrittBereitschaftPen, DiwaCalculations.Properties.Resources.rs_Speicheraustrittstemperatur + " (" + DiwaCalculations.Properties.Resources.rs_Abk_Bereitschaft + ")", true));
                         if (vorwaermungAnBereitschaft)
                         {
-                            result.Add(new DiagramData(_profile.Heizlinie.SpeicherMittelTemperaturVorwaermung, Quantity.Temperatur, null, YAchseRechts, _properties.TemperaturMittelVorwaermungPen, Properties.Resources.rs_MittlereSpeichertemperatur + " (" + Properties.Resources.rs_Abk_Vorwaermung + ")"));
-                            result.Add(new DiagramData(_profile.Heizlinie.SpeicherAustrittsTemperaturVorwaermung, Quantity.Temperatur, null, YAchseRechts, _properties.TemperaturAustrittVorwaermungPen, Properties.Resources.rs_Speicheraustrittstemperatur + " (" + Properties.Resources.rs_Abk_Vorwaermung + ")"));
+                            result.Add(new DiagramData(_profile.Heizlinie.SpeicherMittelTemperaturVorwaermung, Quantity.Temperatur, null, YAchseRechts, _properties.TemperaturMittelVorwaermungPen, DiwaCalculations.Properties.Resources.rs_MittlereSpeichertemperatur + " (" + DiwaCalculations.Properties.Resources.rs_Abk_Vorwaermung + ")"));
+                            result.Add(new DiagramData(_profile.Heizlinie.SpeicherAustrittsTemperaturVorwaermung, Quantity.Temperatur, null, YAchseRechts, _properties.TemperaturAustrittVorwaermungPen, DiwaCalculations.Properties.Resources.rs_Speicheraustrittstemperatur + " (" + DiwaCalculations.Properties.Resources.rs_Abk_Vorwaermung + ")"));
                         }
                     }
                     return result;
@@ -305,7 +298,7 @@ namespace QuareTix.Diwa
 
                 // --- Speicherzeiten ---
                 //----------------------
-                if (!dwlSystem)result.Add(new DiagramData(_profile.HeizlinieSpeicher.Abgabe, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.SpeicherPen, Properties.Resources.rs_Speicher));
+                if (!dwlSystem)result.Add(new DiagramData(_profile.HeizlinieSpeicher.Abgabe, Quantity.ThermischeEnergie, Quantity.ThermischeLeistung, YAchseLinks, _properties.SpeicherPen, DiwaCalculations.Properties.Resources.rs_Speicher));
                 return result;
             }
         }
@@ -336,7 +329,7 @@ namespace QuareTix.Diwa
             string steigung;
 
             System.Drawing.Point p = new System.Drawing.Point(0, 0);
-            text = TextHelper.DPL(Properties.Resources.rs_Zeit) + MathHelper.FormatTime(t, DebugMode.IsActive);
+            text = TextHelper.DPL(DiwaCalculations.Properties.Resources.rs_Zeit) + MathHelper.FormatTime(t, DebugMode.IsActive);
             GuiHelper.DrawHintText(g, text, ref p, true, System.Drawing.Color.Black);
             GuiHelper.DrawHintLinebreak(ref p);
 
@@ -363,12 +356,12 @@ namespace QuareTix.Diwa
         public void ValueMustBeGreaterThanOrEqualTo(string actualValue, string minValue, string name)
         {
             // The message shows only the lower bound; actualValue and name are not displayed.
-            MessageBox.Show(string.Format(Properties.Resources.rs_DerEingegebeneWertMussGroesserOderGleichSeinAls, minValue), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(string.Format(DiwaCalculations.Properties.Resources.rs_DerEingegebeneWertMussGroesserOderGleichSeinAls, minValue), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         public void ValueMustBeLessThanorEqualTo(string actualValue, string maxValue, string name)
         {
-            MessageBox.Show(string.Format(Properties.Resources.rs_DerEingegebeneWertMussKleinerOderGleichSeinAls, maxValue), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(string.Format(DiwaCalculations.Properties.Resources.rs_DerEingegebeneWertMussKleinerOderGleichSeinAls, maxValue), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
     }
 

@@ -29,9 +29,9 @@ namespace QuareTix.Diwa
                 case VorwaermungTyp.Keine:
                     switch (_model.Heizen.Systemtyp)
                     {
-                        case Systemtyp.DV:
-                            if ((speicher.Typ != SpeicherTyp.Einschicht)
-                                && (speicher.Typ != SpeicherTyp.Solarspeicher))
+                        case Systemtyp.Speichersystem:
+                            if ((speicher.Typ != SpeicherTyp.Trinkwasser)
+                                && (speicher.Typ != SpeicherTyp.Kombispeicher))
                             {
                                 return false;
                             }
@@ -39,30 +39,30 @@ namespace QuareTix.Diwa
                             // With MitSolar set, Solarspeicher tanks are rejected here.
                             // GetSpeicher then also requires the Solar flag, so only Einschicht
                             // tanks flagged Solar remain.
-                            if (filter.MitSolar && (speicher.Typ == SpeicherTyp.Solarspeicher))
+                            if (filter.MitSolar && (speicher.Typ == SpeicherTyp.Kombispeicher))
                             {
                                 return false;
                             }
                             break;
-                        case Systemtyp.ZV:
-                            if (speicher.Typ != SpeicherTyp.Brauchwasserspeicher)
+                        case Systemtyp.Ladesystem:
+                            if (speicher.Typ != SpeicherTyp.Ladesystem)
                             {
                                 return false;
                             }
                             break;
-                        case Systemtyp.MV:
+                        case Systemtyp.Friwa:
                             // For MV, the main-tank view takes only volume-controlled main tanks,
                             // and every other view takes only heating-water tanks.
-                            if (typ == SpeicherViewAuswahl.Hauptspeicher)
+                            if (typ == SpeicherViewAuswahl.Bereitschaftsspeicher)
                             {
-                                if (speicher.Typ != SpeicherTyp.MengengesteuertHauptspeicher)
+                                if (speicher.Typ != SpeicherTyp.Frischwasserstation)
                                 {
                                     return false;
                                 }
                             }
                             else
                             {
-                                if (speicher.Typ != SpeicherTyp.Heizwasserspeicher)
+                                if (speicher.Typ != SpeicherTyp.Heizungswasser)
                                 {
                                     return false;
                                 }
@@ -70,11 +70,11 @@ namespace QuareTix.Diwa
                             break;
                     }
                     break;
-                case VorwaermungTyp.Extern:
+                case VorwaermungTyp.EinSpeicher:
                     switch (_model.Heizen.Systemtyp)
                     {
-                        case Systemtyp.DV:
-                            if (speicher.Typ != SpeicherTyp.Einschicht)
+                        case Systemtyp.Speichersystem:
+                            if (speicher.Typ != SpeicherTyp.Trinkwasser)
                             {
                                 return false;
                             }
@@ -86,17 +86,17 @@ namespace QuareTix.Diwa
                                 return false;
                             }
                             break;
-                        case Systemtyp.MV:
-                            if (typ == SpeicherViewAuswahl.Hauptspeicher)
+                        case Systemtyp.Friwa:
+                            if (typ == SpeicherViewAuswahl.Bereitschaftsspeicher)
                             {
-                                if (speicher.Typ != SpeicherTyp.MengengesteuertHauptspeicher)
+                                if (speicher.Typ != SpeicherTyp.Frischwasserstation)
                                 {
                                     return false;
                                 }
                             }
                             else
                             {
-                                if (speicher.Typ != SpeicherTyp.Heizwasserspeicher)
+                                if (speicher.Typ != SpeicherTyp.Heizungswasser)
                                 {
                                     return false;
                                 }
@@ -112,32 +112,32 @@ namespace QuareTix.Diwa
                             break;
                     }
                     break;
-                case VorwaermungTyp.Intern:
+                case VorwaermungTyp.ZweiSpeicher:
                     switch (_model.Heizen.Systemtyp)
                     {
-                        case Systemtyp.DV:
-                            if ((speicher.Typ != SpeicherTyp.Einschicht)
-                                && (speicher.Typ != SpeicherTyp.Solarspeicher))
+                        case Systemtyp.Speichersystem:
+                            if ((speicher.Typ != SpeicherTyp.Trinkwasser)
+                                && (speicher.Typ != SpeicherTyp.Kombispeicher))
                             {
                                 return false;
                             }
 
-                            if (filter.MitSolar && (speicher.Typ == SpeicherTyp.Solarspeicher))
+                            if (filter.MitSolar && (speicher.Typ == SpeicherTyp.Kombispeicher))
                             {
                                 return false;
                             }
                             break;
-                        case Systemtyp.MV:
-                            if (typ == SpeicherViewAuswahl.Hauptspeicher)
+                        case Systemtyp.Friwa:
+                            if (typ == SpeicherViewAuswahl.Bereitschaftsspeicher)
                             {
-                                if (speicher.Typ != SpeicherTyp.MengengesteuertHauptspeicher)
+                                if (speicher.Typ != SpeicherTyp.Frischwasserstation)
                                 {
                                     return false;
                                 }
                             }
                             else
                             {
-                                if (speicher.Typ != SpeicherTyp.Heizwasserspeicher)
+                                if (speicher.Typ != SpeicherTyp.Heizungswasser)
                                 {
                                     return false;
                                 }
@@ -162,8 +162,8 @@ namespace QuareTix.Diwa
             // Transfer power and performance number are checked for the main-tank view, and for
             // every view unless the system is MV. Volume checks apply to every view except the
             // main tank.
-            bool hauptSpeicherCheckAllowed = (typ == SpeicherViewAuswahl.Hauptspeicher || _model.Heizen.Systemtyp != Systemtyp.MV) ? true : false;
-            bool vorwaermSpeicherCheckAllowed = (typ != SpeicherViewAuswahl.Hauptspeicher) ? true : false;
+            bool hauptSpeicherCheckAllowed = (typ == SpeicherViewAuswahl.Bereitschaftsspeicher || _model.Heizen.Systemtyp != Systemtyp.Friwa) ? true : false;
+            bool vorwaermSpeicherCheckAllowed = (typ != SpeicherViewAuswahl.Bereitschaftsspeicher) ? true : false;
 
             foreach (DbSpeicher s in DataModule.AlleSpeicher)
             {
@@ -238,7 +238,7 @@ namespace QuareTix.Diwa
 
                     // Checked only in the Auslegung variant. A NaN performance number rejects the
                     // tank.
-                    if (hauptSpeicherCheckAllowed && (_model.Berechnungsvariante == Berechnungsvariante.Auslegung) && filter.CheckLeistungskennzahl)
+                    if (hauptSpeicherCheckAllowed && (_model.Berechnungsvariante == Berechnungsvariante.Normalverteilung) && filter.CheckLeistungskennzahl)
                     {
                         double kz = s.Leistungsdaten.CalcLeistungszahl(s.Heizwasserbedarf, _model.Zapftemperatur, _model.Heizen.Bereitschaft.Vorlauftemperatur, _model.Heizen.KaltwasserTemperatur.SIValue, 0.0).Item2;
                         if (double.IsNaN(kz) || (kz < filter.MinLeistungskennzahl.SIValue))

@@ -56,7 +56,7 @@ namespace QuareTix.Diwa
 			get
 			{
 				// VOV wird nie NTL/WWB zugerechnet
-				return (Speicher.Typ != SpeicherTyp.Vorratsspeicher);
+				return (Speicher.Typ != SpeicherTyp.Heizungswasser);
 			}
 		}
 
@@ -65,7 +65,7 @@ namespace QuareTix.Diwa
 			get
 			{
 				// WWB ohne NTL wird immer ohne Bereitschaftsteil angezeigt
-				return (!IstVorwaermspeicher || (Speicher.Typ != SpeicherTyp.Vorratsspeicher));
+				return (!IstVorwaermspeicher || (Speicher.Typ != SpeicherTyp.Heizungswasser));
 			}
 		}
 
@@ -127,12 +127,12 @@ namespace QuareTix.Diwa
 				// Es muss mindestens eine dabei sein: High
 				var res = !Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.High, Zapftemperatur, Heiztemperatur, Kaltwassertemperatur, IstVorwaermspeicher, Speichertemperatur).Item1;
 
-				// High performance data must always be calculable; PelletsWpp additionally needs a
+				// High performance data must always be calculable; Normalverteilung additionally needs a
 				// High performance coefficient, so either failure marks the data as not
 				// calculable.
-				if (Berechnungsvariante == Berechnungsvariante.PelletsWpp)
+				if (Berechnungsvariante == Berechnungsvariante.Normalverteilung)
 				{
-					// Bei PelletsWpp muessen beide Leistungsdaten vorhanden sein
+					// Bei Normalverteilung muessen beide Leistungsdaten vorhanden sein
 					res |= !Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.High, Zapftemperatur, Heiztemperatur, Kaltwassertemperatur).Item1;
 				}
 				return res;
@@ -158,12 +158,12 @@ namespace QuareTix.Diwa
 			get
 			{
 				// Bereitschaftsvolumen sehr klein
-				if (LeistungsdatenSichtbar && Speicher.BereitschaftsvolumenSehrKlein)
+				if (MitLeistungsdaten && Speicher.BereitschaftsvolumenSehrKlein)
 				{
 					return COLOR_WARNING;
 				}
 				// Leistungsdaten nicht berechenbar
-				if (LeistungsdatenSichtbar && LeistungsdatenNichtBerechenbar)
+				if (MitLeistungsdaten && LeistungsdatenNichtBerechenbar)
 				{
 					return COLOR_HINT;
 				}
@@ -199,16 +199,16 @@ namespace QuareTix.Diwa
 		{
 			string result = Speicher.Baureihe;
 
-			if (LeistungsdatenSichtbar == false)
+			if (MitLeistungsdaten == false)
 			{
 				return result;
 			}
 			
 			var zustaetzlicheMeldung = false;
 
-			// This warning appears only for flow-through tanks, although BackgroundColor flags any
+			// This warning appears only for drinking-water tanks, although BackgroundColor flags any
 			// tank type with a small standby volume.
-			if (Speicher.BereitschaftsvolumenSehrKlein && Speicher.Typ == SpeicherTyp.Durchfluss)
+			if (Speicher.BereitschaftsvolumenSehrKlein && Speicher.Typ == SpeicherTyp.Trinkwasser)
 			{
 				result += System.Environment.NewLine;
 				result += System.Environment.NewLine;

@@ -6,18 +6,6 @@ using QuareTix.DiwaCalculations;
 namespace QuareTix.Diwa
 {
 	/// <summary>
-	/// Delegat die aufgerufen wird um den ausgewählten Speicher zu schließen
-	/// </summary>
-	/// <param name="speicher">The selected storage.</param>
-	/// <param name="istWwb">Condition indication the storage is a safety storage</param>
-	internal delegate void RemoveSpeicherEvent(DbSpeicher speicher, bool istWwb);
-
-	/// <summary>
-	/// Delegat yum Auslösen des Ereignis Leistungsdaten geändert
-	/// </summary>
-	internal delegate void LeistungsdatenChangedEvent();
-
-	/// <summary>
 	/// Implementation des Speichers im Presenter
 	/// </summary>
 	internal class SpeicherInfoPresenter
@@ -40,7 +28,7 @@ namespace QuareTix.Diwa
 			_view.ImageFullPath = Path.Combine(Preferences.ProductImageFolder, SpeicherData.Speicher.ImageFilename);
 			_view.ShowAllgemeineDaten(SpeicherData);
 			// NTL
-			if (SpeicherData.MitLeistungsdaten && SpeicherData.Speicher.Typ != SpeicherTyp.None)
+			if (SpeicherData.MitLeistungsdaten && SpeicherData.Speicher.Typ != SpeicherTyp.Unbekannt)
 			{
 				_view.ShowHeizwasserbedarf(SpeicherData);
 			}

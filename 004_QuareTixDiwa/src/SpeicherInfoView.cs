@@ -68,11 +68,11 @@ namespace QuareTix.Diwa
 				// When no button is checked, as after NotSet, this still reports UserDefined.
 				if (RB_HeizwasserbedarfHoch.Checked)
 				{
-					return SpeicherPerformanceTyp.Hoch;
+					return SpeicherPerformanceTyp.High;
 				}
 				if (RB_HeizwasserbedarfNiedrig.Checked)
 				{
-					return SpeicherPerformanceTyp.Niedrig;
+					return SpeicherPerformanceTyp.Low;
 				}
 				return SpeicherPerformanceTyp.UserDefined;
 			}
@@ -132,7 +132,7 @@ namespace QuareTix.Diwa
 
 			// The hint shows only for a hydraulic separator whose entered return temperature
 			// differs from the shown one by at least 0.1.
-			LBL_HinweisFriwa.Visible = daten.Speicher.Typ == SpeicherTyp.Hydraulische_Weiche && Math.Abs(daten.FriwaRuecklaufTemperaturEingegeben - daten.Ruecklauftemperatur) >= 0.1;
+			LBL_HinweisFriwa.Visible = daten.Speicher.Typ == SpeicherTyp.Frischwasserstation && Math.Abs(daten.FriwaRuecklaufTemperaturEingegeben - daten.Ruecklauftemperatur) >= 0.1;
 
 			if (daten.MitLeistungsdaten)
 			{
@@ -147,8 +147,8 @@ namespace QuareTix.Diwa
 
 				switch (daten.Speicher.Typ)
 				{
-				case SpeicherTyp.Horizontalspeicher:
-				case SpeicherTyp.Gegenstrom:
+				case SpeicherTyp.Trinkwasser:
+				case SpeicherTyp.Kombispeicher:
 					AddRow((Resources.rs_Leistung).DP(), text_1, text_2);
 
 					if (daten.IstVorwaermspeicher)
@@ -160,11 +160,11 @@ namespace QuareTix.Diwa
 						AddRow("  " + (Resources.rs_ZapftemperaturAbk + " = " + UnitConvert.ToUserValueAndUnitWithDecimalPlaces(daten.Zapftemperatur, Quantity.Temperatur, 0)).KK());
 					}
 					break;
-				case SpeicherTyp.Durchladespeicher:
+				case SpeicherTyp.Ladesystem:
 					AddRow((Resources.rs_Leistung).DP(), text_1, text_2);
 					AddRow("  " + (Resources.rs_SpeichertemperaturAbk + " = " + UnitConvert.ToUserValueAndUnitWithDecimalPlaces(daten.Zapftemperatur, Quantity.Temperatur, 0)).KK());
 					break;
-				case SpeicherTyp.Hydraulische_Weiche:
+				case SpeicherTyp.Frischwasserstation:
 					var leistung = daten.Speicher.Leistungsdaten.CalcHotWaterVolumeFlow(daten.Speicher.Heizwasserbedarf, daten.Zapftemperatur, daten.Heiztemperatur, daten.Kaltwassertemperatur, daten.Speicher.HeizwasserUserDefined.SIValue);
 
 					// This row must be added before the next line overwrites text_1 and text_2
@@ -177,7 +177,7 @@ namespace QuareTix.Diwa
 			}
 
 			// Volume, standby losses and dimensions are not shown for a hydraulic separator.
-			if (daten.Speicher.Typ != SpeicherTyp.Hydraulische_Weiche)
+			if (daten.Speicher.Typ != SpeicherTyp.Frischwasserstation)
 			{
 				daten.Speicher.Volumen.ToUserValueAndUnit(out text_1, out text_2);
 				AddRow((Resources.rs_Gesamtvolumen).DP(), text_1, text_2);
@@ -198,7 +198,7 @@ namespace QuareTix.Diwa
 				AddRow((Resources.rs_Ruecklauftemperatur).DP(), text_1, text_2);
 				AddRow("  " + (Resources.rs_Dauerleistungsbetrieb).KK());
 			}
-			if (daten.Speicher.Typ != SpeicherTyp.Hydraulische_Weiche)
+			if (daten.Speicher.Typ != SpeicherTyp.Frischwasserstation)
 			{
 				UnitConvert.ToUserValueAndUnitWithDecimalPlaces(daten.Bereitschaftsverluste, Quantity.ThermischeEnergie, 2, out text_1, out text_2);
 				// Standby losses are shown per day.
@@ -206,13 +206,13 @@ namespace QuareTix.Diwa
 			}
 
 			// The performance index is shown only in the Komfortabel variant.
-			if (daten.MitLeistungsdaten && daten.Berechnungsvariante == Berechnungsvariante.Komfortabel)
+			if (daten.MitLeistungsdaten && daten.Berechnungsvariante == Berechnungsvariante.Normalverteilung)
 			{
 				text_1 = UnitConvert.ToUserValueWithSignificantPlaces(daten.Speicher.Leistungsdaten.CalcLeistungszahl(daten.Speicher.Heizwasserbedarf, daten.Zapftemperatur, daten.Heiztemperatur, daten.Kaltwassertemperatur, daten.Speicher.HeizwasserUserDefined.SIValue).Item2, Quantity.Dimensionslos, 3);
 				AddRow((Resources.rs_Leistungskennzahl_NL).DP(), text_1, string.Empty);
 			}
 
-			if (daten.Speicher.Typ != SpeicherTyp.Hydraulische_Weiche)
+			if (daten.Speicher.Typ != SpeicherTyp.Frischwasserstation)
 			{
 				daten.Speicher.EinbringBreite.ToUserValueAndUnit(out text_1, out text_2);
 				AddRow((Resources.rs_Breite).DP(), text_1, text_2);
@@ -268,7 +268,7 @@ namespace QuareTix.Diwa
 
 			// Keeps the guarded handlers quiet while the controls are loaded from the data.
 			SuspendEvents();
-			GRP_Heizwasserbedarf.Text = daten.Speicher.Typ == SpeicherTyp.Hydraulische_Weiche ? Resources.rs_PrimaererNennvolumenstrom : Resources.rs_Heizwasserbedarf;
+			GRP_Heizwasserbedarf.Text = daten.Speicher.Typ == SpeicherTyp.Frischwasserstation ? Resources.rs_PrimaererNennvolumenstrom : Resources.rs_Heizwasserbedarf;
 
 			var leistungsdaten = daten.Speicher.Leistungsdaten;
 			// The custom choice is offered only when both high and low data exist.
@@ -276,7 +276,7 @@ namespace QuareTix.Diwa
 			if (leistungsdaten.HasHighPerformanceData)
 			{
 				RB_HeizwasserbedarfHoch.Enabled = true;
-				LBL_HeizwasserbedarfHoch.Text = leistungsdaten.GetHeatingWaterVolumeFlow(SpeicherPerformanceTyp.Hoch).ToUserValue();
+				LBL_HeizwasserbedarfHoch.Text = leistungsdaten.GetHeatingWaterVolumeFlow(SpeicherPerformanceTyp.High).ToUserValue();
 			}
 			else
 			{
@@ -286,7 +286,7 @@ namespace QuareTix.Diwa
 			if (leistungsdaten.HasLowPerformanceData)
 			{
 				RB_HeizwasserbedarfNiedrig.Enabled = true;
-				LBL_HeizwasserbedarfNiedrig.Text = leistungsdaten.GetHeatingWaterVolumeFlow(SpeicherPerformanceTyp.Niedrig).ToUserValue();
+				LBL_HeizwasserbedarfNiedrig.Text = leistungsdaten.GetHeatingWaterVolumeFlow(SpeicherPerformanceTyp.Low).ToUserValue();
 			}
 			else
 			{
@@ -296,18 +296,18 @@ namespace QuareTix.Diwa
 
 			switch (daten.Speicher.Heizwasserbedarf)
 			{
-			case SpeicherPerformanceTyp.NotSet:
+			case SpeicherPerformanceTyp.Unbekannt:
 				// NotSet clears all three buttons.
 				RB_HeizwasserbedarfHoch.Checked = false;
 				RB_HeizwasserbedarfNiedrig.Checked = false;
 				RB_HeizwasserbedarfBenutzerDefiniert.Checked = false;
 				TXT_HeizwasserbedarfBenutzerDefiniert.Text = string.Empty;
 				break;
-			case SpeicherPerformanceTyp.Hoch:
+			case SpeicherPerformanceTyp.High:
 				RB_HeizwasserbedarfHoch.Checked = true;
 				TXT_HeizwasserbedarfBenutzerDefiniert.Text = string.Empty;
 				break;
-			case SpeicherPerformanceTyp.Niedrig:
+			case SpeicherPerformanceTyp.Low:
 				RB_HeizwasserbedarfNiedrig.Checked = true;
 				TXT_HeizwasserbedarfBenutzerDefiniert.Text = string.Empty;
 				break;

@@ -90,8 +90,8 @@ namespace QuareTix.Diwa
 			this.SpalteTKW = 3;
 			this.SpalteTWW = 4;
 			this.Inhalt = ImportInhalt.Volumenstrom;
-			this.EinheitVolumenstrom = TagesprofilEinheit.m3h;
-			this.EinheitEnergie = TagesprofilEinheit.kWh;
+			this.EinheitVolumenstrom = TagesprofilEinheit.KubikmeterProStunde;
+			this.EinheitEnergie = TagesprofilEinheit.Kilowattstunde;
 			this.EinheitTemperatur = TagesprofilEinheit.Celsius;
 
 			this.WarmwasserKonstant = false;

@@ -36,10 +36,10 @@ namespace QuareTix.Diwa
             _view = view;
             _closing = false;
 
-            _diagrammModel = new Model();
+            _diagrammModel = new Model(Preferences.ModelErrorLogger);
             // A separate Model and Projekt used only to draw the chart.
             _diagrammProjekt = new Projekt(_diagrammModel, "");
-            _diagrammProjekt.Profile.Berechnungsschritt = Berechnungsschritt.Demand;
+            _diagrammProjekt.Profile.Berechnungsschritt = Berechnungsschritt.Bedarf;
             _diagramm = new DiagramBuilder(_diagrammProjekt, 1.0f);
             _diagramm.Properties.BedarfPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             _diagramm.Properties.BedarfPen.Width = 1.0f;
@@ -49,7 +49,7 @@ namespace QuareTix.Diwa
             _systemProfiles = new TagesprofilDictionary(Preferences.SystemProfilesFolder);
 
             SelectedProfile = null;
-            _savedProfile = new Tagesprofil();
+            _savedProfile = new Tagesprofil(Preferences.ModelErrorLogger);
             _datenProIntervall = new Dataseries("DatenProIntervall", 60);
 
             LoadSystemProfiles();
@@ -224,7 +224,7 @@ namespace QuareTix.Diwa
         /// </summary>
         private void CopyAndSelectProfil(Tagesprofil quelle)
         {
-            Tagesprofil profil = new Tagesprofil();
+            Tagesprofil profil = new Tagesprofil(Preferences.ModelErrorLogger);
             quelle.CopyTo(profil);
             profil.Name = quelle.TranslatedName;
             profil.FullPath = GetValidUserProfileFilenameFullPath(profil.Name);   // Bei DiWA 1.2 wird für die Kopie ein neuer Pfad erarbeitet

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using QuareTix.Common.UnitConversion;
 using QuareTix.DiwaCalculations;
 using QuareTix.DiwaCalculations.Properties;
-using Preferences;
+using static QuareTix.Diwa.Preferences;
 
 namespace QuareTix.Diwa
 {
@@ -411,9 +411,9 @@ namespace QuareTix.Diwa
             CMB_TabelleEinheit.DisplayMember = "Text";
             CMB_TabelleEinheit.ValueMember = "Einheit";
             CMB_TabelleEinheit.Items.Add(new EinheitComboItem(
-                                             Tagesprofil.GetEinheit(TagesprofilEinheit.WATT).Symbol, TagesprofilEinheit.WATT));
+                                             Tagesprofil.GetEinheit(TagesprofilEinheit.Joule).Symbol, TagesprofilEinheit.Joule));
             CMB_TabelleEinheit.Items.Add(new EinheitComboItem(
-                                             Tagesprofil.GetEinheit(TagesprofilEinheit.WATTH_PRO_H).Symbol, TagesprofilEinheit.WATTH_PRO_H));
+                                             Tagesprofil.GetEinheit(TagesprofilEinheit.Wattstunde).Symbol, TagesprofilEinheit.Wattstunde));
             // Index 0 is WATT, the default. Events are suspended here, so no table refresh request
             // is sent.
             CMB_TabelleEinheit.SelectedIndex = 0;

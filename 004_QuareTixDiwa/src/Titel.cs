@@ -28,7 +28,7 @@ namespace QuareTix.Diwa
       : base(props, p)
     {
       // Fixed height of 50, scaled by Skalierung and screen DPI.
-      Height = QuareTix.Common.GuiHelper.ScaleDpi(MathHelper.Round(50 * _properties.Skalierung), null);
+      Height = GuiHelper.ScaleDpi(MathHelper.Round(50 * _properties.Skalierung), null);
     }
 
     protected override void DrawInternal()

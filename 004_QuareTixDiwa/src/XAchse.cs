@@ -46,7 +46,7 @@ namespace QuareTix.Diwa
     public XAchse(DiagramProperties props, Projekt p)
       : base(props, p)
     {
-      Height = QuareTix.Common.GuiHelper.ScaleDpi(MathHelper.Round(50 * _properties.Skalierung), null);
+      Height = GuiHelper.ScaleDpi(MathHelper.Round(50 * _properties.Skalierung), null);
       ResetScaling();
       _mainTickLength = 0;
       MainTickmarks = new List<int>();

@@ -26,7 +26,7 @@ namespace QuareTix.Diwa
       : base(props, p)
     {
       _einheit = einheit;
-      Width = QuareTix.Common.GuiHelper.ScaleDpi(MathHelper.Round(70 * _properties.Skalierung), null);
+      Width = GuiHelper.ScaleDpi(MathHelper.Round(70 * _properties.Skalierung), null);
       MainTickmarks = new List<double>();
     }
 

@@ -519,7 +519,7 @@ namespace QuareTix.Diwa
             GRID_Zapfprofile.SuspendLayout();
             GRID_Zapfprofile.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
 
-            GRID_Zapfprofile.Rows[idx].Cells[COL_NAME].Value = z.GetFullName(Berechnungsvariante.Diwa);
+            GRID_Zapfprofile.Rows[idx].Cells[COL_NAME].Value = z.GetFullName(Berechnungsvariante.Komplex);
             GRID_Zapfprofile.Rows[idx].Cells[COL_AKTIV].Value = z.Aktiv;
 
             // Uses the period from the last InitColumns call. Slots beyond the current columns are

@@ -98,9 +98,9 @@ namespace QuareTix.Diwa
         {
             Model model = _projekt.Model;
 
-            if( model.Heizen.Systemtyp == Systemtyp.OhneZentralheizung )
+            if( model.Heizen.Systemtyp == Systemtyp.Speichersystem )
             {
-                Func<Berechnungsschritt, Boolean> istEinerDerber = b => ( b == Berechnungsschritt.Bereitschaft || b == Berechnungsschritt.Speicheraufladung );
+                Func<Berechnungsschritt, Boolean> istEinerDerber = b => ( b == Berechnungsschritt.Heizen || b == Berechnungsschritt.Speicher );
                 if( istEinerDerber( _profile.Berechnungsschritt ) )
                 {
                     // Dividing by 86400, the seconds in a day, puts the loss on the same
@@ -130,9 +130,9 @@ namespace QuareTix.Diwa
                 }
             }
 
-            if( model.Heizen.Systemtyp == Systemtyp.OhneZentralheizung )
+            if( model.Heizen.Systemtyp == Systemtyp.Speichersystem )
             {
-                Func<Berechnungsschritt, Boolean> istEinerDerber = b => ( b == Berechnungsschritt.Bereitschaft || b == Berechnungsschritt.Speicheraufladung );
+                Func<Berechnungsschritt, Boolean> istEinerDerber = b => ( b == Berechnungsschritt.Heizen || b == Berechnungsschritt.Speicher );
                 if( istEinerDerber( _profile.Berechnungsschritt ) && _profile.Heizlinie.Minimalkapazitaet.IstWert > 0 )
                 {
                     Color minKapColor = _profile.Heizlinie.Minimalkapazitaet.Unterschritten ? _properties.HeizenColor : Color.Black;
@@ -174,7 +174,7 @@ namespace QuareTix.Diwa
 
             // The storage marker appears only in the charging step. Its label is placed at the
             // lower end of the bracket.
-            if( model.Heizen.Systemtyp == Systemtyp.OhneZentralheizung && _profile.Berechnungsschritt == Berechnungsschritt.Speicheraufladung && _profile.HeizlinieSpeicher.Minimalkapazitaet.IstWert > 0 )
+            if( model.Heizen.Systemtyp == Systemtyp.Speichersystem && _profile.Berechnungsschritt == Berechnungsschritt.Speicher && _profile.HeizlinieSpeicher.Minimalkapazitaet.IstWert > 0 )
             {
                 Minimalkapazitaet mk = _profile.HeizlinieSpeicher.Minimalkapazitaet;
                 Int32 iX = XAchse.GetX( mk.Index );
@@ -205,7 +205,7 @@ namespace QuareTix.Diwa
         protected override void DrawInternal()
         {
             // With no calculation step, nothing is drawn, not even the grid.
-            if( _profile.Berechnungsschritt == Berechnungsschritt.None ) return;
+            if( _profile.Berechnungsschritt == Berechnungsschritt.NichtDefiniert ) return;
             DrawGitterlinien();
 
             foreach( DiagramData data in AktiveDatenreihen )

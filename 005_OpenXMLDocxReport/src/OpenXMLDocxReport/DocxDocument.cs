@@ -415,6 +415,15 @@ namespace OpenXMLDocxReport
 		/// </summary>
 		public string Save()
 		{
+			// The body-level section properties must be the body's last child. Moved first, so
+			// that the ToC's paragraph index below is also its index in the body.
+			SectionProperties sectionProperties = this._document.MainDocumentPart.Document.Body.Elements<SectionProperties>().LastOrDefault();
+			if (sectionProperties != null)
+			{
+				sectionProperties.Remove();
+				this._document.MainDocumentPart.Document.Body.AppendChild(sectionProperties);
+			}
+
 			// TABLE OF CONTENT
 			this.InsertTableOfContents();
 
@@ -570,11 +579,9 @@ namespace OpenXMLDocxReport
 
 			if (tocPara == null) return;
 
-			// Heading
+			// Heading; without a style, since no style "heading1" exists (Word shows it as Normal)
+			// and LibreOffice drops the page break before a paragraph with an unknown style.
 			var headingPara = new Paragraph(
-					new ParagraphProperties(
-							new ParagraphStyleId() { Val = "heading1" }
-					),
 					new Run(new Text(this._headingTOC))
 			);
 

@@ -116,7 +116,7 @@ namespace OpenXMLDocxReport
             {
                 var runProperties = new RunProperties(
                     new Bold(),
-                    new DocumentFormat.OpenXml.Office2013.Word.Color() { Val = _style.TableHeaderFontColor });
+                    new Color() { Val = _style.TableHeaderFontColor });
 
                 Run run;
                 // Columns beyond the supplied header texts still get a styled empty run, so every
