@@ -58,8 +58,8 @@ namespace QuareTix.Diwa
     {
       if (control == null)
         return (int)(((long)oldSize * CurrentDpi() + 48) / 96);
-      control.LogicalToDeviceUnits(oldSize);
-      return (int)(((long)oldSize * control.DeviceDpi + 48) / 96);
+      // DeviceDpi is read by name, because not every WinForms runtime has the property.
+      return (int)(((long)oldSize * ((int?)typeof(Control).GetProperty("DeviceDpi")?.GetValue(control) ?? CurrentDpi()) + 48) / 96);
     }
 
     private static int CurrentDpi()

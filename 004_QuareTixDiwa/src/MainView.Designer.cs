@@ -278,7 +278,7 @@ namespace QuareTix.Diwa
             this.Name = "MainView";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainView_FormClosing);
             this.Load += new System.EventHandler(this.MainView_Load);
-            this.DpiChangedAfterParent += new System.EventHandler(this.MainView_DpiChangedAfterParent);
+            typeof(System.Windows.Forms.Control).GetEvent("DpiChangedAfterParent")?.AddEventHandler(this, new System.EventHandler(this.MainView_DpiChangedAfterParent));
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.PNL_Logo.ResumeLayout(false);

@@ -109,7 +109,7 @@ namespace Diwa.Tests
       Assert.Matches(@"(?m)^\s*24 kW\s*$", text);
       Assert.Matches(@"(?m)^\s*510 l/h\s*$", text);
       // The table of contents lists the heading with its page number.
-      Assert.Matches(@"(?m)^\s*Speicherauswahl[\s.]*2\s*$", text);
+      Assert.Matches(@"(?m)^\s*Speicherauswahl[ \t.]*2\s*$", text);
       Assert.Single(Starte("pdfimages", "-list \"" + pdf + "\"").Split('\n'), z => Regex.IsMatch(z, @"^\s*\d+\s+\d+\s+image\s"));
       Directory.Delete(ordner, true);
     }
