@@ -430,6 +430,10 @@ namespace QuareTix.Diwa
 			} 
 		} 
  
+		/// <summary>
+		/// Wired to the content radio buttons and to the four temperature radio buttons, whose
+		/// choice (measured or constant) changes which inputs are enabled.
+		/// </summary>
 		private void RB_Inhalt_Clicked(object sender, EventArgs e) 
 		{ 
 			if (!EventsAllowed) 
@@ -709,6 +713,7 @@ namespace QuareTix.Diwa
 			RB_WarmwasserKonstanterWert.Name = "RB_WarmwasserKonstanterWert"; 
 			RB_WarmwasserKonstanterWert.TabStop = true; 
 			RB_WarmwasserKonstanterWert.UseVisualStyleBackColor = true; 
+			RB_WarmwasserKonstanterWert.Click += new EventHandler(RB_Inhalt_Clicked); 
 			// 
 			// CMB_Spalte_T_Warmwasser 
 			// 
@@ -722,6 +727,7 @@ namespace QuareTix.Diwa
 			RB_WarmwasserMesswerte.Name = "RB_WarmwasserMesswerte"; 
 			RB_WarmwasserMesswerte.TabStop = true; 
 			RB_WarmwasserMesswerte.UseVisualStyleBackColor = true; 
+			RB_WarmwasserMesswerte.Click += new EventHandler(RB_Inhalt_Clicked); 
 			// 
 			// panel4 
 			// 
@@ -750,6 +756,7 @@ namespace QuareTix.Diwa
 			RB_KaltwasserKonstanterWert.Name = "RB_KaltwasserKonstanterWert"; 
 			RB_KaltwasserKonstanterWert.TabStop = true; 
 			RB_KaltwasserKonstanterWert.UseVisualStyleBackColor = true; 
+			RB_KaltwasserKonstanterWert.Click += new EventHandler(RB_Inhalt_Clicked); 
 			// 
 			// CMB_Unit_Temperatur 
 			// 
@@ -769,6 +776,7 @@ namespace QuareTix.Diwa
 			RB_KaltwasserMesswerte.Name = "RB_KaltwasserMesswerte"; 
 			RB_KaltwasserMesswerte.TabStop = true; 
 			RB_KaltwasserMesswerte.UseVisualStyleBackColor = true; 
+			RB_KaltwasserMesswerte.Click += new EventHandler(RB_Inhalt_Clicked); 
 			// 
 			// label6 
 			// 

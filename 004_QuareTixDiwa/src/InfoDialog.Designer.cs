@@ -17,13 +17,6 @@ namespace QuareTix.Diwa
 
         #endregion
 
-        #region ##### API #####
-
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern int GetSystemMetrics(int nIndex);
-
-        #endregion
-
         #region Constructors
 
         /// <summary> Creates a new dialog. </summary>
@@ -46,8 +39,8 @@ namespace QuareTix.Diwa
             var bm = new Bitmap(System.IO.Path.Combine(Preferences.ImageFolder, "Background_Info.png"));
 
             //Border vorzeichen richtiger Rand aussen: Das was nach aussen ist. Border negativ
-            int borderX = GetSystemMetrics(32/*Kanten-breite*/);
-            int borderY = GetSystemMetrics(4);
+            int borderX = SystemInformation.FrameBorderSize.Width/*Kanten-breite*/;
+            int borderY = SystemInformation.CaptionHeight;
 
             this.Width = bm.Width + 4 * borderX;
             this.Height = bm.Height + 2 * borderX + borderY;

@@ -735,7 +735,8 @@ namespace QuareTix.Diwa
 
             try
             {
-                Process.Start(fileName);
+                // Mono's shell execute does not hand a document to xdg-open, so on Unix the viewer is started by name.
+                Process.Start(Environment.OSVersion.Platform == PlatformID.Unix ? new ProcessStartInfo("xdg-open", "\"" + fileName + "\"") : new ProcessStartInfo(fileName));
             }
             catch
             {

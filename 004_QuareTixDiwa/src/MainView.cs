@@ -136,7 +136,8 @@ namespace QuareTix.Diwa
                         StringBuilder buf = new StringBuilder(80);
                         // Shortens the path to fit the 80-character buffer, the terminating null
                         // included. The full path is kept in ToolTipText.
-                        PathCompactPathEx(buf, value[i], 80, 0);
+                        try { PathCompactPathEx(buf, value[i], 80, 0); }
+                        catch (DllNotFoundException) { buf.Append(value[i]); } // Mono: no shlwapi, the full path is shown
                         ToolStripMenuItem item = new ToolStripMenuItem(string.Format("&{0} {1}", i + 1, buf))
                         {
                             ToolTipText = value[i]

@@ -49,7 +49,7 @@ namespace QuareTix.Diwa
 
 		public bool MitFilterUebertragungsleistung
 		{
-			get { return _view.Auswahl == SpeicherViewAuswahl.Bereitschaftsspeicher || _model.Heizen.Systemtyp != Systemtyp.Friwa; }
+			get { return _view.Auswahl == SpeicherViewAuswahl.Friwa || _model.Heizen.Systemtyp != Systemtyp.Friwa; }
 		}
 
 		public bool MitFilterLeistungszahl

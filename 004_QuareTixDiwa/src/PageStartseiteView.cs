@@ -86,7 +86,8 @@ namespace QuareTix.Diwa
                     StringBuilder buffer = new StringBuilder(160);
                     // Shortens the path so it fits the buffer. The full path is kept in Tag for
                     // opening.
-                    PathCompactPathEx(buffer, path, 160, 0);
+                    try { PathCompactPathEx(buffer, path, 160, 0); }
+                    catch (DllNotFoundException) { buffer.Append(path); } // Mono: no shlwapi, the label clips the full path
 
                     label = new Label {
                         Text = buffer.ToString(),

@@ -27,7 +27,7 @@ namespace QuareTix.Diwa
         /// </summary>
         internal static string ProjectsDefaultFolder { get { return Path.Combine(ProgramUserFolder, Configuration.ProjectFolderName); } }
 
-        internal static string ReportTemplateFullPath { get { return Path.Combine(ProgramFolder, @"Report\DeckblattTemplate.docx"); } }
+        internal static string ReportTemplateFullPath { get { return Path.Combine(ProgramFolder, "Report", "DeckblattTemplate.docx"); } }
         internal static string ReportLogoFullPath {get { return Path.Combine(ImageFolder, "ReportLogo.png"); } }
 
         internal static string MajorVersion { get; private set; }

@@ -770,6 +770,9 @@ namespace QuareTix.Diwa
         /// </summary>
         private void OpenDatabase()
         {
+            // Mono has no OleDb: its OleDbConnection throws from the constructor and again from the
+            // finalizer, which ends the process. Failing first gives the usual corrupt-file message.
+            if (Type.GetType("Mono.Runtime") != null) throw new PlatformNotSupportedException("OleDb (Microsoft.ACE.OLEDB.12.0)");
             this._connection = new OleDbConnection();
             String strConnectionString = "Data Source=" + this._databaseFullPath + ";Jet OLEDB:Database Password=\"DATABASE_PASSWORD_PLACEHOLDER\";Provider=Microsoft.ACE.OLEDB.12.0;";
             this._connection.ConnectionString = strConnectionString;

@@ -591,8 +591,8 @@ namespace QuareTix.Diwa
 			{
 				DocxTable table = NewTable(1);
 				table.AddRow(Resources.rs_EsWurdenImProjektKeineBereitschaftsspeicherAusgewaehlt, "", "", "", "", "", "", "", "");
-				_docxFile.Newline();
 				table.Save();
+				_docxFile.Newline();
 
 			}
 			else
@@ -906,9 +906,7 @@ namespace QuareTix.Diwa
 			int[] zeilenBreite3 = new int[] { 30, 70 };   //Berichtsdaten
 
 			_docxFile.Text(Resources.rs_Projektdaten, HEADING1);
-			// Three columns are requested, but the widths array has only two entries, so the third
-			// column falls back to its default width of 30.
-			DocxTable table = NewTable(3, zeilenBreite3, TABLE_WHITE_BACKROUND, rowHeight: 400, verticalAlignment: TableVerticalAlignmentValues.Top);
+			DocxTable table = NewTable(2, zeilenBreite3, TABLE_WHITE_BACKROUND, rowHeight: 400, verticalAlignment: TableVerticalAlignmentValues.Top);
 
 			table.AddRow(Resources.rs_Projekt + ":", _model.Projektdaten.Title, "", "", "", "", "", "", "");
 			if (pd.ProjectNumber != string.Empty)

@@ -53,7 +53,7 @@ namespace QuareTix.Diwa
                         case Systemtyp.Friwa:
                             // For MV, the main-tank view takes only volume-controlled main tanks,
                             // and every other view takes only heating-water tanks.
-                            if (typ == SpeicherViewAuswahl.Bereitschaftsspeicher)
+                            if (typ == SpeicherViewAuswahl.Friwa)
                             {
                                 if (speicher.Typ != SpeicherTyp.Frischwasserstation)
                                 {
@@ -87,7 +87,7 @@ namespace QuareTix.Diwa
                             }
                             break;
                         case Systemtyp.Friwa:
-                            if (typ == SpeicherViewAuswahl.Bereitschaftsspeicher)
+                            if (typ == SpeicherViewAuswahl.Friwa)
                             {
                                 if (speicher.Typ != SpeicherTyp.Frischwasserstation)
                                 {
@@ -128,7 +128,7 @@ namespace QuareTix.Diwa
                             }
                             break;
                         case Systemtyp.Friwa:
-                            if (typ == SpeicherViewAuswahl.Bereitschaftsspeicher)
+                            if (typ == SpeicherViewAuswahl.Friwa)
                             {
                                 if (speicher.Typ != SpeicherTyp.Frischwasserstation)
                                 {
@@ -162,8 +162,8 @@ namespace QuareTix.Diwa
             // Transfer power and performance number are checked for the main-tank view, and for
             // every view unless the system is MV. Volume checks apply to every view except the
             // main tank.
-            bool hauptSpeicherCheckAllowed = (typ == SpeicherViewAuswahl.Bereitschaftsspeicher || _model.Heizen.Systemtyp != Systemtyp.Friwa) ? true : false;
-            bool vorwaermSpeicherCheckAllowed = (typ != SpeicherViewAuswahl.Bereitschaftsspeicher) ? true : false;
+            bool hauptSpeicherCheckAllowed = (typ == SpeicherViewAuswahl.Friwa || _model.Heizen.Systemtyp != Systemtyp.Friwa) ? true : false;
+            bool vorwaermSpeicherCheckAllowed = (typ != SpeicherViewAuswahl.Friwa) ? true : false;
 
             foreach (DbSpeicher s in DataModule.AlleSpeicher)
             {

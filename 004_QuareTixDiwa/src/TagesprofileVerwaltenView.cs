@@ -173,9 +173,9 @@ namespace QuareTix.Diwa
         /// <returns>Die übergeordnete TreeNode</returns>
         private TreeNode GetParentNode(string id)
         {
-            // The folder id is the part before the last backslash, so "A\B\C" yields "A\B". That
-            // folder must already be a key. An id without a backslash makes Substring throw.
-            return _systemProfilesNodes[id.Substring(0, id.LastIndexOf('\\'))];
+            // The folder id is the part before the last directory separator, so "A\B\C" yields "A\B".
+            // That folder must already be a key. An id without a separator makes Substring throw.
+            return _systemProfilesNodes[id.Substring(0, id.LastIndexOf(System.IO.Path.DirectorySeparatorChar))];
         }
 
         /// <summary>
@@ -265,7 +265,9 @@ namespace QuareTix.Diwa
         public void RemoveUserProfile(Tagesprofil profil)
         {
             SuspendEvents();
-            TREE_Profiles.Nodes.Remove(GetNode(profil));
+            // The node sits below the user folder node; Mono's Nodes.Remove only looks in the
+            // root collection, so the node removes itself.
+            GetNode(profil).Remove();
             ResumeEvents();
         }
 

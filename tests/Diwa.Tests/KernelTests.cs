@@ -236,6 +236,7 @@ namespace Diwa.Tests
         Assert.Equal("0,0123", 0.012345.ToUserValueWithSignificantPlaces(Quantity.Dimensionslos, 3));
         Assert.Equal("0.5", 500.0.ToUserValueWithDecimalPlaces(Quantity.ThermischeLeistung, 1, CultureInfo.InvariantCulture));
 
+        UnitConvert.WithGroupSeparator = true;
         UnitConvert.ToUserValueAndUnitWithDecimalPlaces(1.5, Quantity.VolumenFluessigkeit, 0, out string wert, out string einheit);
         Assert.Equal(("1.500", "l"), (wert, einheit));
         UnitConvert.WithGroupSeparator = false;

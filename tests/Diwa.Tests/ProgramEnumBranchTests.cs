@@ -78,7 +78,7 @@ namespace Diwa.Tests
     }
 
     [Fact]
-    public void Friwasystem_BereitschaftsspeicherAuswahlZeigtStationen_FriwaAuswahlPufferspeicher()
+    public void Friwasystem_FriwaAuswahlZeigtStationen_BereitschaftsspeicherAuswahlPufferspeicher()
     {
       DataModule.Init(Path.GetTempPath());
       var station = new DbSpeicher { Baureihe = "FS20/2", Typ = SpeicherTyp.Frischwasserstation };
@@ -89,8 +89,8 @@ namespace Diwa.Tests
       projekt.Model.Heizen.Systemtyp = Systemtyp.Friwa;
       var filter = projekt.Model.SpeicherfilterBereitschaft;
 
-      Assert.Same(station, projekt.SpeicherAuswahl.GetSpeicher(filter, SpeicherViewAuswahl.Bereitschaftsspeicher).Single());
-      Assert.Same(puffer, projekt.SpeicherAuswahl.GetSpeicher(filter, SpeicherViewAuswahl.Friwa).Single());
+      Assert.Same(station, projekt.SpeicherAuswahl.GetSpeicher(filter, SpeicherViewAuswahl.Friwa).Single());
+      Assert.Same(puffer, projekt.SpeicherAuswahl.GetSpeicher(filter, SpeicherViewAuswahl.Bereitschaftsspeicher).Single());
     }
   }
 }
