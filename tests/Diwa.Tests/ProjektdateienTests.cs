@@ -1,0 +1,281 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using QuareTix.Diwa;
+using QuareTix.DiwaCalculations;
+using QuareTix.DiwaCalculations.Properties;
+using Xunit;
+
+namespace Diwa.Tests
+{
+  /// <summary>
+  /// Project files (issue 8): save as and open, the recent list, conversion of a version-7 file,
+  /// and the error paths of opening - through MainPresenter and its ProjektManager.
+  /// </summary>
+  public class ProjektdateienTests
+  {
+    [Fact]
+    public void Speichern_unter_und_Oeffnen_ueber_die_Liste_ergibt_dasselbe_Modell()
+    {
+      var (view, presenter) = Dateien.Starte();
+      try
+      {
+        var pm = Dateien.Manager(presenter);
+        var m = pm.Projekt.Model;
+        m.Projektdaten.Title = "Rundlauf";
+        m.Berechnungsvariante = Berechnungsvariante.Seriell;
+        m.Bedarf_Normalverteilung.Wohnungsgruppen[0].Wohnungsanzahl.SIValue = 12;
+        m.Speicher.Bereitschaft.Add(DataModule.GetSpeicher("Trinkwasserspeicher TS 300"));
+        // A logo lies in the project's temp folder, as the Projektdaten page puts it there.
+        using (var logo = new System.Drawing.Bitmap(3, 2))
+        {
+          logo.Save(Path.Combine(pm.Projekt.TempFolder, "logo.png"), System.Drawing.Imaging.ImageFormat.Png);
+        }
+        var logoBytes = File.ReadAllBytes(Path.Combine(pm.Projekt.TempFolder, "logo.png"));
+        m.Projektdaten.Projektdaten.ImageFilename = "logo.png";
+        var gespeichert = m.Clone();
+        // What ProjektManager.SaveAs does after its dialog.
+        var datei = Path.Combine(Dateien.Ordner(), "rundlauf.diwa");
+        pm.Projekt.FullPath = datei;
+        pm.Save();
+
+        Dateien.Meldungen(DialogResult.No, () => presenter.NewProjectRequest());
+        Assert.True(pm.Projekt.IsNew);
+        // A recent entry (menu or start page) passes its full path.
+        Dateien.Meldungen(DialogResult.No, () => presenter.LoadProjectRequest(datei));
+
+        var geladen = pm.Projekt.Model;
+        Assert.Equal(datei, pm.Projekt.FullPath);
+        Assert.Equal("Rundlauf", geladen.Projektdaten.Title);
+        Assert.Equal(Berechnungsvariante.Seriell, geladen.Berechnungsvariante);
+        Assert.Equal(12, geladen.Bedarf_Normalverteilung.Wohnungsgruppen[0].Wohnungsanzahl.SIValue);
+        Assert.Equal("Trinkwasserspeicher TS 300", geladen.Speicher.Bereitschaft[0].Baureihe);
+        Assert.True(geladen.Equals(gespeichert));
+        Assert.Equal(logoBytes, File.ReadAllBytes(Path.Combine(pm.Projekt.TempFolder, "logo.png")));
+        Assert.False(pm.Projekt.IsUnsaved);
+        Assert.Equal(PageID.Projektdaten, Programmstart.AktuelleSeite(presenter));
+        Assert.Equal(datei, Preferences.Options.LetzteProjekte[0]);
+        Assert.StartsWith("rundlauf.diwa", view.Text);
+      }
+      finally
+      {
+        view.Dispose();
+      }
+    }
+
+    [Fact]
+    public void Die_Liste_der_letzten_Projekte_haelt_acht_und_steht_im_Dateimenue_und_auf_der_Startseite()
+    {
+      var (view, presenter) = Dateien.Starte();
+      try
+      {
+        for (int i = 1; i <= 9; i++)
+        {
+          Preferences.Options.AddLetztesProjekt($"/p/projekt {i}.diwa");
+        }
+        Assert.Equal(8, Preferences.Options.LetzteProjekte.Count);
+        Assert.Equal("/p/projekt 9.diwa", Preferences.Options.LetzteProjekte[0]);
+
+        // Builds the entries as the menu's DropDownOpening does (the path shortening is Windows-only).
+        presenter.DateiMenuDropDownRequest();
+        var menu = (ToolStripMenuItem)typeof(MainView).GetField("MNU_File", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+        Assert.Equal(Preferences.Options.LetzteProjekte, menu.DropDownItems.OfType<ToolStripMenuItem>().Where(i => i.ToolTipText != null).Select(i => i.ToolTipText));
+        // The start page builds its list on each visit.
+        Dateien.Meldungen(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Projektdaten));
+        Dateien.Meldungen(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Startseite));
+        var startseite = view.Controls.Find("PageStartseiteView", true).Single();
+        var eintraege = (List<Label>)startseite.GetType().GetField("_letzteProjekteLabels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(startseite);
+        Assert.Equal(Preferences.Options.LetzteProjekte, eintraege.Select(l => (string)l.Tag));
+      }
+      finally
+      {
+        view.Dispose();
+      }
+    }
+
+    [Fact]
+    public void Datei_der_Version_7_wird_beim_Oeffnen_nach_8_konvertiert_mit_Sicherung()
+    {
+      var (view, presenter) = Dateien.Starte();
+      try
+      {
+        var pm = Dateien.Manager(presenter);
+        pm.Projekt.Model.Projektdaten.Title = "Alt";
+        var ordner = Dateien.Ordner();
+        pm.Projekt.FullPath = Path.Combine(ordner, "neu.diwa");
+        pm.Save();
+        var datei = Path.Combine(ordner, "alt.diwa");
+        File.Copy(pm.Projekt.FullPath, datei);
+        // Version 7 lacked what ProjectConversion_7_to_8 adds.
+        Dateien.Aendere(datei, doc =>
+        {
+          doc.SelectSingleNode("DIWA/Model/Projektdaten/Version").InnerText = "7";
+          foreach (var pfad in new[] { "Bearbeiter", "Ansprechpartner" }.SelectMany(a => new[] { "Comany", "Interessensnummer", "Customernumber", "ContactPersonName", "Imagename" }.Select(e => a + "/" + e))
+                   .Concat(new[] { "PlanerAlsoAnwenderdaten", "FachunternehmenAlsAnwenderdaten", "AnlagenbetreiberEndkunde", "Fachunternehmen", "Anwenderdaten" }))
+          {
+            var knoten = doc.SelectSingleNode("DIWA/Model/Projektdaten/" + pfad);
+            knoten.ParentNode.RemoveChild(knoten);
+          }
+        });
+
+        Assert.Empty(Dateien.Meldungen(DialogResult.OK, () => presenter.LoadProjectRequest(datei)));
+
+        Assert.Equal(datei, pm.Projekt.FullPath);
+        Assert.Equal(8, pm.Projekt.Model.Projektdaten.Version);
+        Assert.Equal("Alt", pm.Projekt.Model.Projektdaten.Title);
+        Assert.Equal("BerichtAbbildung.png", pm.Projekt.Model.Projektdaten.Projektdaten.ImageFilename);
+        Assert.True(File.Exists(Path.Combine(ordner, "alt_old1.diwa")));
+      }
+      finally
+      {
+        view.Dispose();
+      }
+    }
+
+    /// <summary>
+    /// Opening by path (recent list) replaces the open saved project with a new default project,
+    /// after the code's message.
+    /// </summary>
+    [Theory]
+    [InlineData("kaputt.diwa", "Projektdatei beschädigt")]
+    [InlineData("ohne_model.diwa", "Projektdatei beschädigt")]
+    [InlineData("neu.diwa", "Projektdatei zu neu")]
+    [InlineData("projekt.txt", "Projektdatei ungültig")]
+    // The ACE provider exists only on Windows; under Mono OleDb is missing.
+    [InlineData("alt.mdb", "Projektdatei beschädigt")]
+    public void Fehlerhafte_Datei_meldet_und_faellt_auf_ein_neues_Projekt_zurueck(string name, string meldung)
+    {
+      var (view, presenter) = Dateien.Starte();
+      try
+      {
+        var pm = Dateien.Manager(presenter);
+        var ordner = Dateien.Ordner();
+        pm.Projekt.FullPath = Path.Combine(ordner, "gespeichert.diwa");
+        pm.Save();
+        var datei = Path.Combine(ordner, name);
+        File.Copy(pm.Projekt.FullPath, datei);
+        if (name == "neu.diwa")
+        {
+          Dateien.Aendere(datei, doc => doc.SelectSingleNode("DIWA/Model/Projektdaten/Version").InnerText = "9");
+        }
+        else if (name == "ohne_model.diwa")
+        {
+          Dateien.Aendere(datei, doc => doc.DocumentElement.RemoveAll(), "anderes.xml");
+        }
+        else if (name != "projekt.txt")
+        {
+          File.WriteAllText(datei, "kein ZIP und keine Access-Datenbank");
+        }
+
+        Assert.Equal(new[] { meldung }, Dateien.Meldungen(DialogResult.OK, () => presenter.LoadProjectRequest(datei)));
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+
+        Assert.True(pm.Projekt.IsNew);
+        Assert.Equal(PageID.Projektdaten, Programmstart.AktuelleSeite(presenter));
+      }
+      finally
+      {
+        view.Dispose();
+      }
+    }
+
+    [Fact]
+    public void Neu_und_Beenden_fragen_nach_Aenderungen_und_Abbrechen_behaelt_das_Projekt()
+    {
+      var (view, presenter) = Dateien.Starte();
+      try
+      {
+        var pm = Dateien.Manager(presenter);
+        Dateien.Meldungen(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Systemtyp));
+        pm.Projekt.Model.Speicher.Bereitschaft.Add(DataModule.GetSpeicher("Trinkwasserspeicher TS 300"));
+        var projekt = pm.Projekt;
+
+        var fragen = Dateien.Meldungen(DialogResult.Cancel, () => presenter.NewProjectRequest());
+        fragen = fragen.Concat(Dateien.Meldungen(DialogResult.Cancel, () => view.Close())).ToArray();
+
+        Assert.Equal(new[] { Resources.rs_SpeichernAbfrage, Resources.rs_SpeichernAbfrage }, fragen);
+        Assert.Same(projekt, pm.Projekt);
+        Assert.False(view.IsDisposed);
+        Dateien.Meldungen(DialogResult.No, () => view.Close());
+        Assert.True(view.IsDisposed);
+      }
+      finally
+      {
+        view.Dispose();
+      }
+    }
+  }
+
+  /// <summary>Helpers for tests on project and exchange files.</summary>
+  internal static class Dateien
+  {
+    /// <summary>
+    /// Programmstart.Starte after emptying ProjectConverter's list of steps: each MainPresenter calls
+    /// ProjectConverter.Init, which appends the six steps again, so from the second start on in one
+    /// process CurrentVersion would read 14, 20, ... (the program builds one presenter per process).
+    /// </summary>
+    internal static (MainView View, MainPresenter Presenter) Starte(params string[] args)
+    {
+      ((System.Collections.IList)typeof(ProjectConverter).GetField("_convertFunctions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+      return Programmstart.Starte(args);
+    }
+
+    internal static ProjektManager Manager(MainPresenter presenter) =>
+      (ProjektManager)typeof(MainPresenter).GetField("_projektManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter);
+
+    /// <summary>A new, empty folder of its own.</summary>
+    internal static string Ordner()
+    {
+      var ordner = Path.Combine(Path.GetTempPath(), "DiwaTests", Guid.NewGuid().ToString("N"));
+      Directory.CreateDirectory(ordner);
+      return ordner;
+    }
+
+    /// <summary>
+    /// Like Programmstart.MitAntwort, but returns the message of each box (Mono draws it without a
+    /// control; its MessageBoxForm keeps it in msgbox_text) or else the dialog's caption.
+    /// </summary>
+    internal static string[] Meldungen(DialogResult antwort, Action aktion)
+    {
+      var texte = new List<string>();
+      using (var timer = new Timer { Interval = 50 })
+      {
+        timer.Tick += (s, e) =>
+        {
+          foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+          {
+            texte.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.Text);
+            box.DialogResult = antwort;
+          }
+        };
+        timer.Start();
+        aktion();
+      }
+      return texte.ToArray();
+    }
+
+    /// <summary>
+    /// Unpacks a project file, changes its model.xml and packs it again (under another entry name
+    /// if one is given). ZipFile is taken by name: the test project does not reference its assembly.
+    /// </summary>
+    internal static void Aendere(string datei, Action<XmlDocument> aenderung, string eintrag = "model.xml")
+    {
+      var zip = Type.GetType("System.IO.Compression.ZipFile, System.IO.Compression.FileSystem, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
+      var ordner = Ordner();
+      zip.GetMethod("ExtractToDirectory", new[] { typeof(string), typeof(string) }).Invoke(null, new object[] { datei, ordner });
+      var model = Path.Combine(ordner, "model.xml");
+      var doc = new XmlDocument();
+      doc.Load(model);
+      aenderung(doc);
+      File.Delete(model);
+      doc.Save(Path.Combine(ordner, eintrag));
+      File.Delete(datei);
+      zip.GetMethod("CreateFromDirectory", new[] { typeof(string), typeof(string) }).Invoke(null, new object[] { ordner, datei });
+    }
+  }
+}
