@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using QuareTix.Common.UnitConversion;
@@ -11,6 +9,7 @@ using QuareTix.Diwa;
 using QuareTix.DiwaCalculations;
 using Xunit;
 using Resources = QuareTix.DiwaCalculations.Properties.Resources;
+using static Diwa.Tests.Programmstart;
 
 namespace Diwa.Tests
 {
@@ -27,7 +26,7 @@ namespace Diwa.Tests
       try
       {
         // What BedarfExportierenRequest does after its SaveFileDialog.
-        var projekt = Feld<ProjektManager>(presenter, "_projektManager").Projekt;
+        var projekt = Projekt(presenter);
         projekt.Berechnungen.Calculate(Berechnungsschritt.Bedarf);
         var datei = Path.GetTempFileName();
         File.WriteAllText(datei, projekt.Profile.Bedarf.GetCsvData(3.6e6, 0).ToString());
@@ -52,10 +51,10 @@ namespace Diwa.Tests
       try
       {
         // The complex variant starts without any demand.
-        Meldungen(() => presenter.NavigationChangedRequest(PageID.Berechnungsvariante));
-        Feld<PageBerechnungsvariantePresenter>(presenter, "_currentPage").BerechnungsvarianteChangedRequest(Berechnungsvariante.Komplex);
+        MitDialogen(() => presenter.NavigationChangedRequest(PageID.Berechnungsvariante));
+        ((PageBerechnungsvariantePresenter)Seite(presenter)).BerechnungsvarianteChangedRequest(Berechnungsvariante.Komplex);
 
-        Assert.Equal(new[] { Resources.rs_BitteDefinierenSieVorherEinBedarfsprofil }, Meldungen(presenter.BedarfExportierenRequest));
+        Assert.Equal(new[] { Resources.rs_BitteDefinierenSieVorherEinBedarfsprofil }, MitDialogen(presenter.BedarfExportierenRequest));
       }
       finally
       {
@@ -71,15 +70,15 @@ namespace Diwa.Tests
       var vorher = File.Exists(ini) ? File.ReadAllBytes(ini) : null;
       try
       {
-        Meldungen(presenter.ShowOptionsRequest, dialog =>
+        MitDialogen(presenter.ShowOptionsRequest, DialogResult.OK, (typeof(OptionenView), dialog =>
         {
           var optionen = (IOptionenView)dialog;
           optionen.Expertenmodus = true;
           optionen.IterationStartwert = IterationStartwert.Startleistung;
           optionen.MaxBindungBereitschaft = "30";
           optionen.MaxBindungVorwaermungWarnungAusgeben = false;
-          Klicke(dialog, "BT_OK");
-        });
+          ((Button)dialog.Controls["BT_OK"]).PerformClick();
+        }));
 
         Assert.Contains("[" + Resources.rs_Expertenmodus + "]", view.Text);
         var gelesen = Options.Load(ini);
@@ -103,11 +102,11 @@ namespace Diwa.Tests
       var vorher = File.Exists(ini) ? File.ReadAllBytes(ini) : null;
       try
       {
-        var texte = Meldungen(presenter.ShowOptionsRequest, dialog =>
+        var texte = MitDialogen(presenter.ShowOptionsRequest, DialogResult.OK, (typeof(OptionenView), dialog =>
         {
           ((IOptionenView)dialog).MaxBindungBereitschaft = "601";
-          Klicke(dialog, "BT_OK");
-        });
+          ((Button)dialog.Controls["BT_OK"]).PerformClick();
+        }));
 
         Assert.Contains(string.Format(Resources.rs_DerEingegebeneWertMussKleinerOderGleichSeinAls, (600.0 * 60).ToUserValueAndUnitWithDecimalPlaces(Quantity.Bedarfsdauer, 2)), texte);
         Assert.Equal(600 * 60, Preferences.Options.MaxBindungBereitschaft.SIValue);
@@ -125,7 +124,7 @@ namespace Diwa.Tests
       var (view, presenter) = Programmstart.Starte();
       try
       {
-        var text = Meldungen(presenter.ShowInfoDialogRequest).Single();
+        var text = MitDialogen(presenter.ShowInfoDialogRequest).Single();
 
         Assert.Contains(Preferences.Configuration.InfoZeile1, text);
         Assert.Contains(Preferences.ProgramVersionGui, text);
@@ -151,7 +150,7 @@ namespace Diwa.Tests
       Environment.SetEnvironmentVariable("PATH", ordner + ":" + pfad);
       try
       {
-        Assert.Empty(Meldungen(presenter.ShowDatenerfassungsblattRequest));
+        Assert.Empty(MitDialogen(presenter.ShowDatenerfassungsblattRequest));
 
         for (int i = 0; i < 100 && !File.Exists(protokoll); i++)
           Thread.Sleep(50);
@@ -173,7 +172,7 @@ namespace Diwa.Tests
       try
       {
         Assert.Equal(new[] { Resources.rs_DatenerfassungsblattUnterXXXNichtGefunden + Environment.NewLine + Environment.NewLine + blatt },
-          Meldungen(presenter.ShowDatenerfassungsblattRequest));
+          MitDialogen(presenter.ShowDatenerfassungsblattRequest));
       }
       finally
       {
@@ -188,52 +187,13 @@ namespace Diwa.Tests
       var (view, presenter) = Programmstart.Starte();
       try
       {
-        Assert.Empty(Meldungen(presenter.ShowHelpRequest));
+        Assert.Empty(MitDialogen(presenter.ShowHelpRequest));
       }
       finally
       {
         view.Dispose();
       }
     }
-
-    private static T Feld<T>(object objekt, string name) =>
-      (T)objekt.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objekt);
-
-    /// <summary>
-    /// Runs the action and returns the text of every modal dialog it opens (a message box's
-    /// message, else the texts of all its controls). Each dialog is handed once to bearbeite if
-    /// it is not a message box, else closed with OK.
-    /// </summary>
-    private static List<string> Meldungen(Action aktion, Action<Form> bearbeite = null)
-    {
-      var texte = new List<string>();
-      var gesehen = new HashSet<Form>();
-      using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
-      {
-        timer.Tick += (s, e) =>
-        {
-          foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && gesehen.Add(f)).ToList())
-          {
-            var meldung = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog) as string;
-            texte.Add(meldung ?? string.Join(" ", Alle(dialog).Select(c => c.Text)));
-            if (meldung == null && bearbeite != null)
-              bearbeite(dialog);
-            else
-              dialog.DialogResult = DialogResult.OK;
-          }
-        };
-        timer.Start();
-        aktion();
-      }
-      return texte;
-    }
-
-    private static IEnumerable<Control> Alle(Control control) =>
-      control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Alle(c)));
-
-    /// <summary>Clicks after the timer tick, so the message boxes the click opens are answered too.</summary>
-    private static void Klicke(Form dialog, string button) =>
-      dialog.BeginInvoke((Action)(() => ((Button)dialog.Controls[button]).PerformClick()));
 
     private static void Zuruecksetzen(string datei, byte[] inhalt)
     {

@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using QuareTix.Diwa;
@@ -29,15 +28,12 @@ namespace Diwa.Tests
       return ordner;
     }
 
-    private static T Feld<T>(MainView view, string name) =>
-      (T)typeof(MainView).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
-
     [Fact]
     public void Start_laedt_zwei_TWE_legt_das_fehlende_Projekt_an_wechselt_und_Nein_schreibt_die_leere_Antwort()
     {
       // A project file that exists, saved by the program itself.
-      var (view, presenter) = Dateien.Starte();
-      var pm = Dateien.Manager(presenter);
+      var (view, presenter) = Programmstart.Starte();
+      var pm = Programmstart.Manager(presenter);
       pm.Projekt.Model.Projektdaten.Title = "Haus A";
       var ordner = Dateien.Ordner();
       var dateiA = Path.Combine(ordner, "a.diwa");
@@ -47,30 +43,30 @@ namespace Diwa.Tests
       File.WriteAllText(Path.Combine(ordner, "Hydra2Diwa.xml"),
         "<Hydra2Diwa>" + Twe(1, "Haus A", dateiA) + Twe(2, "Haus B", Path.Combine(ordner, "fehlt.diwa")) + "</Hydra2Diwa>");
 
-      Assert.Empty(Dateien.Meldungen(DialogResult.OK, () => (view, presenter) = Dateien.Starte("HydraDiwaExchangeFolder=" + ordner)));
+      Assert.Empty(Programmstart.MitAntwort(DialogResult.OK, () => (view, presenter) = Programmstart.Starte("HydraDiwaExchangeFolder=" + ordner)));
       var projekte = Preferences.HydraSchnittstelle.Projekte;
       try
       {
-        pm = Dateien.Manager(presenter);
+        pm = Programmstart.Manager(presenter);
         Assert.Equal(2, projekte.Count);
         Assert.Equal(dateiA, pm.Projekt.FullPath);
         Assert.Equal(Path.Combine(Preferences.ProjectsDefaultFolder, "NeuesHydraProjekt "), projekte[1].ProjectFileFullPath.Substring(0, projekte[1].ProjectFileFullPath.Length - "1.diwa".Length));
         Assert.True(File.Exists(projekte[1].ProjectFileFullPath));
         Assert.Equal(PageID.Projektdaten, Programmstart.AktuelleSeite(presenter));
         Assert.Contains("Haus A", view.Text);
-        Assert.Equal(new object[] { 0, 1 }, Feld<ToolStripMenuItem>(view, "MNU_Hydra").DropDownItems.Cast<ToolStripItem>().Where(i => i.Tag != null).Select(i => i.Tag));
-        Assert.DoesNotContain(new[] { "MI_NewProject", "MI_OpenProject", "MI_SaveProject", "MI_SaveProjectAs" }, n => Feld<ToolStripMenuItem>(view, n).Enabled);
+        Assert.Equal(new object[] { 0, 1 }, Programmstart.Feld<ToolStripMenuItem>(view, "MNU_Hydra").DropDownItems.Cast<ToolStripItem>().Where(i => i.Tag != null).Select(i => i.Tag));
+        Assert.DoesNotContain(new[] { "MI_NewProject", "MI_OpenProject", "MI_SaveProject", "MI_SaveProjectAs" }, n => Programmstart.Feld<ToolStripMenuItem>(view, n).Enabled);
 
         // Another Hydra menu entry saves the current project first.
         pm.Projekt.Model.Speicher.Bereitschaft.Add(DataModule.GetSpeicher("Trinkwasserspeicher TS 300"));
-        Dateien.Meldungen(DialogResult.OK, () => presenter.HydraProjectSelectedRequest(1));
+        Programmstart.MitAntwort(DialogResult.OK, () => presenter.HydraProjectSelectedRequest(1));
         Assert.Equal(projekte[1].ProjectFileFullPath, pm.Projekt.FullPath);
         Assert.Equal("Haus B", pm.Projekt.Model.Projektdaten.Title);
         Assert.Contains("Haus B", view.Text);
-        Dateien.Meldungen(DialogResult.OK, () => presenter.HydraProjectSelectedRequest(0));
+        Programmstart.MitAntwort(DialogResult.OK, () => presenter.HydraProjectSelectedRequest(0));
         Assert.Equal(1, pm.Projekt.Model.Speicher.Bereitschaft.Count);
 
-        Assert.Equal(new[] { Resources.rs_SollenProjekteZurueckZuHydraExportiertWerden }, Dateien.Meldungen(DialogResult.No, () => view.Close()));
+        Assert.Equal(new[] { Resources.rs_SollenProjekteZurueckZuHydraExportiertWerden }, Programmstart.MitAntwort(DialogResult.No, () => view.Close()));
         var antwort = new XmlDocument();
         antwort.Load(Path.Combine(ordner, "Diwa2Hydra.xml"));
         Assert.Equal("Diwa2Hydra", antwort.DocumentElement.Name);
@@ -87,20 +83,20 @@ namespace Diwa.Tests
     public void Exportieren_nach_der_Berechnung_schreibt_die_berechnete_Leistung_und_das_Produkt()
     {
       var ordner = Austauschordner("<Hydra2Diwa>" + Twe(7, "Haus C", Path.Combine(Dateien.Ordner(), "fehlt.diwa")) + "</Hydra2Diwa>");
-      var (view, presenter) = Dateien.Starte("HydraDiwaExchangeFolder=" + ordner);
+      var (view, presenter) = Programmstart.Starte("HydraDiwaExchangeFolder=" + ordner);
       var datei = Preferences.HydraSchnittstelle.Projekte[0].ProjectFileFullPath;
       try
       {
-        var pm = Dateien.Manager(presenter);
+        var pm = Programmstart.Manager(presenter);
         var m = pm.Projekt.Model;
         m.Speicher.Bereitschaft.Add(DataModule.GetSpeicher("Trinkwasserspeicher TS 300"));
         // The page "Volumen und Leistung" sizes the output (after its first-proposal question).
-        Dateien.Meldungen(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Heizen));
+        Programmstart.MitAntwort(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Heizen));
         var leistung = m.Heizen.Bereitschaft.Leistung.SIValue;
         Assert.NotEqual(10000, leistung);
 
         // Menu "Daten übergeben und beenden".
-        Dateien.Meldungen(DialogResult.OK, () => presenter.CloseViewAndHydraExportRequest());
+        Programmstart.MitAntwort(DialogResult.OK, () => presenter.CloseViewAndHydraExportRequest());
 
         Assert.True(view.IsDisposed);
         var doc = new XmlDocument();
@@ -125,7 +121,7 @@ namespace Diwa.Tests
       Assert.Equal(HydraLadenStatus.KeineProjekteGefunden, new HydraSchnittstelle(ordner).Laden());
 
       (MainView view, MainPresenter presenter) = (null, null);
-      var meldungen = Dateien.Meldungen(DialogResult.OK, () => (view, presenter) = Dateien.Starte("HydraDiwaExchangeFolder=" + ordner));
+      var meldungen = Programmstart.MitAntwort(DialogResult.OK, () => (view, presenter) = Programmstart.Starte("HydraDiwaExchangeFolder=" + ordner));
       try
       {
         Assert.Equal(new[] { Resources.rs_EsWurdenKeineProjekteGefunden }, meldungen);
@@ -153,7 +149,7 @@ namespace Diwa.Tests
       }
 
       (MainView view, MainPresenter presenter) = (null, null);
-      var meldungen = Dateien.Meldungen(DialogResult.OK, () => (view, presenter) = Dateien.Starte("HydraDiwaExchangeFolder=" + ordner));
+      var meldungen = Programmstart.MitAntwort(DialogResult.OK, () => (view, presenter) = Programmstart.Starte("HydraDiwaExchangeFolder=" + ordner));
       try
       {
         Assert.Equal(new[] { Resources.rs_DieUebergabedateiIstBeschaedigt }, meldungen);

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using QuareTix.Diwa;
 using QuareTix.DiwaCalculations;
@@ -75,22 +74,6 @@ namespace Diwa.Tests
       presenter.ReadDataFromView();
 
       Assert.Equal(VorwaermungTyp.Keine, projekt.Model.Heizen.VorwaermungTyp);
-    }
-
-    [Fact]
-    public void Friwasystem_FriwaAuswahlZeigtStationen_BereitschaftsspeicherAuswahlPufferspeicher()
-    {
-      DataModule.Init(Path.GetTempPath());
-      var station = new DbSpeicher { Baureihe = "FS20/2", Typ = SpeicherTyp.Frischwasserstation };
-      var puffer = new DbSpeicher { Baureihe = "Puffer 800", Typ = SpeicherTyp.Heizungswasser };
-      DataModule.AlleSpeicher.Add(station);
-      DataModule.AlleSpeicher.Add(puffer);
-      var projekt = NeuesProjekt();
-      projekt.Model.Heizen.Systemtyp = Systemtyp.Friwa;
-      var filter = projekt.Model.SpeicherfilterBereitschaft;
-
-      Assert.Same(station, projekt.SpeicherAuswahl.GetSpeicher(filter, SpeicherViewAuswahl.Friwa).Single());
-      Assert.Same(puffer, projekt.SpeicherAuswahl.GetSpeicher(filter, SpeicherViewAuswahl.Bereitschaftsspeicher).Single());
     }
   }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using QuareTix.Diwa;
@@ -21,10 +20,10 @@ namespace Diwa.Tests
     [Fact]
     public void Speichern_unter_und_Oeffnen_ueber_die_Liste_ergibt_dasselbe_Modell()
     {
-      var (view, presenter) = Dateien.Starte();
+      var (view, presenter) = Programmstart.Starte();
       try
       {
-        var pm = Dateien.Manager(presenter);
+        var pm = Programmstart.Manager(presenter);
         var m = pm.Projekt.Model;
         m.Projektdaten.Title = "Rundlauf";
         m.Berechnungsvariante = Berechnungsvariante.Seriell;
@@ -43,10 +42,10 @@ namespace Diwa.Tests
         pm.Projekt.FullPath = datei;
         pm.Save();
 
-        Dateien.Meldungen(DialogResult.No, () => presenter.NewProjectRequest());
+        Programmstart.MitAntwort(DialogResult.No, () => presenter.NewProjectRequest());
         Assert.True(pm.Projekt.IsNew);
         // A recent entry (menu or start page) passes its full path.
-        Dateien.Meldungen(DialogResult.No, () => presenter.LoadProjectRequest(datei));
+        Programmstart.MitAntwort(DialogResult.No, () => presenter.LoadProjectRequest(datei));
 
         var geladen = pm.Projekt.Model;
         Assert.Equal(datei, pm.Projekt.FullPath);
@@ -70,7 +69,7 @@ namespace Diwa.Tests
     [Fact]
     public void Die_Liste_der_letzten_Projekte_haelt_acht_und_steht_im_Dateimenue_und_auf_der_Startseite()
     {
-      var (view, presenter) = Dateien.Starte();
+      var (view, presenter) = Programmstart.Starte();
       try
       {
         for (int i = 1; i <= 9; i++)
@@ -82,13 +81,13 @@ namespace Diwa.Tests
 
         // Builds the entries as the menu's DropDownOpening does (the path shortening is Windows-only).
         presenter.DateiMenuDropDownRequest();
-        var menu = (ToolStripMenuItem)typeof(MainView).GetField("MNU_File", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+        var menu = Programmstart.Feld<ToolStripMenuItem>(view, "MNU_File");
         Assert.Equal(Preferences.Options.LetzteProjekte, menu.DropDownItems.OfType<ToolStripMenuItem>().Where(i => i.ToolTipText != null).Select(i => i.ToolTipText));
         // The start page builds its list on each visit.
-        Dateien.Meldungen(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Projektdaten));
-        Dateien.Meldungen(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Startseite));
+        Programmstart.MitAntwort(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Projektdaten));
+        Programmstart.MitAntwort(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Startseite));
         var startseite = view.Controls.Find("PageStartseiteView", true).Single();
-        var eintraege = (List<Label>)startseite.GetType().GetField("_letzteProjekteLabels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(startseite);
+        var eintraege = Programmstart.Feld<List<Label>>(startseite, "_letzteProjekteLabels");
         Assert.Equal(Preferences.Options.LetzteProjekte, eintraege.Select(l => (string)l.Tag));
       }
       finally
@@ -100,10 +99,10 @@ namespace Diwa.Tests
     [Fact]
     public void Datei_der_Version_7_wird_beim_Oeffnen_nach_8_konvertiert_mit_Sicherung()
     {
-      var (view, presenter) = Dateien.Starte();
+      var (view, presenter) = Programmstart.Starte();
       try
       {
-        var pm = Dateien.Manager(presenter);
+        var pm = Programmstart.Manager(presenter);
         pm.Projekt.Model.Projektdaten.Title = "Alt";
         var ordner = Dateien.Ordner();
         pm.Projekt.FullPath = Path.Combine(ordner, "neu.diwa");
@@ -122,7 +121,7 @@ namespace Diwa.Tests
           }
         });
 
-        Assert.Empty(Dateien.Meldungen(DialogResult.OK, () => presenter.LoadProjectRequest(datei)));
+        Assert.Empty(Programmstart.MitAntwort(DialogResult.OK, () => presenter.LoadProjectRequest(datei)));
 
         Assert.Equal(datei, pm.Projekt.FullPath);
         Assert.Equal(8, pm.Projekt.Model.Projektdaten.Version);
@@ -149,10 +148,10 @@ namespace Diwa.Tests
     [InlineData("alt.mdb", "Projektdatei beschädigt")]
     public void Fehlerhafte_Datei_meldet_und_faellt_auf_ein_neues_Projekt_zurueck(string name, string meldung)
     {
-      var (view, presenter) = Dateien.Starte();
+      var (view, presenter) = Programmstart.Starte();
       try
       {
-        var pm = Dateien.Manager(presenter);
+        var pm = Programmstart.Manager(presenter);
         var ordner = Dateien.Ordner();
         pm.Projekt.FullPath = Path.Combine(ordner, "gespeichert.diwa");
         pm.Save();
@@ -171,7 +170,7 @@ namespace Diwa.Tests
           File.WriteAllText(datei, "kein ZIP und keine Access-Datenbank");
         }
 
-        Assert.Equal(new[] { meldung }, Dateien.Meldungen(DialogResult.OK, () => presenter.LoadProjectRequest(datei)));
+        Assert.Equal(new[] { meldung }, Programmstart.MitAntwort(DialogResult.OK, () => presenter.LoadProjectRequest(datei)));
         GC.Collect();
         GC.WaitForPendingFinalizers();
 
@@ -187,21 +186,21 @@ namespace Diwa.Tests
     [Fact]
     public void Neu_und_Beenden_fragen_nach_Aenderungen_und_Abbrechen_behaelt_das_Projekt()
     {
-      var (view, presenter) = Dateien.Starte();
+      var (view, presenter) = Programmstart.Starte();
       try
       {
-        var pm = Dateien.Manager(presenter);
-        Dateien.Meldungen(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Systemtyp));
+        var pm = Programmstart.Manager(presenter);
+        Programmstart.MitAntwort(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Systemtyp));
         pm.Projekt.Model.Speicher.Bereitschaft.Add(DataModule.GetSpeicher("Trinkwasserspeicher TS 300"));
         var projekt = pm.Projekt;
 
-        var fragen = Dateien.Meldungen(DialogResult.Cancel, () => presenter.NewProjectRequest());
-        fragen = fragen.Concat(Dateien.Meldungen(DialogResult.Cancel, () => view.Close())).ToArray();
+        var fragen = Programmstart.MitAntwort(DialogResult.Cancel, () => presenter.NewProjectRequest());
+        fragen.AddRange(Programmstart.MitAntwort(DialogResult.Cancel, () => view.Close()));
 
         Assert.Equal(new[] { Resources.rs_SpeichernAbfrage, Resources.rs_SpeichernAbfrage }, fragen);
         Assert.Same(projekt, pm.Projekt);
         Assert.False(view.IsDisposed);
-        Dateien.Meldungen(DialogResult.No, () => view.Close());
+        Programmstart.MitAntwort(DialogResult.No, () => view.Close());
         Assert.True(view.IsDisposed);
       }
       finally
@@ -214,49 +213,12 @@ namespace Diwa.Tests
   /// <summary>Helpers for tests on project and exchange files.</summary>
   internal static class Dateien
   {
-    /// <summary>
-    /// Programmstart.Starte after emptying ProjectConverter's list of steps: each MainPresenter calls
-    /// ProjectConverter.Init, which appends the six steps again, so from the second start on in one
-    /// process CurrentVersion would read 14, 20, ... (the program builds one presenter per process).
-    /// </summary>
-    internal static (MainView View, MainPresenter Presenter) Starte(params string[] args)
-    {
-      ((System.Collections.IList)typeof(ProjectConverter).GetField("_convertFunctions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-      return Programmstart.Starte(args);
-    }
-
-    internal static ProjektManager Manager(MainPresenter presenter) =>
-      (ProjektManager)typeof(MainPresenter).GetField("_projektManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter);
-
     /// <summary>A new, empty folder of its own.</summary>
     internal static string Ordner()
     {
       var ordner = Path.Combine(Path.GetTempPath(), "DiwaTests", Guid.NewGuid().ToString("N"));
       Directory.CreateDirectory(ordner);
       return ordner;
-    }
-
-    /// <summary>
-    /// Like Programmstart.MitAntwort, but returns the message of each box (Mono draws it without a
-    /// control; its MessageBoxForm keeps it in msgbox_text) or else the dialog's caption.
-    /// </summary>
-    internal static string[] Meldungen(DialogResult antwort, Action aktion)
-    {
-      var texte = new List<string>();
-      using (var timer = new Timer { Interval = 50 })
-      {
-        timer.Tick += (s, e) =>
-        {
-          foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-          {
-            texte.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.Text);
-            box.DialogResult = antwort;
-          }
-        };
-        timer.Start();
-        aktion();
-      }
-      return texte.ToArray();
     }
 
     /// <summary>

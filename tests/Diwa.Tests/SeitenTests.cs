@@ -8,6 +8,7 @@ using QuareTix.Diwa;
 using QuareTix.DiwaCalculations;
 using QuareTix.DiwaCalculations.Properties;
 using Xunit;
+using static Diwa.Tests.Programmstart;
 
 namespace Diwa.Tests
 {
@@ -18,12 +19,6 @@ namespace Diwa.Tests
   public class SeitenTests
   {
     const BindingFlags Privat = BindingFlags.NonPublic | BindingFlags.Instance;
-
-    static T Feld<T>(object o, string name) => (T)o.GetType().GetField(name, Privat).GetValue(o);
-
-    static AbstractPagePresenter Seite(MainPresenter p) => Feld<AbstractPagePresenter>(p, "_currentPage");
-
-    static Projekt Projekt(MainPresenter p) => Feld<ProjektManager>(p, "_projektManager").Projekt;
 
     static double N(MainPresenter p) => ((Berechnungen_Normalverteilung)Projekt(p).Berechnungen).Bedarfskennzahl;
 
@@ -44,32 +39,9 @@ namespace Diwa.Tests
 
     static void Eingabe(MainPresenter p, string name, string text) => Eingabe(Control<Control>(p, name), text);
 
-    /// <summary>
-    /// Runs the action and hands every modal dialog it opens to <paramref name="im"/>; returns for
-    /// each the message of a message box (Mono's MessageBoxForm keeps it in msgbox_text), else the form type.
-    /// </summary>
-    static List<string> MitDialog(Action<Form> im, Action aktion)
-    {
-      var dialoge = new List<string>();
-      using (var timer = new Timer { Interval = 50 })
-      {
-        timer.Tick += (s, e) =>
-        {
-          foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-          {
-            dialoge.Add(f.GetType().GetField("msgbox_text", Privat)?.GetValue(f) as string ?? f.GetType().Name);
-            im(f);
-          }
-        };
-        timer.Start();
-        aktion();
-      }
-      return dialoge;
-    }
-
     /// <summary>Answers Yes where a message box offers it, otherwise OK.</summary>
-    static List<string> MitJa(Action aktion) => MitDialog(f =>
-      f.DialogResult = f.GetType().GetField("msgbox_buttons", Privat)?.GetValue(f).ToString().StartsWith("Yes") == true ? DialogResult.Yes : DialogResult.OK, aktion);
+    static List<string> MitJa(Action aktion) => MitDialogen(aktion, DialogResult.OK, (typeof(Form), f =>
+      f.DialogResult = f.GetType().GetField("msgbox_buttons", Privat)?.GetValue(f).ToString().StartsWith("Yes") == true ? DialogResult.Yes : DialogResult.OK));
 
     static List<string> Gehe(MainPresenter p, PageID id) => MitJa(() => p.NavigationChangedRequest(id));
 
@@ -81,12 +53,12 @@ namespace Diwa.Tests
     }
 
     /// <summary>Picks a row of AddZapfstelleDlg (0-10: the DIN 4708 draw-off points) and confirms.</summary>
-    static List<string> Zapfstelle(MainPresenter p, int zeile) => MitDialog(f =>
+    static List<string> Zapfstelle(MainPresenter p, int zeile) => MitDialogen(() => Klick(p, "BT_AddZapfstelle"), DialogResult.OK, (typeof(AddZapfstelleDlg), f =>
     {
       var liste = Control<DataGridView>(f, "LST_Zapfstellen");
       liste.CurrentCell = liste.Rows[zeile].Cells[0];
       Control<Button>(f, "BT_OK").PerformClick();
-    }, () => Klick(p, "BT_AddZapfstelle"));
+    }));
 
     static List<string> Produktnamen(MainPresenter p) => Control<DataGridView>(p, "GRID_Products").Rows.Cast<DataGridViewRow>()
       .Select(r => (r.Cells[13].Value as SpeicherInfoData)?.Speicher.Baureihe).ToList();
@@ -166,7 +138,7 @@ namespace Diwa.Tests
       Assert.Equal(n20.ToString("F2"), Control<Label>(p, "LBL_Bedarfskennzahl").Text);
 
       // A guest room with a shower through the two dialogs.
-      MitDialog(f => { Control<RadioButton>(f, "RB_Gaestezimmer").Checked = true; Control<Button>(f, "BT_OK").PerformClick(); }, () => Klick(p, "BT_AddRaum"));
+      MitDialogen(() => Klick(p, "BT_AddRaum"), DialogResult.OK, (typeof(AddRaumDlg), f => { Control<RadioButton>(f, "RB_Gaestezimmer").Checked = true; Control<Button>(f, "BT_OK").PerformClick(); }));
       Zapfstelle(p, 5);
       var raum = Projekt(p).Model.Bedarf_Normalverteilung.Wohnungsgruppen[0].Raeume.Last();
       Assert.Equal(RaumTyp.Gaestezimmer, raum.Raumtyp);
@@ -211,8 +183,9 @@ namespace Diwa.Tests
       Assert.True(tabelle.Visible);
       var grid = Control<DataGridView>(tabelle, "GRID_Zapfprofile");
       grid.CurrentCell = grid.Rows[0].Cells[grid.ColumnCount - 4];
-      var dialoge = MitDialog(f => Control<Button>(f, "BT_Ok").PerformClick(), () => Feld<ToolStripMenuItem>(tabelle, "MI_AddZapfprofil").PerformClick());
-      Assert.Equal(new[] { "TabelleKontextMenu" }, dialoge.Distinct());
+      var dialoge = MitDialogen(() => Feld<ToolStripMenuItem>(tabelle, "MI_AddZapfprofil").PerformClick(), DialogResult.OK,
+        (typeof(TabelleKontextMenu), f => Control<Button>(f, "BT_Ok").PerformClick()));
+      Assert.Single(dialoge);
       Assert.Equal(2, zapfstelle.Zapfprofile.Count);
       Assert.NotEqual(steigung, Projekt(p).Profile.Bedarf.MittlereSteigung);
     });
@@ -237,12 +210,12 @@ namespace Diwa.Tests
       Gehe(p, PageID.Bedarf);
       Eingabe(p, "TXT_WG_Wohnungsanzahl", "5");
       // The first proposal: the output is given, the volume is sought.
-      var dialoge = MitDialog(f =>
+      var dialoge = MitDialogen(() => p.NavigationChangedRequest(PageID.Heizen), DialogResult.OK, (typeof(DlgFrageErsterVorschlag), f =>
       {
         Klick(Control<RadioButton>(f, "RB_Leistung"));
         Control<Button>(f, "BT_Close").PerformClick();
-      }, () => p.NavigationChangedRequest(PageID.Heizen));
-      Assert.Equal(new[] { "DlgFrageErsterVorschlag" }, dialoge);
+      }));
+      Assert.Single(dialoge);
       Assert.True(heizen.LeistungFix && !heizen.VolumenFix);
       Assert.True(heizen.Bereitschaft.Volumen.SIValue > 0);
       Assert.True(heizen.Bereitschaft.Leistung.SIValue > 0);
@@ -408,14 +381,5 @@ namespace Diwa.Tests
       Klick(p, "RB_Bereitschaftsspeicher");
       Assert.Equal(new[] { "Pufferspeicher PS 800" }, Produktnamen(p));
     });
-
-    static IEnumerable<T> Alle<T>(Control c) where T : Control
-    {
-      foreach (Control k in c.Controls)
-      {
-        if (k is T t) yield return t;
-        foreach (var u in Alle<T>(k)) yield return u;
-      }
-    }
   }
 }

@@ -1,14 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using QuareTix.Diwa;
 using QuareTix.DiwaCalculations;
 using QuareTix.DiwaCalculations.Properties;
 using Xunit;
+using static Diwa.Tests.Programmstart;
 
 namespace Diwa.Tests
 {
@@ -21,9 +20,6 @@ namespace Diwa.Tests
     // The constants TagesprofilImport uses: c in J/(kg·K), rho in kg/m³.
     const double C = 4186.046511627907, Rho = 1000;
 
-    static T Feld<T>(object o, string name) =>
-      (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
     static object Rufe(object o, string name, params object[] args) =>
       o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 
@@ -35,55 +31,7 @@ namespace Diwa.Tests
       ((PageBerechnungsvariantePresenter)Seite(presenter)).BerechnungsvarianteChangedRequest(Berechnungsvariante.Tagesprofil);
       Programmstart.MitAntwort(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Bedarf));
       var seite = (PageBedarf_Tagesprofil_Presenter)Seite(presenter);
-      var projekt = (Projekt)typeof(AbstractPagePresenter).GetProperty("_projekt", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(seite);
-      return (view, projekt, seite);
-    }
-
-    static AbstractPagePresenter Seite(MainPresenter presenter) =>
-      Feld<AbstractPagePresenter>(presenter, "_currentPage");
-
-    /// <summary>
-    /// Runs the action; each dialog of a listed type that opens gets its step once, and every
-    /// other modal form (message boxes) is answered. Returns the texts of the answered ones.
-    /// </summary>
-    static List<string> MitDialogen(Action aktion, DialogResult antwort, params (Type Typ, Action<Form> Schritt)[] schritte)
-    {
-      var texte = new List<string>();
-      var erledigt = new HashSet<Form>();
-      Exception fehler = null;
-      using (var timer = new Timer { Interval = 50 })
-      {
-        timer.Tick += (s, e) =>
-        {
-          foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !erledigt.Contains(f)).ToList())
-          {
-            erledigt.Add(form);
-            var schritt = schritte.FirstOrDefault(x => x.Typ == form.GetType()).Schritt;
-            if (schritt != null)
-            {
-              // Run from the dialog's message loop, not inside the tick: the timer does not tick
-              // again while its handler runs, and the step may open further dialogs. A failing
-              // step closes its dialog and fails the test afterwards.
-              form.BeginInvoke(new Action(() =>
-              {
-                try { schritt(form); }
-                catch (Exception ex) { fehler = fehler ?? ex; form.DialogResult = DialogResult.Cancel; }
-              }));
-            }
-            else
-            {
-              // Mono's message box draws its text itself and keeps it in msgbox_text.
-              texte.Add(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string
-                ?? string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
-              form.DialogResult = antwort;
-            }
-          }
-        };
-        timer.Start();
-        aktion();
-      }
-      if (fehler != null) ExceptionDispatchInfo.Capture(fehler).Throw();
-      return texte;
+      return (view, Projekt(presenter), seite);
     }
 
     static Tagesprofil Systemprofil(TagesprofileVerwaltenPresenter p, string name) =>
@@ -231,8 +179,8 @@ namespace Diwa.Tests
         Assert.False(geladen.InklVerteilverlusten);
         Assert.Equal((9.3 + 2) * 3.6e6, geladen.Profil.Last, 0);
         Assert.True(geladen.Equals(kopie));
-        // Deleted after the question; nothing was selected into the project.
-        Assert.Single(texte);
+        // Deleted after the one question (the other text is the dialog's); nothing was selected into the project.
+        Assert.Equal(2, texte.Count);
         Assert.False(File.Exists(kopie.FullPath));
         Assert.False(imBaum);
         Assert.Equal(0, projekt.Model.Bedarf_Tagesprofil.Profil.Profil.Count);
