@@ -1,13 +1,9 @@
-using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using A = DocumentFormat.OpenXml.Drawing;
-using DW = DocumentFormat.OpenXml.Drawing.Wordprocessing;
-using Pictures = DocumentFormat.OpenXml.Drawing.Pictures;
 
 namespace OpenXMLDocxReport
 {
@@ -32,12 +28,20 @@ namespace OpenXMLDocxReport
                 imagePx = img.Size;
             }
 
-            ImagePart imagePart = _document.MainDocumentPart.AddImagePart(GetImagePartType(path));
+            AppendPicture(AddImagePart(_document.MainDocumentPart, path), Path.GetFileName(path), imagePx, maxPx);
+        }
+
+        /// <summary>
+        /// Adds the picture file as an image part and returns its relationship id.
+        /// </summary>
+        internal static string AddImagePart(MainDocumentPart mainPart, string path)
+        {
+            ImagePart imagePart = mainPart.AddImagePart(GetImagePartType(path));
             using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 imagePart.FeedData(stream);
             }
-            AppendPicture(_document.MainDocumentPart.GetIdOfPart(imagePart), Path.GetFileName(path), imagePx, maxPx);
+            return mainPart.GetIdOfPart(imagePart);
         }
 
         /// <summary>
@@ -55,7 +59,7 @@ namespace OpenXMLDocxReport
             AppendPicture(_document.MainDocumentPart.GetIdOfPart(imagePart), "Bitmap.png", bitmap.Size, maxPx);
         }
 
-        internal static ImagePartType GetImagePartType(string path)
+        private static ImagePartType GetImagePartType(string path)
         {
             switch (Path.GetExtension(path).ToLowerInvariant())
             {
@@ -76,42 +80,11 @@ namespace OpenXMLDocxReport
 
         private void AppendPicture(string relationshipId, string filename, Size imagePx, Size maxPx)
         {
-            // Only shrinks; 1 px = 9525 EMU.
+            // Only shrinks.
             double scale = Math.Min(1.0, Math.Min((double)maxPx.Width / imagePx.Width, (double)maxPx.Height / imagePx.Height));
-            long cx = (long)(imagePx.Width * scale * 9525);
-            long cy = (long)(imagePx.Height * scale * 9525);
             _imageId++;
 
-            var drawing = new Drawing(
-                new DW.Inline(
-                    new DW.Extent() { Cx = cx, Cy = cy },
-                    new DW.EffectExtent() { LeftEdge = 0L, TopEdge = 0L, RightEdge = 0L, BottomEdge = 0L },
-                    new DW.DocProperties() { Id = (UInt32Value)(1000U + _imageId), Name = "Picture " + _imageId },
-                    new DW.NonVisualGraphicFrameDrawingProperties(
-                        new A.GraphicFrameLocks() { NoChangeAspect = true }),
-                    new A.Graphic(
-                        new A.GraphicData(
-                            new Pictures.Picture(
-                                new Pictures.NonVisualPictureProperties(
-                                    new Pictures.NonVisualDrawingProperties() { Id = (UInt32Value)0U, Name = filename },
-                                    new Pictures.NonVisualPictureDrawingProperties()),
-                                new Pictures.BlipFill(
-                                    new A.Blip() { Embed = relationshipId },
-                                    new A.Stretch(new A.FillRectangle())),
-                                new Pictures.ShapeProperties(
-                                    new A.Transform2D(
-                                        new A.Offset() { X = 0L, Y = 0L },
-                                        new A.Extents() { Cx = cx, Cy = cy }),
-                                    new A.PresetGeometry(new A.AdjustValueList()) { Preset = A.ShapeTypeValues.Rectangle }))
-                        )
-                        { Uri = "http://schemas.openxmlformats.org/drawingml/2006/picture" })
-                )
-                {
-                    DistanceFromTop = (UInt32Value)0U,
-                    DistanceFromBottom = (UInt32Value)0U,
-                    DistanceFromLeft = (UInt32Value)0U,
-                    DistanceFromRight = (UInt32Value)0U
-                });
+            Drawing drawing = DocxTable.LoadImage(relationshipId, filename, "Picture " + _imageId, imagePx.Width * scale, imagePx.Height * scale, 1000U + _imageId);
 
             _document.MainDocumentPart.Document.Body.AppendChild(new Paragraph(new Run(drawing)));
         }

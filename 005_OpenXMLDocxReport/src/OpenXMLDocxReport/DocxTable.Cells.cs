@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using JustificationValues = DocumentFormat.OpenXml.Wordprocessing.JustificationValues;
 
@@ -29,17 +28,13 @@ namespace OpenXMLDocxReport
             Drawing drawing = null;
             if (File.Exists(imagePath))
             {
-                ImagePart imagePart = _document.MainDocumentPart.AddImagePart(DocxImage.GetImagePartType(imagePath));
-                using (FileStream stream = new FileStream(imagePath, FileMode.Open, FileAccess.Read))
-                {
-                    imagePart.FeedData(stream);
-                }
+                string relationshipId = DocxImage.AddImagePart(_document.MainDocumentPart, imagePath);
                 double imgWidth;
                 using (System.Drawing.Image img = System.Drawing.Image.FromFile(imagePath))
                 {
                     imgWidth = (double)img.Width / img.Height * imgHeigt;
                 }
-                drawing = LoadImage(_document.MainDocumentPart.GetIdOfPart(imagePart), Path.GetFileName(imagePath), "Image", imgWidth, imgHeigt);
+                drawing = LoadImage(relationshipId, Path.GetFileName(imagePath), "Image", imgWidth, imgHeigt);
             }
 
             for (int r = 0; r < rows.Length; r++)

@@ -260,7 +260,7 @@ namespace OpenXMLDocxReport
 
 
 
-        private static DocumentFormat.OpenXml.Wordprocessing.Drawing LoadImage(string relationshipId, string filename, string picturename, double inWidth, double inHeight)
+        internal static DocumentFormat.OpenXml.Wordprocessing.Drawing LoadImage(string relationshipId, string filename, string picturename, double inWidth, double inHeight, uint id = 1U)
         {
             // Define the reference of the image.
             double width = 9525 * inWidth;
@@ -278,7 +278,7 @@ namespace OpenXMLDocxReport
              },
              new DW.DocProperties()
              {
-                 Id = (UInt32Value)1U,
+                 Id = (UInt32Value)id,
                  Name = picturename
              },
              new DW.NonVisualGraphicFrameDrawingProperties(
