@@ -491,10 +491,10 @@ namespace QuareTix.DiwaCalculations
 			for (int i = 00; i < this.Count - 1; i++)
 			{
 				double wert = (this.Data[i + 1] - this.Data[i]) / faktor - offset;
-				// This overload writes one row per line, separated by a colon, with five decimals
-				// in the current culture. The StringBuilder overload uses a semicolon and the
+				// This overload writes one row per line, separated by a semicolon like the header,
+				// with five decimals in the current culture. The StringBuilder overload uses the
 				// invariant culture.
-				line = $"{i}:{wert:F5}";
+				line = $"{i};{wert:F5}";
 				output.AppendLine(line);
 			}
 			return output;

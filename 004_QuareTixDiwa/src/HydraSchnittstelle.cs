@@ -299,8 +299,7 @@ namespace QuareTix.Diwa
       #region Vorwärmung
 
       XmlNode vorwaermungNode = XmlHelper.AddNode(twe, "Vorwaermung");
-      // The required power is the standby power.
-      XmlHelper.AddDoubleNodeWithAttribute(vorwaermungNode, "BenoetigteLeistung", m.Heizen.Bereitschaft.Leistung.SIValue / 1000, "Einheit", "kW");
+      XmlHelper.AddDoubleNodeWithAttribute(vorwaermungNode, "BenoetigteLeistung", h.Vorwaermung.Leistung.SIValue / 1000, "Einheit", "kW");
 
       tHeiB = h.Vorwaermung.HeizwasserTemperatur.SIValue;
       XmlHelper.AddDoubleNodeWithAttribute(vorwaermungNode, "Heizwassertemperatur", tHeiB - 273.15, "Einheit", "°C");

@@ -330,17 +330,17 @@ namespace QuareTix.Diwa
                         break;
                     case HydraLadenStatus.KeineProjekteGefunden:
                         MessageBox.Show(DiwaCalculations.Properties.Resources.rs_EsWurdenKeineProjekteGefunden, "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        Preferences.HydraSchnittstelle = null;
                         this.CreateNewProject();
                         this.GotoPage(PageID.Startseite);
-                        Preferences.HydraSchnittstelle = null;
                         break;
                     case HydraLadenStatus.SchnittstellendateiNichtGefunden:
                     case HydraLadenStatus.SchnittstellendateiKannNichtGeladenWerden:
                     case HydraLadenStatus.ProjektKannNichtGeladenWerden:
                         MessageBox.Show(DiwaCalculations.Properties.Resources.rs_DieUebergabedateiIstBeschaedigt, "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        Preferences.HydraSchnittstelle = null;
                         this.CreateNewProject();
                         this.GotoPage(PageID.Startseite);
-                        Preferences.HydraSchnittstelle = null;
                         break;
                 }
                 return;
@@ -489,6 +489,7 @@ namespace QuareTix.Diwa
         /// <returns> Returns <c>true</c> when view close request has been processed without any problems, otherwise <c>false</c>. </returns>
         internal bool ViewCloseRequest()
         {
+            this.ReadActivePage();
             // Returning true lets the window close and false keeps it open. If the projects were
             // already exported, closing needs no question.
             if (Preferences.CalledFromHydra)
@@ -706,6 +707,7 @@ namespace QuareTix.Diwa
             this.NotifyNewProject();
 
             this.SetViewCaption();
+            this._projektstatus.UpdateStatus(true);
             this.LockUIHandler(false);
         }
 

@@ -269,8 +269,8 @@ namespace QuareTix.Diwa
             xmlNodeBearbeiter.AppendChild(xmlDoc.CreateElement("Imagename")).InnerText = "BerichtAbbildung.png";
 
             XmlNode xmlNodeAnsprechpartner = xmlDoc.DocumentElement.SelectSingleNode("Model/Projektdaten/Ansprechpartner");
-            // The new Comany value is built from Name1 joined to itself with a space between.
-            xmlNodeAnsprechpartner.AppendChild(xmlDoc.CreateElement("Comany")).InnerText = xmlNodeAnsprechpartner.SelectSingleNode("Name1").InnerText + " " + xmlNodeAnsprechpartner.SelectSingleNode("Name1").InnerText;
+            // The new Comany value is built from Name1 and Name2 with a space between.
+            xmlNodeAnsprechpartner.AppendChild(xmlDoc.CreateElement("Comany")).InnerText = xmlNodeAnsprechpartner.SelectSingleNode("Name1").InnerText + " " + xmlNodeAnsprechpartner.SelectSingleNode("Name2").InnerText;
             // The old Projektdaten/Interessentennummer value moves into the contact as
             // Interessensnummer. The source element stays in place.
             xmlNodeAnsprechpartner.AppendChild(xmlDoc.CreateElement("Interessensnummer")).InnerText = xmlDoc.DocumentElement.SelectSingleNode("Model/Projektdaten/Interessentennummer").InnerText;

@@ -35,8 +35,8 @@ namespace Diwa.Tests
         var zeilen = File.ReadAllLines(datei);
         Assert.Equal("Minute;kWh", zeilen[0]);
         Assert.Equal(bedarf.Count - 1, zeilen.Length - 1);
-        Assert.Equal($"0:{(bedarf.Data[1] - bedarf.Data[0]) / 3.6e6:F5}", zeilen[1]);
-        Assert.Equal((bedarf.Last - bedarf.Data[0]) / 3.6e6, zeilen.Skip(1).Sum(z => double.Parse(z.Split(':')[1])), 2);
+        Assert.Equal($"0;{(bedarf.Data[1] - bedarf.Data[0]) / 3.6e6:F5}", zeilen[1]);
+        Assert.Equal((bedarf.Last - bedarf.Data[0]) / 3.6e6, zeilen.Skip(1).Sum(z => double.Parse(z.Split(';')[1])), 2);
       }
       finally
       {

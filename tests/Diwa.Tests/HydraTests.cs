@@ -104,6 +104,7 @@ namespace Diwa.Tests
         var twe = doc.SelectSingleNode("Diwa2Hydra/TWE");
         Assert.Equal("7", twe.SelectSingleNode("AbgangNr").InnerText);
         Assert.Equal(leistung / 1000, double.Parse(twe.SelectSingleNode("Bereitschaft/BenoetigteLeistung").InnerText, CultureInfo.InvariantCulture), 9);
+        Assert.Equal(m.Heizen.Vorwaermung.Leistung.SIValue / 1000, double.Parse(twe.SelectSingleNode("Vorwaermung/BenoetigteLeistung").InnerText, CultureInfo.InvariantCulture), 9);
         Assert.Equal("Trinkwasserspeicher TS 300", twe.SelectSingleNode("Bereitschaft/Produkte/Produkt/Baureihe").InnerText);
         Assert.True(double.Parse(twe.SelectSingleNode("Bereitschaft/Produkte/Produkt/Leistung").InnerText, CultureInfo.InvariantCulture) > 0);
       }
@@ -126,6 +127,7 @@ namespace Diwa.Tests
       {
         Assert.Equal(new[] { Resources.rs_EsWurdenKeineProjekteGefunden }, meldungen);
         Assert.False(Preferences.CalledFromHydra);
+        Assert.DoesNotContain(Resources.rs_HydraulikAssistentProjekt, view.Text);
         Assert.Equal(PageID.Startseite, Programmstart.AktuelleSeite(presenter));
       }
       finally

@@ -59,6 +59,10 @@ namespace Diwa.Tests
         Assert.Equal(PageID.Projektdaten, Programmstart.AktuelleSeite(presenter));
         Assert.Equal(datei, Preferences.Options.LetzteProjekte[0]);
         Assert.StartsWith("rundlauf.diwa", view.Text);
+
+        // A new project from the Projektdaten page shows its own status.
+        Programmstart.MitAntwort(DialogResult.No, () => presenter.NewProjectRequest());
+        Assert.Equal(pm.Projekt.Model.Projektdaten.Title, Programmstart.Feld<Label>(Programmstart.Feld<ProjektstatusView>(presenter, "_projektstatus"), "LBL_Projekttitel").Text);
       }
       finally
       {
@@ -113,6 +117,8 @@ namespace Diwa.Tests
         Dateien.Aendere(datei, doc =>
         {
           doc.SelectSingleNode("DIWA/Model/Projektdaten/Version").InnerText = "7";
+          doc.SelectSingleNode("DIWA/Model/Projektdaten/Ansprechpartner/Name1").InnerText = "Meier";
+          doc.SelectSingleNode("DIWA/Model/Projektdaten/Ansprechpartner/Name2").InnerText = "Haustechnik";
           foreach (var pfad in new[] { "Bearbeiter", "Ansprechpartner" }.SelectMany(a => new[] { "Comany", "Interessensnummer", "Customernumber", "ContactPersonName", "Imagename" }.Select(e => a + "/" + e))
                    .Concat(new[] { "PlanerAlsoAnwenderdaten", "FachunternehmenAlsAnwenderdaten", "AnlagenbetreiberEndkunde", "Fachunternehmen", "Anwenderdaten" }))
           {
@@ -127,6 +133,7 @@ namespace Diwa.Tests
         Assert.Equal(8, pm.Projekt.Model.Projektdaten.Version);
         Assert.Equal("Alt", pm.Projekt.Model.Projektdaten.Title);
         Assert.Equal("BerichtAbbildung.png", pm.Projekt.Model.Projektdaten.Projektdaten.ImageFilename);
+        Assert.Equal("Meier Haustechnik", pm.Projekt.Model.Projektdaten.Planer.Comany);
         Assert.True(File.Exists(Path.Combine(ordner, "alt_old1.diwa")));
       }
       finally

@@ -119,6 +119,16 @@ namespace Diwa.Tests
     });
 
     [Fact]
+    public void Beenden_uebernimmt_das_Feld_in_Bearbeitung_und_fragt_nach_dem_Speichern() => Mit((view, p) =>
+    {
+      Gehe(p, PageID.Bedarf);
+      // Typed without leaving the field, then Datei → Beenden.
+      Control<Control>(p, "TXT_WG_Wohnungsanzahl").Text = "30";
+      Assert.Equal(new[] { Resources.rs_SpeichernAbfrage }, MitAntwort(DialogResult.Cancel, () => view.Close()));
+      Assert.Equal(30, Projekt(p).Model.Bedarf_Normalverteilung.Wohnungsgruppen[0].Wohnungsanzahl.SIValue);
+    });
+
+    [Fact]
     public void Berechnungsvariante_erneuert_die_Berechnungen_und_die_Bedarfsseite() => Mit((view, p) =>
     {
       Variante(p, "BT_SerielleBedarfe");
