@@ -660,6 +660,7 @@ namespace QuareTix.Diwa
             this.CreateNewProject();
             this.GotoPage(PageID.Projektdaten);
             this.SetViewCaption();
+            this._projektstatus.UpdateStatus(true);
         }
 
         /// <summary> Process the show info dialog requested event request from ui. </summary>
@@ -707,7 +708,6 @@ namespace QuareTix.Diwa
             this.NotifyNewProject();
 
             this.SetViewCaption();
-            this._projektstatus.UpdateStatus(true);
             this.LockUIHandler(false);
         }
 
