@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using QuareTix.Common.Drawing;
 using QuareTix.Drawing;
 using QuareTix.Drawing.SVG;
 using Xunit;
@@ -45,6 +46,46 @@ namespace Diwa.Tests
           for (int y = 110; y < 140; y++)
             textPixel |= bmp.GetPixel(x, y).GetBrightness() < 0.5f;
         Assert.True(textPixel);
+      }
+    }
+
+    [Fact]
+    public void Abgerundetes_Rechteck_laeuft_einmal_um_seine_Ecken()
+    {
+      var svg = new SvgFile();
+      var rechteck = new SvgRectangle { Rectangle = new DrawingRect(10, 10, 110, 90), RadiusEdge = new DrawingSize(20, 0), Style = Stil(Color.Black) };
+      rechteck.Style.IsFilled = true;
+      rechteck.Style.FillColor = Color.Yellow;
+      svg.AddElement(rechteck, "a");
+      using (var bmp = new Bitmap(130, 100))
+      {
+        using (var g = Graphics.FromImage(bmp))
+        {
+          g.Clear(Color.White);
+          new SvgDrawing().Draw(g, svg);
+        }
+        Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(104, 16).ToArgb());
+        Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(60, 10).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(108, 12).ToArgb());
+        Assert.Equal(Color.Yellow.ToArgb(), bmp.GetPixel(100, 22).ToArgb());
+        Assert.Equal(Color.Yellow.ToArgb(), bmp.GetPixel(70, 30).ToArgb());
+        Assert.Equal(Color.Yellow.ToArgb(), bmp.GetPixel(100, 80).ToArgb());
+      }
+    }
+
+    [Fact]
+    public void GetBitmap_zeichnet_die_ViewBox_skaliert()
+    {
+      var stile = new SvgStyleDictionary();
+      var stil = Guid.NewGuid();
+      stile.AddStyle(stil, Color.Blue, Color.Yellow, 1, true);
+      var kontext = new ModelDrawingContext(stile) { ViewBox = new DrawingRect(100, 100, 200, 150) };
+      kontext.DrawRectangle(new DrawingPoint(120, 110), new DrawingSize(20, 10), stil, true);
+      using (var bmp = kontext.GetBitmap(2))
+      {
+        Assert.Equal(201, bmp.Width);
+        Assert.Equal(Color.Yellow.ToArgb(), bmp.GetPixel(60, 30).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(90, 30).ToArgb());
       }
     }
 

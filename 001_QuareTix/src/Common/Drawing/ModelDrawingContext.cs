@@ -50,6 +50,10 @@ namespace QuareTix.Common.Drawing
             // Clearing to white first gives the bitmap an opaque background instead of the
             // transparent default.
             g.Clear(Color.White);
+            // The drawing is scaled like the bitmap and moved so the view box's origin is its
+            // top-left corner.
+            g.ScaleTransform((float)scale, (float)scale);
+            g.TranslateTransform(-(float)_svg.RootElement.ViewBox.Left, -(float)_svg.RootElement.ViewBox.Top);
             _svgDrawing.Draw(g, _svg);
 
             return bitmap;

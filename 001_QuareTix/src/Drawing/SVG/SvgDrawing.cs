@@ -126,18 +126,22 @@ namespace QuareTix.Drawing.SVG
         if (element.RadiusEdge.CY == 0)
           r_y = element.RadiusEdge.CX;
         // Corner arcs are added only when both radii are positive; otherwise the four edge lines
-        // alone form a square-cornered outline.
-        if (r_x > 0 && r_y > 0)
-        {
-          path.AddArc((float)(element.Rectangle.Right - r_x * 2), (float)(element.Rectangle.Top), (float)(r_x * 2), (float)(r_y * 2), 90, 270);
-          path.AddArc((float)(element.Rectangle.Right - r_x * 2), (float)(element.Rectangle.Bottom - r_y * 2), (float)(r_x * 2), (float)(r_y * 2), 0, 90);
-          path.AddArc((float)(element.Rectangle.Left), (float)(element.Rectangle.Bottom - r_y * 2), (float)(r_x * 2), (float)(r_y * 2), 90, 90);
-          path.AddArc((float)(element.Rectangle.Left), (float)(element.Rectangle.Top), (float)(r_x * 2), (float)(r_y * 2), 180, 90);
-        }
+        // alone form a square-cornered outline. Edges and arcs follow in drawing order, clockwise
+        // from the top edge, so the outline runs once round.
+        bool rounded = r_x > 0 && r_y > 0;
         path.AddLine((float)(element.Rectangle.Left + r_x), (float)(element.Rectangle.Top), (float)(element.Rectangle.Right - r_x), (float)(element.Rectangle.Top));
+        if (rounded)
+          path.AddArc((float)(element.Rectangle.Right - r_x * 2), (float)(element.Rectangle.Top), (float)(r_x * 2), (float)(r_y * 2), 270, 90);
         path.AddLine((float)(element.Rectangle.Right), (float)(element.Rectangle.Top + r_y), (float)(element.Rectangle.Right), (float)(element.Rectangle.Bottom - r_y));
+        if (rounded)
+          path.AddArc((float)(element.Rectangle.Right - r_x * 2), (float)(element.Rectangle.Bottom - r_y * 2), (float)(r_x * 2), (float)(r_y * 2), 0, 90);
         path.AddLine((float)(element.Rectangle.Right - r_x), (float)(element.Rectangle.Bottom), (float)(element.Rectangle.Left + r_x), (float)(element.Rectangle.Bottom));
+        if (rounded)
+          path.AddArc((float)(element.Rectangle.Left), (float)(element.Rectangle.Bottom - r_y * 2), (float)(r_x * 2), (float)(r_y * 2), 90, 90);
         path.AddLine((float)(element.Rectangle.Left), (float)(element.Rectangle.Bottom - r_y), (float)(element.Rectangle.Left), (float)(element.Rectangle.Top + r_y));
+        if (rounded)
+          path.AddArc((float)(element.Rectangle.Left), (float)(element.Rectangle.Top), (float)(r_x * 2), (float)(r_y * 2), 180, 90);
+        path.CloseFigure();
 
         // The fill is painted before the outline so the pen stroke stays visible on top.
         if (element.Style.IsFilled)
