@@ -302,6 +302,9 @@ namespace QuareTix.Diwa
         {
             // Initialisierung
             GuiHelper.ConfigureForm(this);
+            // The window opens maximized (layout); Mono cannot maximize without a window manager
+            // (Xvfb), so its normal bounds are the screen's working area as well.
+            Bounds = Screen.FromControl(this).WorkingArea;
             InitNavigation();
             // The logo is centered horizontally in the navigation panel. The logo panel is made 45
             // scaled pixels taller than the image.

@@ -425,6 +425,13 @@ namespace QuareTix.Diwa
                     }
                 }
 
+                // Rows that wrap grow to their text as wrapped in its column. Windows sizes them
+                // itself (AutoSizeRowsMode) and ignores this; Mono keeps the template height.
+                foreach (DataGridViewRow row in GRID_Daten.Rows)
+                {
+                    if (row.DefaultCellStyle.WrapMode == DataGridViewTriState.True)
+                        row.Height = row.Cells.Cast<DataGridViewCell>().Max(c => TextRenderer.MeasureText(c.Value as string ?? "", c.InheritedStyle.Font, new Size(c.Size.Width, 0), TextFormatFlags.WordBreak).Height) + GRID_Daten.RowTemplate.Height - GRID_Daten.Font.Height;
+                }
                 // Must run after the last row is added. The grid is sized to fit all rows rather
                 // than scrolling, so rows added later would be cut off.
                 GRID_Daten.Height = CalculateGridHeight();

@@ -236,6 +236,16 @@ namespace QuareTix.Diwa {
 
 
 
+        /// <summary>
+        /// A one-column row is drawn over the whole row from column 0, so its other cells paint no
+        /// background over that text (Mono fills each cell's background before CellPainting).
+        /// </summary>
+        private void LST_Meldungen_RowPrePaint(object sender, DataGridViewRowPrePaintEventArgs e) {
+            if (e.RowIndex < _rows.Count && _rows[e.RowIndex].ColumnCount == 1) {
+                e.PaintParts &= ~DataGridViewPaintParts.Background;
+            }
+        }
+
         private void LST_Meldungen_CellPainting(object sender, DataGridViewCellPaintingEventArgs e) {
 
             // The grid always holds at least one row, so with no messages there is a row without a
@@ -298,12 +308,15 @@ namespace QuareTix.Diwa {
                         backColor = Color.LightGray;
                     }
                     var titleSize = e.Graphics.MeasureString(row.Title, _titleHinweisFont).ToSize();
+                    // The text spans the row's full width (all three columns), not the clip, which
+                    // can be this cell alone.
+                    var rowWidth = e.CellBounds.Width + LST_Meldungen.Columns[1].Width + LST_Meldungen.Columns[2].Width;
                     // The body text starts right after the measured bold title.
-                    var textArea = new Rectangle(e.CellBounds.X + titleSize.Width, e.CellBounds.Y + 2, (int)(e.Graphics.ClipBounds.Width - titleSize.Width), 10 * LST_Meldungen.RowTemplate.Height);
+                    var textArea = new Rectangle(e.CellBounds.X + titleSize.Width, e.CellBounds.Y + 2, rowWidth - titleSize.Width, 10 * LST_Meldungen.RowTemplate.Height);
                     var size = e.Graphics.MeasureString(text, _textFont, textArea.Size).ToSize();
                     LST_Meldungen.Rows[e.RowIndex].MinimumHeight = Math.Max(size.Height + heightAdjust, LST_Meldungen.RowTemplate.Height);
                     LST_Meldungen.Rows[e.RowIndex].Height = LST_Meldungen.Rows[e.RowIndex].MinimumHeight;
-                    var fillArea = new Rectangle(e.CellBounds.X, e.CellBounds.Y, (int)e.Graphics.ClipBounds.Width, Math.Max(e.CellBounds.Height, LST_Meldungen.Rows[e.RowIndex].MinimumHeight));
+                    var fillArea = new Rectangle(e.CellBounds.X, e.CellBounds.Y, rowWidth, Math.Max(e.CellBounds.Height, LST_Meldungen.Rows[e.RowIndex].MinimumHeight));
                     e.Graphics.FillRectangle(new SolidBrush(backColor), fillArea);
                     TextRenderer.DrawText(e.Graphics, row.Title, _titleHinweisFont, new Point(0, e.CellBounds.Y + 2), row.TextColor);
                     TextRenderer.DrawText(e.Graphics, text, _textHinweisFont, textArea, row.TextColor, TextFormatFlags.NoPrefix | TextFormatFlags.WordBreak);

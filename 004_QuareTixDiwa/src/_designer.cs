@@ -94,6 +94,7 @@ namespace QuareTix.Diwa {
             this.LST_Meldungen.ShowEditingIcon = false;
             this.LST_Meldungen.ShowRowErrors = false;
             this.LST_Meldungen.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.LST_Meldungen_CellPainting);
+            this.LST_Meldungen.RowPrePaint += new System.Windows.Forms.DataGridViewRowPrePaintEventHandler(this.LST_Meldungen_RowPrePaint);
             // 
             // IMG_Legende
             // 

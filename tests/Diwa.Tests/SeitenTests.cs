@@ -131,6 +131,10 @@ namespace Diwa.Tests
     [Fact]
     public void Berechnungsvariante_erneuert_die_Berechnungen_und_die_Bedarfsseite() => Mit((view, p) =>
     {
+      Variante(p, "BT_NormalverteilungAbweichend");
+      // The status panel's two-line variant row grows to its text.
+      var zeile = Control<DataGridView>(Alle<ProjektstatusView>(view).Single(), "GRID_Daten").Rows[0];
+      Assert.True(zeile.Height >= 2 * zeile.Cells[1].InheritedStyle.Font.Height, zeile.Height.ToString());
       Variante(p, "BT_SerielleBedarfe");
       Assert.Equal(Berechnungsvariante.Seriell, Projekt(p).Model.Berechnungsvariante);
       Assert.Equal("Berechnungen_Seriell", Projekt(p).Berechnungen.GetType().Name);
