@@ -17,25 +17,37 @@ namespace Diwa.Tests
     private static SvgStyle Stil(Color farbe, double breite = 3) =>
       new SvgStyle { Color = farbe, Width = breite, FontFamily = "DejaVu Sans", FontSize = 20 };
 
+    private static SvgRectangle GelbesRechteck(DrawingRect lage, Color rand)
+    {
+      var rechteck = new SvgRectangle { Rectangle = lage, Style = Stil(rand) };
+      rechteck.Style.IsFilled = true;
+      rechteck.Style.FillColor = Color.Yellow;
+      return rechteck;
+    }
+
+    /// <summary>Draws the file on a white bitmap of the given size.</summary>
+    private static Bitmap Zeichne(SvgFile svg, int breite, int hoehe)
+    {
+      var bmp = new Bitmap(breite, hoehe);
+      using (var g = Graphics.FromImage(bmp))
+      {
+        g.Clear(Color.White);
+        new SvgDrawing().Draw(g, svg);
+      }
+      return bmp;
+    }
+
     [Fact]
     public void Draw_zeichnet_jedes_Element_an_seiner_Stelle()
     {
       var svg = new SvgFile();
-      var rechteck = new SvgRectangle { Rectangle = new DrawingRect(10, 10, 50, 50), Style = Stil(Color.Blue) };
-      rechteck.Style.IsFilled = true;
-      rechteck.Style.FillColor = Color.Yellow;
-      svg.AddElement(rechteck, "a");
+      svg.AddElement(GelbesRechteck(new DrawingRect(10, 10, 50, 50), Color.Blue), "a");
       svg.AddElement(new SvgLine { StartPoint = new DrawingPoint(60, 5), EndPoint = new DrawingPoint(60, 95), Style = Stil(Color.Red) }, "a");
       svg.AddElement(new SvgCircle { Position = new DrawingPoint(150, 50), Radius = 20, Style = Stil(Color.Green) }, "b");
       svg.AddElement(new SvgText { Text = "XXXX", Position = new DrawingPoint(10, 110), Style = Stil(Color.Black) }, "b");
 
-      using (var bmp = new Bitmap(200, 150))
+      using (var bmp = Zeichne(svg, 200, 150))
       {
-        using (var g = Graphics.FromImage(bmp))
-        {
-          g.Clear(Color.White);
-          new SvgDrawing().Draw(g, svg);
-        }
         Assert.Equal(Color.Yellow.ToArgb(), bmp.GetPixel(30, 30).ToArgb());
         Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(30, 10).ToArgb());
         Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(60, 70).ToArgb());
@@ -53,17 +65,11 @@ namespace Diwa.Tests
     public void Abgerundetes_Rechteck_laeuft_einmal_um_seine_Ecken()
     {
       var svg = new SvgFile();
-      var rechteck = new SvgRectangle { Rectangle = new DrawingRect(10, 10, 110, 90), RadiusEdge = new DrawingSize(20, 0), Style = Stil(Color.Black) };
-      rechteck.Style.IsFilled = true;
-      rechteck.Style.FillColor = Color.Yellow;
+      var rechteck = GelbesRechteck(new DrawingRect(10, 10, 110, 90), Color.Black);
+      rechteck.RadiusEdge = new DrawingSize(20, 0);
       svg.AddElement(rechteck, "a");
-      using (var bmp = new Bitmap(130, 100))
+      using (var bmp = Zeichne(svg, 130, 100))
       {
-        using (var g = Graphics.FromImage(bmp))
-        {
-          g.Clear(Color.White);
-          new SvgDrawing().Draw(g, svg);
-        }
         Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(104, 16).ToArgb());
         Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(60, 10).ToArgb());
         Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(108, 12).ToArgb());
