@@ -490,9 +490,11 @@ namespace QuareTix.DiwaCalculations
                 {
                     for (int i = 0; i < nrCPUs; i++)
                         abgebrochen[i] = true;
-                    // All tasks are told to stop and awaited before the exception is thrown.
+                    // All tasks are told to stop and awaited before the exception is thrown; the
+                    // queue is drained first, as below, so no task stays blocked in Add.
                     // Calculate catches it, closes the progress display, and then the cancelled
                     // flag clears both heating curves.
+                    while (fertigeVolumina.TryTake(out double _)) { }
                     Task.WaitAll(tasks);
                     throw new Exception("Iteration cancelled.");
                 }

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Xml;
 using QuareTix.Common.UnitConversion;
 using QuareTix.DiwaCalculations;
@@ -25,18 +27,28 @@ namespace Diwa.Tests
 
     private class OhneOberflaeche : IBerechnungenUI
     {
+      /// <summary>When set, a progress update waits this long while the search tasks go on, then cancels as the dialog's button does.</summary>
+      public int? AbbrechenNachMs;
+      private IterationCancelEvent _abbrechen;
       public void LockUI(bool locked) { }
-      public void StartIterationProgress(string caption, IterationCancelEvent CancelIterationHandler) { }
-      public void UpdateIterationProgress(string txt1, string txt2 = "") { }
+      public void StartIterationProgress(string caption, IterationCancelEvent CancelIterationHandler) => _abbrechen = CancelIterationHandler;
+      public void UpdateIterationProgress(string txt1, string txt2 = "")
+      {
+        if (AbbrechenNachMs == null) return;
+        Thread.Sleep(AbbrechenNachMs.Value);
+        _abbrechen();
+      }
       public void CloseIterationProgress() { }
     }
 
     private readonly Logger _log = new Logger();
+    private readonly OhneOberflaeche _oberflaeche = new OhneOberflaeche();
+    private readonly SimulationParameters _simulation = new SimulationParameters();
 
     public KernelTests()
     {
       // As MainPresenter does at start-up.
-      CalculationPreferences.Init(new SimulationParameters(), new OhneOberflaeche(), false);
+      CalculationPreferences.Init(_simulation, _oberflaeche, false);
     }
 
     /// <summary>
@@ -212,6 +224,23 @@ namespace Diwa.Tests
       // output, overshooting by at most half a 200 W step.
       Assert.InRange(profile.HeizlinieSpeicher.AbgabeBereitschaft.MaxSteigung.Wert, 30000, 30100);
       Assert.Empty(_log.Meldungen);
+    }
+
+    [Fact]
+    public void Abgebrochene_Volumensuche_endet_und_verwirft_die_Heizlinie()
+    {
+      var (model, profile, berechnungen) = Projekt(Berechnungsvariante.Normalverteilung, m => m.Bedarf_Normalverteilung.Init());
+      // The output is given and the volume is sought in small steps, so the search tasks fill the
+      // bounded queue of finished steps while the first progress update waits, and then block.
+      model.Heizen.LeistungFix = true;
+      model.Heizen.Bereitschaft.Leistung.SIValue = berechnungen.CalculateStartLeistung();
+      _simulation.SchrittweiteVolumen = 0.0001;
+      _oberflaeche.AbbrechenNachMs = 1000;
+
+      var rechnung = Task.Run(() => berechnungen.Calculate(Berechnungsschritt.Heizen));
+
+      Assert.True(rechnung.Wait(TimeSpan.FromSeconds(60)), "cancelled search still waits for its tasks");
+      Assert.False(profile.Heizlinie.IsValid);
     }
 
     #endregion
