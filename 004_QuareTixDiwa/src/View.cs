@@ -207,6 +207,7 @@ namespace QuareTix.Diwa {
                         newRow.Text = meldung.Text;
                         newRow.Wert = meldung.Wert;
                         newRow.Einheit = meldung.Einheit;
+                        newRow.TextColor = Color.Black;
                         break;
                 }
 

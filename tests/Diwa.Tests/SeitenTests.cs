@@ -333,7 +333,16 @@ namespace Diwa.Tests
       Gehe(p, PageID.Heizen);
       var meldungen = Feld<Meldungen>(Feld<DiagrammPresenter>(p, "_diagramm"), "_meldungen");
       Assert.NotEmpty(meldungen);
-      Assert.True(Control<DataGridView>(Alle<DiagrammView>(view).Single(), "LST_Meldungen").RowCount >= meldungen.Count);
+      var liste = Control<DataGridView>(Alle<DiagrammView>(view).Single(), "LST_Meldungen");
+      Assert.True(liste.RowCount >= meldungen.Count);
+      // The value of a three-column row (text, value, unit) is drawn dark.
+      var zeile = meldungen.FindIndex(m => m.Typ == MeldungTyp.Daten);
+      var wert = liste.GetCellDisplayRectangle(1, zeile, false);
+      using (var bild = new System.Drawing.Bitmap(liste.Width, liste.Height))
+      {
+        liste.DrawToBitmap(bild, new System.Drawing.Rectangle(0, 0, liste.Width, liste.Height));
+        Assert.Contains(Enumerable.Range(wert.Left, wert.Width).SelectMany(x => Enumerable.Range(wert.Top, wert.Height).Select(y => bild.GetPixel(x, y))), c => c.GetBrightness() < 0.5f);
+      }
 
       Variante(p, "BT_SerielleBedarfe");
       Assert.Equal(new[] { Resources.rs_BitteDefinierenSieVorherEinBedarfsprofil }, MitJa(() => Klick(Control<Button>(status, "BT_Projektbericht"))));
