@@ -57,6 +57,10 @@ namespace Diwa.Tests
 
     internal static PageID AktuelleSeite(MainPresenter presenter) => Seite(presenter).ID;
 
+    /// <summary>Whether the area of the bitmap holds a dark pixel, as drawn text or lines leave.</summary>
+    internal static bool DunklesPixel(System.Drawing.Bitmap bild, System.Drawing.Rectangle feld) =>
+      Enumerable.Range(feld.Left, feld.Width).Any(x => Enumerable.Range(feld.Top, feld.Height).Any(y => bild.GetPixel(x, y).GetBrightness() < 0.5f));
+
     /// <summary>Every control of type T below c, depth first.</summary>
     internal static IEnumerable<T> Alle<T>(Control c) where T : Control
     {

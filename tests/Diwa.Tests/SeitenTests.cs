@@ -341,7 +341,7 @@ namespace Diwa.Tests
       using (var bild = new System.Drawing.Bitmap(liste.Width, liste.Height))
       {
         liste.DrawToBitmap(bild, new System.Drawing.Rectangle(0, 0, liste.Width, liste.Height));
-        Assert.Contains(Enumerable.Range(wert.Left, wert.Width).SelectMany(x => Enumerable.Range(wert.Top, wert.Height).Select(y => bild.GetPixel(x, y))), c => c.GetBrightness() < 0.5f);
+        Assert.True(DunklesPixel(bild, wert));
       }
 
       Variante(p, "BT_SerielleBedarfe");

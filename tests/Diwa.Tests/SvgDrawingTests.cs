@@ -53,11 +53,7 @@ namespace Diwa.Tests
         Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(60, 70).ToArgb());
         Assert.Equal(Color.Green.ToArgb(), bmp.GetPixel(170, 50).ToArgb());
         Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(150, 50).ToArgb());
-        bool textPixel = false;
-        for (int x = 10; x < 80; x++)
-          for (int y = 110; y < 140; y++)
-            textPixel |= bmp.GetPixel(x, y).GetBrightness() < 0.5f;
-        Assert.True(textPixel);
+        Assert.True(Programmstart.DunklesPixel(bmp, new Rectangle(10, 110, 70, 30)));
       }
     }
 
