@@ -128,9 +128,10 @@ namespace QuareTix.DiwaCalculations
                 return false;
             }
 
-            // Speichertyp, NennleistungWT and IterationAbgebrochen are not compared, so stores
+            // NennleistungWT and IterationAbgebrochen are not compared, so stores
             // that differ only there are equal.
-            return AnfangsDurchgeladen == other.AnfangsDurchgeladen
+            return Speichertyp == other.Speichertyp
+                   && AnfangsDurchgeladen == other.AnfangsDurchgeladen
                    && Leistung.Equals(other.Leistung)
                    && MaxBeladungsleistung.Equals(other.MaxBeladungsleistung)
                    && SpeicherTemperatur.Equals(other.SpeicherTemperatur)
