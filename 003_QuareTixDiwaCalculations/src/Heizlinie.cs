@@ -564,7 +564,7 @@ namespace QuareTix.DiwaCalculations
 			}
 			else
 			{
-				double last = Abgabe.Last;
+				double last = Abgabe.Last - VorwaermungAnBereitschaft.Data[n];
 				for (i = n + 1; i <= m; i++)
 				{
 					Abgabe.Add(last + VorwaermungAnBereitschaft.Data[i]);
