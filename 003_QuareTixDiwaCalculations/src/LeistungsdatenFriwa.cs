@@ -112,8 +112,7 @@ namespace QuareTix.DiwaCalculations
       }
       if (HasPerformanceData(typ))
       {
-        // Points come from every row, not only rows of the requested type.
-        var v = new VektorInterpolation(this.Select(ld => new DrawingPoint3D(ld.Austrittstemperatur.SIValue, ld.Heizwassertemperatur.SIValue, ld.Dauerleistung.SIValue)), false);
+        var v = new VektorInterpolation(this.Where(ld => ld.PerformanceTyp == typ).Select(ld => new DrawingPoint3D(ld.Austrittstemperatur.SIValue, ld.Heizwassertemperatur.SIValue, ld.Dauerleistung.SIValue)), false);
         return v.Interpoliere(T_zapfen, T_heizen);
       }
       return (false, AbstractLeistungsdaten.InvalidValue);

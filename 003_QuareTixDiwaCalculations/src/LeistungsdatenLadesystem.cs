@@ -42,7 +42,7 @@ namespace QuareTix.DiwaCalculations
       // falls through.
       if (result.result != -1)
       {
-        return (true, result.result);
+        return result;
       }
       if (HasLowPerformanceData && HasHighPerformanceData)
       {
@@ -52,8 +52,7 @@ namespace QuareTix.DiwaCalculations
         var vpHigh = GetHeatingWaterVolumeFlow(SpeicherPerformanceTyp.High).SIValue - vpLow;
         if (vpHigh > VpMin_1LiterProStunde)
         {
-          // Reported valid even when either side's lookup failed and returned -1.
-          return (true, cilow.result + ((Vp_userDefined - vpLow) * (cihigh.result - cilow.result) / vpHigh));
+          return (cilow.isValid && cihigh.isValid, cilow.result + ((Vp_userDefined - vpLow) * (cihigh.result - cilow.result) / vpHigh));
         }
 
         return (true, cilow.result);
@@ -70,7 +69,7 @@ namespace QuareTix.DiwaCalculations
       }
       if (HasPerformanceData(typ))
       {
-        var v = new VektorInterpolation(this.Select(ld => new DrawingPoint3D(ld.Austrittstemperatur.SIValue, ld.Heizwassertemperatur.SIValue, ld.Dauerleistung.SIValue)), false);
+        var v = new VektorInterpolation(this.Where(ld => ld.PerformanceTyp == typ).Select(ld => new DrawingPoint3D(ld.Austrittstemperatur.SIValue, ld.Heizwassertemperatur.SIValue, ld.Dauerleistung.SIValue)), false);
         return v.Interpoliere(T_zapfen, T_heizen);
       }
       return (false, AbstractLeistungsdaten.InvalidValue);
@@ -86,7 +85,7 @@ namespace QuareTix.DiwaCalculations
       }
       if (HasPerformanceData(typ))
       {
-        var v = new VektorInterpolation(this.Select(ld => new DrawingPoint3D(ld.Austrittstemperatur.SIValue, ld.Heizwassertemperatur.SIValue, ld.Leistungskennzahl.SIValue)), false);
+        var v = new VektorInterpolation(this.Where(ld => ld.PerformanceTyp == typ).Select(ld => new DrawingPoint3D(ld.Austrittstemperatur.SIValue, ld.Heizwassertemperatur.SIValue, ld.Leistungskennzahl.SIValue)), false);
         return v.Interpoliere(T_zapfen, T_heizen);
       }
       return (false, AbstractLeistungsdaten.InvalidValue);
