@@ -78,10 +78,11 @@ namespace QuareTix.DiwaCalculations
             try
             {
                 // Parses "h:mm" or "h:mm:ss" into seconds; any malformed input gives 0.
-                int zeit = 3600 * int.Parse(parts[0]) + 60 * int.Parse(parts[1]);
+                bool negativ = parts[0].Trim().StartsWith("-");
+                int zeit = 3600 * Math.Abs(int.Parse(parts[0])) + 60 * int.Parse(parts[1]);
                 if (parts.Length == 3)
                     zeit += int.Parse(parts[2]);
-                return zeit;
+                return negativ ? -zeit : zeit;
             }
             catch
             {
