@@ -379,9 +379,8 @@ namespace QuareTix.DiwaCalculations
 
         protected override int RoundUpUserValue(int value)
         {
-            // No real rounding takes place here: the value is only converted to user units a
-            // second time.
-            return ConvertToUser(value);
+            // Integers have no decimal places, so the user value is already rounded up.
+            return value;
         }
     }
 
