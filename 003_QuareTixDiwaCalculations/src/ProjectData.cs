@@ -101,18 +101,17 @@ namespace QuareTix.DiwaCalculations
             (other as ProjectData).ProjectNumber = ProjectNumber;
             (other as ProjectData).CustomerNumber = CustomerNumber;
 
-            // The two addresses copied here keep their own instances in the target and only
-            // receive field values.
+            // The addresses keep their own instances in the target and only receive field values.
             Projektdaten.CopyTo((other as ProjectData).Projektdaten);
             Planer.CopyTo((other as ProjectData).Planer);
 
             (other as ProjectData).Comment = Comment;
             (other as ProjectData).Brand = Brand;
 
-            (other as ProjectData).Fachunternehmen = Fachunternehmen;
-            (other as ProjectData).AnlagenbetreiberEndkunde = AnlagenbetreiberEndkunde;
+            Fachunternehmen.CopyTo((other as ProjectData).Fachunternehmen);
+            AnlagenbetreiberEndkunde.CopyTo((other as ProjectData).AnlagenbetreiberEndkunde);
 
-            (other as ProjectData).Anwenderdaten = Anwenderdaten;
+            Anwenderdaten.CopyTo((other as ProjectData).Anwenderdaten);
             (other as ProjectData).PlanerAlsAnwenderdaten = PlanerAlsAnwenderdaten;
             (other as ProjectData).FachunternehmenAlsAnwenderdaten = FachunternehmenAlsAnwenderdaten;
         }

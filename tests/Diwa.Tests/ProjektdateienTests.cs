@@ -41,6 +41,9 @@ namespace Diwa.Tests
         var datei = Path.Combine(Dateien.Ordner(), "rundlauf.diwa");
         pm.Projekt.FullPath = datei;
         pm.Save();
+        // An address edited after saving makes the project unsaved again.
+        m.Projektdaten.Fachunternehmen.Comany = "Sanitär Nord";
+        Assert.True(pm.Projekt.IsUnsaved);
 
         Programmstart.MitAntwort(DialogResult.No, () => presenter.NewProjectRequest());
         Assert.True(pm.Projekt.IsNew);
