@@ -224,9 +224,9 @@ namespace QuareTix.DiwaCalculations
 
       // 3. Schritt: fehlende Bidets als inaktive Zapfstellen ergänzen
       zapfstelle = 0;
-      // The loop runs bidets - 1 times, so with 3 bidets still missing only 2 inactive ones are
-      // added. Zapfstellen[0] must exist when at least two are missing.
-      while (zapfstelle < bidets - 1)
+      // The loop runs bidets times, adding one inactive bidet for each one still missing.
+      // Zapfstellen[0] must exist when at least one is missing.
+      while (zapfstelle < bidets)
       {
         var neueZapfstelle = Zapfstelle.Create(_errorHandler, ZapfstellenTyp.Bidet_BD, ZapfstelleUngenormtTyp.Benutzerdefiniert);
         neueZapfstelle.Aktiv = false;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
@@ -85,6 +86,21 @@ namespace Diwa.Tests
       Assert.Equal(5698.0 / 5820.0, ((Berechnungen_Normalverteilung)berechnungen).Bedarfskennzahl, 6);
       Assert.True(profile.Bedarf.IsValid);
       Assert.True(profile.Bedarf.Last > 0);
+    }
+
+    [Fact]
+    public void Drei_kleine_Zapfstellen_im_Bad_setzen_ein_fehlendes_Bidet_an()
+    {
+      Raum bad = null;
+      Projekt(Berechnungsvariante.Normalverteilung, m =>
+      {
+        m.Bedarf_Normalverteilung.Init();
+        bad = m.Bedarf_Normalverteilung.Wohnungsgruppen[0].Raeume[0];
+        for (int i = 0; i < 3; i++)
+          bad.Zapfstellen.Add(Zapfstelle.Create(_log, ZapfstellenTyp.Waschtisch_WT), 283.15);
+      });
+
+      Assert.Single(bad.Zapfstellen.Where(z => z.Typ == ZapfstellenTyp.Bidet_BD && !z.Aktiv));
     }
 
     [Fact]
