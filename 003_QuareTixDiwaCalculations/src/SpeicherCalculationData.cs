@@ -181,8 +181,8 @@ namespace QuareTix.DiwaCalculations
 			Q_DurchflussKumuliert = 0;
 			_speicherKomplettEntleert = false;
 
-			// If Q_SpeicherGesamt is zero, this division yields infinity or NaN.
-			DeltaTproQ = ((SollTemperatur - T_BezugKaltwasser)) / Q_SpeicherGesamt; //Zum Berechnen von T_SpeicherGem
+			// Without usable capacity the factor is zero, so the mean stays at cold-water temperature.
+			DeltaTproQ = Q_SpeicherGesamt > 0 ? ((SollTemperatur - T_BezugKaltwasser)) / Q_SpeicherGesamt : 0; //Zum Berechnen von T_SpeicherGem
 			T_SpeicherAustritt = SollTemperatur;
 		}
 
