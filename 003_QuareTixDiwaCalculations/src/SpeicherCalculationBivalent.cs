@@ -243,10 +243,10 @@ namespace QuareTix.DiwaCalculations
 			// because those feed into the derived values below.
 			_bereitschaft.Systemtyp = _model.Heizen.Systemtyp;
 
-			// Power per kelvin between heating water and return temperature; for example 10000 W
+			// Power per kelvin between heating water and the 283.15 K base; for example 10000 W
 			// over 50 K gives 200 W/K, the slope later used to reduce bivalent output as the tank
 			// warms.
-			_bereitschaft.Pmax_relativ = P_NennleistungBereitschaft / (_heizen.Bereitschaft.HeizwasserTemperatur.SIValue - _heizen.Ruecklauftemperatur);
+			_bereitschaft.Pmax_relativ = P_NennleistungBereitschaft / (_heizen.Bereitschaft.HeizwasserTemperatur.SIValue - 283.15);
 			_bereitschaft.Init(_model.Heizen.Lastfaktor);
 			// Each series gets its starting value here, so every later Add lines up with step i
 			// plus one.
@@ -254,7 +254,7 @@ namespace QuareTix.DiwaCalculations
 			SpeicherMittelTemperaturBereitschaft.Add(_bereitschaft.T_SpeicherGemittelt);
 
 			_vorwaermung.Systemtyp = _model.Heizen.Systemtyp;
-			_vorwaermung.Pmax_relativ = P_NennleistungVorwaermung / (_heizen.Vorwaermung.HeizwasserTemperatur.SIValue - _heizen.Ruecklauftemperatur);
+			_vorwaermung.Pmax_relativ = P_NennleistungVorwaermung / (_heizen.Vorwaermung.HeizwasserTemperatur.SIValue - 283.15);
 			_vorwaermung.Init(_model.Heizen.Lastfaktor);
 			// The preheating series are seeded the same way as the standby series.
 			AbgabeVorwaermung.Add(_vorwaermung.AbgabeKumuliert);

@@ -299,7 +299,7 @@ namespace QuareTix.DiwaCalculations
 
 			// Output lost per kelvin of tank temperature, so that the transfer power reaches zero
 			// at T_Heizwasser, measured from the 283.15 K base used above.
-			_speicher.Pmax_relativ = P_Nennleistung / (T_Heizwasser - _speicher.T_BezugKaltwasser);
+			_speicher.Pmax_relativ = P_Nennleistung / (T_Heizwasser - 283.15);
 
 			_speicher.Init(_model.Heizen.Lastfaktor);
 
