@@ -77,7 +77,7 @@ namespace QuareTix.DiwaCalculations
       {
         // _folder is set only through the FullPath setter or CopyTo; until then the combined path
         // contains only the file name.
-        return Path.Combine(_folder, Name + FILE_EXTENSION);
+        return Path.Combine(_folder ?? String.Empty, Name + FILE_EXTENSION);
       }
       set
       {
@@ -310,7 +310,7 @@ namespace QuareTix.DiwaCalculations
 
         double wert;
         // Blank lines are skipped, but the line number in the message is 0-based.
-        if (!double.TryParse(lines[i], NumberStyles.Any, CultureInfo.InvariantCulture, out wert))
+        if (!double.TryParse(lines[i], NumberStyles.Float, CultureInfo.InvariantCulture, out wert))
           throw new Exception("Fehler in zeile " + i.ToString());
 
         Profil.Add(UnitConvert.ToSIvalue(wert, einheit));
