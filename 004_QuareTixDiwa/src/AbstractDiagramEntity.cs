@@ -50,7 +50,10 @@ namespace QuareTix.Diwa
     ~AbstractDiagramEntity()
     {
       DisposeBitmap();
-      _achtung.Dispose();
+      if (_achtung != null)
+      {
+        _achtung.Dispose();
+      }
     }
 
     private void DisposeBitmap()
