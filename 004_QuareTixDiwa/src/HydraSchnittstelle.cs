@@ -174,8 +174,8 @@ namespace QuareTix.Diwa
     /// </summary>
     public void Exportieren()
     {
-      // The flag is set before the attempt, so it is true even when writing the file fails.
-      Exportiert = true;
+      // The flag is only set once the file has been written completely.
+      Exportiert = false;
 
       try
       {
@@ -201,6 +201,8 @@ namespace QuareTix.Diwa
           doc.WriteTo(w);
           w.Flush();
         }
+
+        Exportiert = true;
       }
       catch (Exception)
       {
