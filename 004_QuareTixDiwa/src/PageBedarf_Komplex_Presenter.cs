@@ -534,6 +534,8 @@ namespace QuareTix.Diwa
         {
             _selectedZapfstelle = idx;
 
+            InitSelectedZapfprofil(0);
+
             UpdateView();
         }
 
