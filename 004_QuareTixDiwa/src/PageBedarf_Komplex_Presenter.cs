@@ -378,6 +378,7 @@ namespace QuareTix.Diwa
             {
                 if (dlg.ShowDialog(GuiHelper.MainView) == DialogResult.OK)
                 {
+                    ReadDataFromView();
                     // The dialog's tapping point is cloned so repeated additions do not share one
                     // instance. The new entry is appended, so the last index selects it.
                     Bedarf.Zapfstellen.Add(dlg.SelectedZapfstelle.Clone(), _model.Heizen.KaltwasserTemperatur.SIValue);

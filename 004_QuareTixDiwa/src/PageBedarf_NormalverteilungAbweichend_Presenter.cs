@@ -104,6 +104,7 @@ namespace QuareTix.Diwa
             {
                 if (dlg.ShowDialog(GuiHelper.MainView) == DialogResult.OK)
                 {
+                    ReadDataFromView();
                     Bedarfseinheit.Zapfstellen.Add(dlg.SelectedZapfstelle.Clone(), _model.Heizen.KaltwasserTemperatur.SIValue);
                     // The new tap point is selected before ParalleleVerbraucher is set, because
                     // the Zapfstelle property resolves through _selectedZapfstelle.

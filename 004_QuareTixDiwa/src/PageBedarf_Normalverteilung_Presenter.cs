@@ -272,6 +272,7 @@ namespace QuareTix.Diwa
             {
                 if (dlg.ShowDialog(GuiHelper.MainView) == DialogResult.OK)
                 {
+                    ReadDataFromView();
                     Raum.Zapfstellen.Add(dlg.SelectedZapfstelle.Clone(), _model.Heizen.KaltwasserTemperatur.SIValue);
                     _selectedZapfstelle = Zapfstellen.Count - 1;
                     // The count is set on the newly added tap point, which works because the

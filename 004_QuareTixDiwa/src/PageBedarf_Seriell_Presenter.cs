@@ -83,6 +83,7 @@ namespace QuareTix.Diwa
       {
         if (dlg.ShowDialog(GuiHelper.MainView) == DialogResult.OK)
         {
+          ReadDataFromView();
           Bedarf.Zapfstellen.Add(dlg.SelectedZapfstelle.Clone(), _model.Heizen.KaltwasserTemperatur.SIValue);
           // New entries are appended. The index must be set before Zapfstelle is used on the next
           // line.
