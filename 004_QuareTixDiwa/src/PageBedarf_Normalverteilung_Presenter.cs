@@ -362,6 +362,12 @@ namespace QuareTix.Diwa
             var belegungszahlListe = new double[] { 2, 2, 2, 2.3, 2.7, 3.1, 3.5, 3.9, 4.3, 4.6, 5.0, 5.4, 5.6 };
 
             var wohnungsgruppe = Wohnungsgruppe;
+            if (wohnungsgruppe == null)
+            {
+                Calculate();
+                UpdateView();
+                return;
+            }
             var belegungszahl = wohnungsgruppe.Raumzahl.SIValue;
 
             // The loop runs over the occupancy list's length and indexes the room list with the
