@@ -34,10 +34,13 @@ namespace QuareTix.Diwa
             }
         }
 
+        private bool _gesamtbevorratungVisible;
+
         public bool GesamtbevorratungVisible
         {
             set
             {
+                this._gesamtbevorratungVisible = value;
                 this.GRP_Gesamtbevorratung.Visible = value;
             }
         }
@@ -87,6 +90,7 @@ namespace QuareTix.Diwa
 
             // Both stay hidden until the presenter sets GesamtbevorratungVisible or
             // ZirkulationEnabled.
+            this._gesamtbevorratungVisible = false;
             this.GRP_Gesamtbevorratung.Visible = false;
             this.PNL_KeineZirkulation.Visible = false;
 
@@ -159,7 +163,8 @@ namespace QuareTix.Diwa
             this.GRP_Zirkulation.Visible = !normalverteilungVereinfacht;
             // This can only hide the group, never show it. After leaving the simplified mode,
             // GesamtbevorratungVisible must be set again.
-            this.GRP_Gesamtbevorratung.Visible = this.GRP_Gesamtbevorratung.Visible && !normalverteilungVereinfacht;
+            this._gesamtbevorratungVisible = this._gesamtbevorratungVisible && !normalverteilungVereinfacht;
+            this.GRP_Gesamtbevorratung.Visible = this._gesamtbevorratungVisible;
             this.GRP_Berechnungsmodus.Visible = !normalverteilungVereinfacht;
             this.BT_StartCalculation.Visible = !normalverteilungVereinfacht;
             this.LBL_AchtungDatenGeaendert.Visible = !normalverteilungVereinfacht;
@@ -213,9 +218,9 @@ namespace QuareTix.Diwa
                 this.TXT_Heizwassertemperatur.Text = data.Bereitschaft.HeizwasserTemperatur.ToUserValue();
 
                 // Visible reports the effective state and is false while this page or any parent
-                // is hidden. The cold-water value is only routed correctly while the page is shown
-                // and EnableGroupboxes has already run.
-                if (this.GRP_Frischwasserstation.Visible)
+                // is hidden. The station mode is therefore taken from the presenter, not from the
+                // group's visibility.
+                if (this._presenter.IstFriwa)
                 {
                     this.TXT_Friwa_Kaltwassertemperatur.Text = data.KaltwasserTemperatur.ToUserValue();
                     this.LBL_Speichertemperatur.Text = TextHelper.DP(QuareTix.DiwaCalculations.Properties.Resources.rs_Puffertemperatur);
@@ -233,7 +238,7 @@ namespace QuareTix.Diwa
                 this.TXT_ZirkSpezVerluste.Text = data.ZirkulationSpezVerlust.ToUserValue();
                 this.TXT_ZirkRohrlaenge.Text = data.ZirkulationEinfacheLaenge.ToUserValue();
 
-                if (this.GRP_Gesamtbevorratung.Visible)
+                if (this._gesamtbevorratungVisible)
                 {
                     this.RB_GesBV_Aufheizzeit.Enabled = this.GRP_Gesamtbevorratung.Enabled;
                     this.RB_GesBV_Leistung.Enabled = this.GRP_Gesamtbevorratung.Enabled;
@@ -282,7 +287,7 @@ namespace QuareTix.Diwa
 
             // Must match the branch in DisplayData, or the cold-water temperature is read from the
             // box that was not filled.
-            if (this.GRP_Frischwasserstation.Visible)
+            if (this._presenter.IstFriwa)
             {
                 data.FriwaRuecklaufTemperatur.SetUserValue(this.TXT_Friwa_Ruecklauftemperatur.Text);
                 data.FriwaAustrittTemperatur.SetUserValue(this.TXT_Friwa_Austrittstemperatur.Text);
