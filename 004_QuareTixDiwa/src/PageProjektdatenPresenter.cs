@@ -111,8 +111,9 @@ namespace QuareTix.Diwa
         public void LoadProjectImage()
         {
             string filename = LoadAndCopyImage();
-            // Path.GetFileName on an empty string gives an empty string, so a cancelled dialog
-            // clears the stored logo name.
+            // A cancelled dialog returns an empty string and keeps the stored logo name.
+            if (filename == string.Empty)
+                return;
             _model.Projektdaten.Projektdaten.ImageFilename = Path.GetFileName(filename);
             _view.DisplayProjectImage(filename);
         }
@@ -128,6 +129,8 @@ namespace QuareTix.Diwa
         public void LoadPlanerImage()
         {
             string filename = LoadAndCopyImage();
+            if (filename == string.Empty)
+                return;
             _model.Projektdaten.Planer.ImageFilename = Path.GetFileName(filename);
             _view.DisplayPlanerImage(filename);
         }
@@ -142,6 +145,8 @@ namespace QuareTix.Diwa
         public void LoadAnwenderdatenImage()
         {
             string filename = LoadAndCopyImage();
+            if (filename == string.Empty)
+                return;
             _model.Projektdaten.Anwenderdaten.ImageFilename = Path.GetFileName(filename);
             _view.DisplayAnwenderdatenImage(filename);
         }
@@ -156,6 +161,8 @@ namespace QuareTix.Diwa
         public void LoadFachunternehmenImage()
         {
             string filename = LoadAndCopyImage();
+            if (filename == string.Empty)
+                return;
             _model.Projektdaten.Fachunternehmen.ImageFilename = Path.GetFileName(filename);
             _view.DisplayFachunternehmenImage(filename);
         }
@@ -216,7 +223,7 @@ namespace QuareTix.Diwa
                 {
                     // Count is taken after the copy, so if no other saved address uses the old
                     // file, that file is deleted.
-                    if (Preferences.Options.Addressen.Values.Where(o => o.ImageFilename == oldImageName).Count() == 1)
+                    if (Preferences.Options.Addressen.Values.Where(o => o.ImageFilename == oldImageName).Count() == 0)
                         File.Delete(Path.Combine(Preferences.ProgramUserFolder, oldImageName));
                 }
                 else
