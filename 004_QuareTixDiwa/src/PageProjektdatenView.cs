@@ -39,10 +39,9 @@ namespace QuareTix.Diwa {
          bool fileExists = System.IO.File.Exists(fileFullPath);
          removeButton.Enabled = fileExists;
          if (fileExists) {
-            using (FileStream fileStream = System.IO.File.OpenRead(fileFullPath)) {
-               Image imageFromStream = Image.FromStream(fileStream);
-               pictureBox.Image = imageFromStream;
-            }
+            MemoryStream memoryStream = new MemoryStream(System.IO.File.ReadAllBytes(fileFullPath));
+            Image imageFromStream = Image.FromStream(memoryStream);
+            pictureBox.Image = imageFromStream;
          }
          else {
             pictureBox.Image = null;
