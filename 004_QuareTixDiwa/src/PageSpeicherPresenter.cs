@@ -332,15 +332,12 @@ namespace QuareTix.Diwa
 			}
 
 			_model.SpeicherfilterBereitschaft.BereitschaftsvolumenVon.SIValue = _model.Heizen.Bereitschaft.Volumen.SIValue;
-			// The negated lower bound is used here as the upper bound. It is read through _filter,
-			// which follows the current view selection, so on the preheating view it comes from
-			// the preheating filter, not from the value set just above.
-			_model.SpeicherfilterBereitschaft.BereitschaftsvolumenBis.SIValue = -1 * _filter.BereitschaftsvolumenVon.SIValue;
+			// The open-ended upper bound of -1 is used here as well.
+			_model.SpeicherfilterBereitschaft.BereitschaftsvolumenBis.SIValue = -1;
 
 			_model.SpeicherfilterBereitschaft.VorwaermvolumenVon.SIValue = _model.Heizen.Vorwaermung.Volumen.SIValue;
-			// The same pattern as above: the negated lower bound of the current view's filter
-			// becomes the upper bound.
-			_model.SpeicherfilterBereitschaft.VorwaermvolumenBis.SIValue = -1 * _filter.VorwaermvolumenVon.SIValue;
+			// The same pattern as above: the upper bound is left open with -1.
+			_model.SpeicherfilterBereitschaft.VorwaermvolumenBis.SIValue = -1;
 
 			if (_model.Berechnungsvariante == Berechnungsvariante.Normalverteilung && _model.Heizen.VorwaermungTyp == VorwaermungTyp.Keine)
 			{
