@@ -482,7 +482,7 @@ namespace QuareTix.Diwa
           {
             var performance = product.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.Low, T_zapfen, T_heizwasser, T_kaltwasser, VorwaermspeicherSelected, T_speicher);
             leistungskennzahl = UnitConvert.ToUserValueWithSignificantPlaces(product.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.Low, T_zapfen, T_heizwasser, T_kaltwasser).Item2, Quantity.Dimensionslos, 3);
-            leistung = UnitConvert.ToUserValueWithSignificantPlaces(performance.Item2, Quantity.ThermischeLeistung, 1);
+            leistung = UnitConvert.ToUserValueWithSignificantPlaces(performance.Item2, Quantity.ThermischeLeistung, 3);
             volumenstrom = UnitConvert.ToUserValueWithSignificantPlaces(product.Leistungsdaten.CalcHotWaterVolumeFlow(SpeicherPerformanceTyp.Low, T_zapfen, T_heizwasser, T_kaltwasser), Quantity.Bedarfsrate, 3);
           }
           else
@@ -754,8 +754,14 @@ namespace QuareTix.Diwa
     {
       // While events are suspended the button keeps its previous state, which is why
       // SetProductColors calls this again after ResumeEvents.
-      if(!EventsAllowed || GRID_Products.SelectedRows.Count == 0)
+      if(!EventsAllowed)
         return;
+
+      if(GRID_Products.SelectedRows.Count == 0)
+      {
+        BT_TakeSpeicher.Enabled = false;
+        return;
+      }
 
       int rowIndex = GRID_Products.SelectedRows[0].Index;
       SpeicherInfoData sid = GRID_Products.Rows[rowIndex].Cells[COL_DATA].Value as SpeicherInfoData;
