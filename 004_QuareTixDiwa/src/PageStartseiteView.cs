@@ -77,6 +77,7 @@ namespace QuareTix.Diwa
                     AutoSize = true
                 };
                 IMG_Background.Controls.Add(label);
+                _letzteProjekteLabels.Add(label);
                 // Each label, heading included, takes one row of DefaultLabelHeight.
                 top += height;
 

@@ -95,7 +95,8 @@ namespace Diwa.Tests
         Programmstart.MitAntwort(DialogResult.OK, () => presenter.NavigationChangedRequest(PageID.Startseite));
         var startseite = view.Controls.Find("PageStartseiteView", true).Single();
         var eintraege = Programmstart.Feld<List<Label>>(startseite, "_letzteProjekteLabels");
-        Assert.Equal(Preferences.Options.LetzteProjekte, eintraege.Select(l => (string)l.Tag));
+        Assert.Equal(Resources.rs_LetzteProjekte, eintraege[0].Text);
+        Assert.Equal(Preferences.Options.LetzteProjekte, eintraege.Skip(1).Select(l => (string)l.Tag));
       }
       finally
       {
