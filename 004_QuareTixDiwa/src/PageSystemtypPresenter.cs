@@ -90,7 +90,6 @@ namespace QuareTix.Diwa
                     UpdateView();
                     return;
                 }
-                _model.Speicher.Clear();
             }
 
             switch (typ) {
@@ -140,6 +139,9 @@ String.Format(Resources.rs_WechselZuSpeicherLadesystemDefaultTemperaturen,
                         _heizen.Vorwaermung.HeizwasserTemperatur.SIValue = 333.15;
                     }
                     break;
+            }
+            if (_heizen.Systemtyp == typ) {
+                _model.Speicher.Clear();
             }
             _projekt.Profile.InitHeizlinien(_model);
             ModelHelper.PruefeUndSetzeSystemTemperaturen(_model);

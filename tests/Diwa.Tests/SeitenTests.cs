@@ -210,6 +210,11 @@ namespace Diwa.Tests
       SpeicherNehmen(p);
       Assert.Equal(1, Projekt(p).Model.Speicher.Count);
       Gehe(p, PageID.Systemtyp);
+      // Yes to deleting the storages, then Cancel on the new type's default temperatures: nothing changes.
+      MitDialogen(() => Control<RadioButton>(p, "RB_Speicherladesystem").Checked = true, DialogResult.OK, (typeof(Form), f =>
+        f.DialogResult = f.GetType().GetField("msgbox_buttons", Privat)?.GetValue(f).ToString().StartsWith("Yes") == true ? DialogResult.Yes : DialogResult.Cancel));
+      Assert.Equal(Systemtyp.Speichersystem, Projekt(p).Model.Heizen.Systemtyp);
+      Assert.Equal(1, Projekt(p).Model.Speicher.Count);
       var dialoge = MitJa(() => Control<RadioButton>(p, "RB_Speicherladesystem").Checked = true);
       Assert.Equal(2, dialoge.Count);
       Assert.Equal(Systemtyp.Ladesystem, Projekt(p).Model.Heizen.Systemtyp);
