@@ -143,6 +143,10 @@ namespace QuareTix.Diwa
                                     throw new Exception("Error converting Storage Tank: " + shortDesc);
                             }
                             
+                            if (subType == 2)
+                            {
+                                dbSpeicher.Typ = SpeicherTyp.Frischwasserstation;
+                            }
                             int installationType = int.Parse(tableTank.Rows[rowTank]["InstallationType"].ToString());
                             switch (installationType)
                             {
