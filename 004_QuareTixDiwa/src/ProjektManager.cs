@@ -429,6 +429,7 @@ namespace QuareTix.Diwa
 
       // Projekt auf gespeichert setzen
       this.Projekt.IsUnsaved = false;
+      this.LockProjectfile();
       Cursor.Current = Cursors.Default;
     }
 

@@ -39,6 +39,8 @@ namespace Diwa.Tests
       var dateiA = Path.Combine(ordner, "a.diwa");
       pm.Projekt.FullPath = dateiA;
       pm.Save();
+      // The first run ends, which releases the saved file's lock.
+      pm.CloseProject();
       view.Dispose();
       File.WriteAllText(Path.Combine(ordner, "Hydra2Diwa.xml"),
         "<Hydra2Diwa>" + Twe(1, "Haus A", dateiA) + Twe(2, "Haus B", Path.Combine(ordner, "fehlt.diwa")) + "</Hydra2Diwa>");

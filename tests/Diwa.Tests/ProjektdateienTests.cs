@@ -44,6 +44,8 @@ namespace Diwa.Tests
         // An address edited after saving makes the project unsaved again.
         m.Projektdaten.Fachunternehmen.Comany = "Sanitär Nord";
         Assert.True(pm.Projekt.IsUnsaved);
+        // The saved file stays locked while the project is open, so another instance cannot open it.
+        Assert.Equal(new[] { "Projektdatei in anderer Instanz geöffnet." }, Programmstart.MitAntwort(DialogResult.OK, () => new ProjektManager().Load(datei)));
 
         Programmstart.MitAntwort(DialogResult.No, () => presenter.NewProjectRequest());
         Assert.True(pm.Projekt.IsNew);
@@ -113,10 +115,12 @@ namespace Diwa.Tests
         var pm = Programmstart.Manager(presenter);
         pm.Projekt.Model.Projektdaten.Title = "Alt";
         var ordner = Dateien.Ordner();
+        // The open project keeps its saved file locked, so the copy is saved first.
+        var datei = Path.Combine(ordner, "alt.diwa");
+        pm.Projekt.FullPath = datei;
+        pm.Save();
         pm.Projekt.FullPath = Path.Combine(ordner, "neu.diwa");
         pm.Save();
-        var datei = Path.Combine(ordner, "alt.diwa");
-        File.Copy(pm.Projekt.FullPath, datei);
         // Version 7 lacked what ProjectConversion_7_to_8 adds.
         Dateien.Aendere(datei, doc =>
         {
@@ -164,10 +168,12 @@ namespace Diwa.Tests
       {
         var pm = Programmstart.Manager(presenter);
         var ordner = Dateien.Ordner();
+        // The open project keeps its saved file locked, so the copy is saved first.
+        var datei = Path.Combine(ordner, name);
+        pm.Projekt.FullPath = datei;
+        pm.Save();
         pm.Projekt.FullPath = Path.Combine(ordner, "gespeichert.diwa");
         pm.Save();
-        var datei = Path.Combine(ordner, name);
-        File.Copy(pm.Projekt.FullPath, datei);
         if (name == "neu.diwa")
         {
           Dateien.Aendere(datei, doc => doc.SelectSingleNode("DIWA/Model/Projektdaten/Version").InnerText = "9");
