@@ -322,13 +322,13 @@ namespace OpenXMLDocxReport
 				// header references
 				foreach (var hr in src.Elements<HeaderReference>())
 				{
-					newsectionPr.Append(hr.CloneNode(true));
+					newsectionPr.InsertBefore(hr.CloneNode(true), newsectionPr.GetFirstChild<PageSize>());
 				}
 
 				// footer references
 				foreach (var fr in src.Elements<FooterReference>())
 				{
-					newsectionPr.Append(fr.CloneNode(true));
+					newsectionPr.InsertBefore(fr.CloneNode(true), newsectionPr.GetFirstChild<PageSize>());
 				}
 			}
 
@@ -540,8 +540,9 @@ namespace OpenXMLDocxReport
 				return;
 
 			// 1) Section-Properties finden (Titelseite oder erste Sektion)
+			var sectionParagraph = body.Elements<Paragraph>().FirstOrDefault(p => p.ParagraphProperties?.SectionProperties != null);
 			var firstSectionProps = body.Elements<SectionProperties>().FirstOrDefault();
-			if (firstSectionProps == null)
+			if (sectionParagraph == null && firstSectionProps == null)
 			{
 				// Seitenumbruch und Platzhalter am Ende einfügen
 				body.Append(
@@ -552,7 +553,9 @@ namespace OpenXMLDocxReport
 			}
 
 			// 2) INDEX des SectionProperties-Elements im Body ermitteln
-			int index = body.Elements().ToList().IndexOf(firstSectionProps);
+			int index = sectionParagraph != null
+				? body.Elements().ToList().IndexOf(sectionParagraph)
+				: body.Elements().ToList().IndexOf(firstSectionProps) - 1;
 
 			// 3) Paragraph mit Seitenumbruch + Platzhalter
 			var tocParagraphs = new[]
@@ -561,7 +564,7 @@ namespace OpenXMLDocxReport
 				new Paragraph(new Run(new Text("[TOC_PLACEHOLDER]")))
 			};
 
-			// 4) Einfügen DIREKT NACH der SectionProperties
+			// 4) Einfügen DIREKT NACH dem Absatz mit der ersten Section bzw. VOR der Schluss-Section
 			body.InsertAt(tocParagraphs[0], index + 1);
 			body.InsertAt(tocParagraphs[1], index + 2);
 		}
@@ -594,7 +597,7 @@ namespace OpenXMLDocxReport
 					new Run(new FieldChar() { FieldCharType = FieldCharValues.End })
 			);
 
-			int index = body.Elements<Paragraph>().ToList().IndexOf(tocPara);
+			int index = body.Elements().ToList().IndexOf(tocPara);
 			body.RemoveChild(tocPara);
 			body.InsertAt(headingPara, index);
 			body.InsertAt(tocParagraph, index + 1);
@@ -633,7 +636,10 @@ namespace OpenXMLDocxReport
 			// Columns setzen
 			var cols = sp.GetFirstChild<Columns>();
 			if (cols == null)
-				cols = sp.PrependChild(new Columns());
+			{
+				var prev = sp.ChildElements.LastOrDefault(e => e is HeaderReference || e is FooterReference || e is FootnoteProperties || e is EndnoteProperties || e is SectionType || e is PageSize || e is PageMargin || e is PaperSource || e is PageBorders || e is LineNumberType || e is PageNumberType);
+				cols = prev != null ? sp.InsertAfter(new Columns(), prev) : sp.PrependChild(new Columns());
+			}
 
 			cols.EqualWidth = true;          // gleiche Breite je Spalte
 			cols.ColumnCount = 2;            // 2 Spalten
