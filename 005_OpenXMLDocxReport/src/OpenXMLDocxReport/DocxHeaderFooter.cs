@@ -84,14 +84,15 @@ namespace OpenXMLDocxReport
             // or footer references of the same type.
             sectionProperties.RemoveAllChildren<HeaderReference>();
             sectionProperties.RemoveAllChildren<FooterReference>();
-            sectionProperties.Append(
+            foreach (OpenXmlElement reference in Enumerable.Reverse(new OpenXmlElement[] {
             new HeaderReference() { Type = HeaderFooterValues.Even, Id = "rId4" },
             new HeaderReference() { Type = HeaderFooterValues.Default, Id = "rId6" },
             new HeaderReference() { Type = HeaderFooterValues.First, Id = "rId2" },
             new FooterReference() { Type = HeaderFooterValues.Even, Id = "rId5" },
             new FooterReference() { Type = HeaderFooterValues.Default, Id = "rId7" },
             new FooterReference() { Type = HeaderFooterValues.First, Id = "rId3" }
-            );
+            }))
+                sectionProperties.PrependChild(reference);
             // Without TitlePage the First references to the empty rId2 and rId3 parts are ignored
             // and the title page gets the default header and footer.
             if (hasTitelpage)
@@ -110,7 +111,6 @@ namespace OpenXMLDocxReport
             ParagraphProperties footerProperties = new ParagraphProperties(
                     new ParagraphStyleId() { Val = FOOTER_STYLE_ROW1 }
                     );
-            footerProperties.Append(new ParagraphStyleId() { Val = "Fuzeile" });
             // A single top border of size 4 (half a point, in eighths of a point) set 1 point
             // above the text separates the footer from the body.
             footerProperties.Append(new ParagraphBorders(
@@ -148,9 +148,9 @@ namespace OpenXMLDocxReport
             }));
             // The PAGE and NUMPAGES fields are filled in by Word, giving for example "3/10" on
             // page 3 of 10.
-            p1.Append(new Run(new SimpleField() { Instruction = "PAGE" }));
+            p1.Append(new SimpleField() { Instruction = "PAGE" });
             p1.Append(new Run(new Text("/")));
-            p1.Append(new Run(new SimpleField() { Instruction = "NUMPAGES" }));
+            p1.Append(new SimpleField() { Instruction = "NUMPAGES" });
             f.Append(p1);
 
             return f;
@@ -229,7 +229,7 @@ namespace OpenXMLDocxReport
                 ImagePart drawingImagePart = headerPart.AddImagePart(ImagePartType.Png);
                 // A missing or locked file throws here, after the image part has already been
                 // added to the header part.
-                using (FileStream tempImageFile = new FileStream(imagepath, FileMode.Open))
+                using (FileStream tempImageFile = new FileStream(imagepath, FileMode.Open, FileAccess.Read))
                 {
                     drawingImagePart.FeedData(tempImageFile);
                     // FeedData reads the stream to its end, so it is rewound before the Bitmap
