@@ -138,7 +138,8 @@ namespace OpenXMLDocxReport
         {
             // The template is opened read-only. The cloned nodes are independent copies, so the
             // target does not depend on this package.
-            var templateDoc = WordprocessingDocument.Open(templatePath, false).MainDocumentPart.Document;
+            var templatePackage = WordprocessingDocument.Open(templatePath, false);
+            var templateDoc = templatePackage.MainDocumentPart.Document;
             var templateBody = templateDoc.Body;
 
             SectionProperties copiedSectPr = null;
@@ -169,6 +170,7 @@ namespace OpenXMLDocxReport
                 // jetzt kann der Rest nach targetBody
                 targetBody.Append(clonedChild);
             }
+            templatePackage.Dispose();
             
 
             // This runs before the sectPr is appended. The sectPr holds no Text nodes, so the
@@ -210,6 +212,7 @@ namespace OpenXMLDocxReport
             // parts that already exist.
             using (var stream = srcHeaderPart.GetStream(FileMode.Open, FileAccess.Read))
                 dstHeaderPart.FeedData(stream);
+            srcHeaderPart.OpenXmlPackage.Dispose();
 
             ReplaceTextPlaceholders(dstHeaderPart.Header, replacements);
             dstHeaderPart.Header.Save();
@@ -242,6 +245,7 @@ namespace OpenXMLDocxReport
             // target part.
             using (var stream = srcFooterPart.GetStream(FileMode.Open, FileAccess.Read))
                 dstFooterPart.FeedData(stream);
+            srcFooterPart.OpenXmlPackage.Dispose();
 
             ReplaceTextPlaceholders(dstFooterPart.Footer, replacements);
             dstFooterPart.Footer.Save();
@@ -264,14 +268,20 @@ namespace OpenXMLDocxReport
             // Only the body-level, last section is inspected. Footers referenced only by earlier
             // sections are not found.
             if (firstSectPr == null)
+            {
+                firstDoc.OpenXmlPackage.Dispose();
                 throw new System.Exception("SectionProperties fehlen im Template.");
+            }
 
             var footerRef = firstSectPr
                             .Elements<FooterReference>()
                             .FirstOrDefault(f => f.Type == type);
 
             if (footerRef == null)
+            {
+                firstDoc.OpenXmlPackage.Dispose();
                 throw new System.Exception($"Kein Footer vom Typ '{type}' gefunden.");
+            }
 
             return (FooterPart)firstDoc.GetPartById(footerRef.Id);
         }
@@ -288,14 +298,20 @@ namespace OpenXMLDocxReport
 
             // Same lookup rule as GetTemplateFooterPart, applied to header references.
             if (sectPr == null)
+            {
+                templateDoc.OpenXmlPackage.Dispose();
                 throw new System.Exception("SectionProperties fehlen im Template.");
+            }
 
             var headerRef = sectPr
                             .Elements<HeaderReference>()
                             .FirstOrDefault(h => h.Type == type);
 
             if (headerRef == null)
+            {
+                templateDoc.OpenXmlPackage.Dispose();
                 throw new System.Exception($"Kein Header vom Typ '{type}' gefunden.");
+            }
 
             return (HeaderPart)templateDoc.GetPartById(headerRef.Id);
         }
