@@ -113,10 +113,6 @@ namespace QuareTix.LanleTo.Src.Report.DocxFiles
 			// With TitlePage, the first page shows the empty First header and footer. Without it,
 			// page one gets the Default header and footer like the other pages.
 			TitlePage titlePage1 = new TitlePage();
-			if (hasTitelpage)
-			{
-				sectionProperties.Append(titlePage1);
-			}
 			// Header and footer references are placed before pgSz and pgMar, as the section
 			// properties schema orders them.
 			sectionProperties.Append(headerReference4);
@@ -127,6 +123,10 @@ namespace QuareTix.LanleTo.Src.Report.DocxFiles
 			sectionProperties.Append(footerReference3);
 			sectionProperties.Append(pageSize);
 			sectionProperties.Append(pageMargin);
+			if (hasTitelpage)
+			{
+				sectionProperties.Append(titlePage1);
+			}
 
 			body.Append(paragraph1);
 			body.Append(sectionProperties);
@@ -192,7 +192,11 @@ namespace QuareTix.LanleTo.Src.Report.DocxFiles
                 using (FileStream stream = new FileStream(imagepath, FileMode.Open))
                 {
                     imagePart.FeedData(stream);
-                    picSize = new Bitmap(stream).Size;
+                    stream.Position = 0;
+                    using (Bitmap bitmap = new Bitmap(stream))
+                    {
+                        picSize = bitmap.Size;
+                    }
                 }
                 string relationshipId = headerPart.GetIdOfPart(imagePart);
 
@@ -225,7 +229,7 @@ namespace QuareTix.LanleTo.Src.Report.DocxFiles
 			paragraphProperties2.Append(paragraphBorders);
 				
 
-			paragraph2.Append(paragraphProperties2);
+			paragraph2.PrependChild(paragraphProperties2);
 
 			header.Append(paragraph2);
 
@@ -290,9 +294,9 @@ namespace QuareTix.LanleTo.Src.Report.DocxFiles
 			run2.Append(positionalTab1);
 			// PAGE and NUMPAGES are fields that Word fills in when it renders the page. For
 			// example, the third page of ten shows "3/10".
-			Run run3 = new Run(new SimpleField() { Instruction = "PAGE" });
+			SimpleField run3 = new SimpleField() { Instruction = "PAGE" };
 			Run run4 = new Run(new Text("/"));
-			Run run5 = new Run(new SimpleField() { Instruction = "NUMPAGES" });
+			SimpleField run5 = new SimpleField() { Instruction = "NUMPAGES" };
 
 			paragraph.Append(run1);
 			paragraph.Append(run2);
