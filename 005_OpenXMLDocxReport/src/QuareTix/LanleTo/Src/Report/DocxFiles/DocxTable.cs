@@ -32,11 +32,16 @@ namespace QuareTix.LanleTo.Src.Report.DocxFiles {
         }
 
         /// <summary>
-        /// Appends the table to the body each time it is called, so it should run once, after all
+        /// Adds the table to the body each time it is called, so it should run once, after all
         /// rows are added.
         /// </summary>
         public void Save() {
-            _document.MainDocumentPart.Document.Body.Append(this);
+            Body body = _document.MainDocumentPart.Document.Body;
+            SectionProperties finalSectionProperties = body.LastChild as SectionProperties;
+            if (finalSectionProperties != null)
+                body.InsertBefore(this, finalSectionProperties);
+            else
+                body.Append(this);
         }
 
         public void AddEmptyRow() {
@@ -142,8 +147,11 @@ namespace QuareTix.LanleTo.Src.Report.DocxFiles {
           );
             }
 
-            // This appends a second TableRowProperties to the row when a height was set, so the
-            // height and the CantSplit flag sit in separate property elements.
+            // When a height was set, the CantSplit flag goes into the same TableRowProperties.
+            TableRowProperties existingRowProperties = row.GetFirstChild<TableRowProperties>();
+            if (existingRowProperties != null)
+                existingRowProperties.Append(new CantSplit() { Val = OnOffOnlyValues.Off });
+            else
             row.Append(
                 new TableRowProperties(
                     new CantSplit() { Val = OnOffOnlyValues.Off }
@@ -215,13 +223,12 @@ namespace QuareTix.LanleTo.Src.Report.DocxFiles {
             ParagraphProperties paragraphProperties1 = new ParagraphProperties(new KeepNext());
 
             Justification justification2 = new Justification() { Val = justification };
-            // The paragraph gets its properties and style id here before the justification is
-            // appended, because ApplyStyleToParagraph reuses the first ParagraphProperties it
-            // finds.
-            ApplyStyleToParagraph(_style.Style.StyleId, paragraph1);
+            // The style id is applied after the properties are appended, because
+            // ApplyStyleToParagraph reuses the first ParagraphProperties it finds.
             paragraphProperties1.Append(justification2);
 
             paragraph1.Append(paragraphProperties1);
+            ApplyStyleToParagraph(_style.Style.StyleId, paragraph1);
 
             paragraph1.Append(run);
 
