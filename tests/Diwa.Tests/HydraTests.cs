@@ -11,7 +11,7 @@ using Xunit;
 namespace Diwa.Tests
 {
   /// <summary>
-  /// The hydraulics exchange folder (issue 10): the program started with
+  /// The hydraulics exchange folder: the program started with
   /// HydraDiwaExchangeFolder=&lt;folder&gt;, as MainPresenter and HydraSchnittstelle join it.
   /// </summary>
   public class HydraTests

@@ -7,8 +7,8 @@ using Resources = QuareTix.DiwaCalculations.Properties.Resources;
 
 namespace Diwa.Tests
 {
-  // The program's pages branch on the kernel's enums, read back through the model (issue 5: one
-  // name per enum member).
+  // The program's pages branch on the kernel's enums, read back through the model (one name per
+  // enum member).
   public class ProgramEnumBranchTests
   {
     private class SystemtypViewFake : IPageSystemtypView

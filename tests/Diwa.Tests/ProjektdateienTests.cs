@@ -12,7 +12,7 @@ using Xunit;
 namespace Diwa.Tests
 {
   /// <summary>
-  /// Project files (issue 8): save as and open, the recent list, conversion of a version-7 file,
+  /// Project files: save as and open, the recent list, conversion of a version-7 file,
   /// and the error paths of opening - through MainPresenter and its ProjektManager.
   /// </summary>
   public class ProjektdateienTests

@@ -13,7 +13,7 @@ using static Diwa.Tests.Programmstart;
 namespace Diwa.Tests
 {
   /// <summary>
-  /// The page jobs (issue 7) from the program's own start, through the presenters and views as
+  /// The page jobs from the program's own start, through the presenters and views as
   /// PageManager joins them: inputs go into the view's controls and its own handlers run.
   /// </summary>
   public class SeitenTests
