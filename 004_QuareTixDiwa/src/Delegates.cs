@@ -18,4 +18,12 @@ namespace QuareTix.Diwa
   /// </summary>
   delegate void ConvertFunction(XmlDocument xmlDoc);
   internal delegate void ForceUpdateViewEvent();
+
+  internal delegate void ProjektberichtEvent();
+  /// <summary>
+  /// Passing false tells handlers the current data is invalid.
+  /// </summary>
+  internal delegate void UpdateDiagramEvent(bool dataValid = true);
+  internal delegate void UpdateStatusEvent();
+  internal delegate void RemoveSpeicherEvent(DbSpeicher speicher, bool vorwaermSpeicher);
 }
