@@ -27,7 +27,7 @@ namespace QuareTix.DiwaCalculations
     /// </summary>
     public double CalcHotWaterVolumeFlow(SpeicherPerformanceTyp typ, double T_zapfen, double T_heizen, double T_kaltwasser, double Vp_userDefined = 0d)
     {
-      return CalcLeistung(typ, T_zapfen, T_heizen, T_kaltwasser, false, 0d, Vp_userDefined).result / 4186.046511627907 / (T_zapfen - T_kaltwasser) / 1000d;
+      return CalcLeistung(typ, T_zapfen, T_heizen, T_kaltwasser, false, 0d, Vp_userDefined).result / DiwaKonstanten.Cp / (T_zapfen - T_kaltwasser) / DiwaKonstanten.Rho;
     }
 
     public FloatModelValue GetHeatingWaterVolumeFlow(SpeicherPerformanceTyp typ) => Find(s => s.PerformanceTyp == typ)?.Heizwasservolumenstrom;
@@ -40,9 +40,9 @@ namespace QuareTix.DiwaCalculations
     {
       if (HasPerformanceData(typ))
       {
-        return (CalcLeistung(typ, T_zapfen, T_heizen, T_kaltwasser, vorwaermung, T_speicher).result / GetHeatingWaterVolumeFlow(typ).SIValue) / 4186.046511627907 / 1000d;
+        return (CalcLeistung(typ, T_zapfen, T_heizen, T_kaltwasser, vorwaermung, T_speicher).result / GetHeatingWaterVolumeFlow(typ).SIValue) / DiwaKonstanten.Cp / DiwaKonstanten.Rho;
       }
-      return (CalcLeistung(SpeicherPerformanceTyp.UserDefined, T_zapfen, T_heizen, T_kaltwasser, vorwaermung, T_speicher, vp_UserDefined).result / vp_UserDefined / 4186.046511627907 / 1000d);
+      return (CalcLeistung(SpeicherPerformanceTyp.UserDefined, T_zapfen, T_heizen, T_kaltwasser, vorwaermung, T_speicher, vp_UserDefined).result / vp_UserDefined / DiwaKonstanten.Cp / DiwaKonstanten.Rho);
     }
 
     public bool HasHighPerformanceData => HasPerformanceData(SpeicherPerformanceTyp.High);

@@ -492,7 +492,7 @@ namespace QuareTix.DiwaCalculations
                 // the outlet temperature, with 4186.05 as the heat factor. Example: 30 kW at
                 // 318.15 K gives 30 / 4186.05 / 35 ≈ 2.05E-4.
                 lp.DauerleistungVolumenstrom.SIValue =
-                    lp.Dauerleistung.SIValue / 1000 / 4186.046511627907 / (lp.Austrittstemperatur.SIValue - 283.15);
+                    lp.Dauerleistung.SIValue / DiwaKonstanten.Rho / DiwaKonstanten.Cp / (lp.Austrittstemperatur.SIValue - 283.15);
                 Leistungsdaten.Add(lp);
             }
 

@@ -195,7 +195,7 @@ namespace QuareTix.DiwaCalculations
         {
             // Specific heat times density: 4186.05 J/(kg·K) times 1000 kg/m³. Example with load
             // factor 0.93: 0.3 m³ and 60→10 °C gives about 58.4 MJ.
-            return Lastfaktor * 4186.046511627907 * 1000 * volumen * (T_speicher - T_ruecklauf);
+            return Lastfaktor * DiwaKonstanten.Cp * DiwaKonstanten.Rho * volumen * (T_speicher - T_ruecklauf);
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace QuareTix.DiwaCalculations
         {
             // Inverse of SpeicherWaermeinhalt; equal store and return temperatures divide by zero
             // and give infinity or NaN.
-            return waermeinhalt / (Lastfaktor * 4186.046511627907 * 1000 * (T_speicher - T_ruecklauf));
+            return waermeinhalt / (Lastfaktor * DiwaKonstanten.Cp * DiwaKonstanten.Rho * (T_speicher - T_ruecklauf));
         }
 
         /// <summary>

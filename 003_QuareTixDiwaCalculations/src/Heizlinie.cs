@@ -586,8 +586,8 @@ namespace QuareTix.DiwaCalculations
 			//Minimal erforderliche Leistung (7.3.1.2)
 			double faktorVerzoegerung = 1 - 0.5 * this._heizen.Bereitschaft.VerzoegerungSpeicher.SIValue;
 			// The required rate is delay factor × load factor × volumetric heat capacity × volume
-			// × temperature rise. The constant 4186.04… times 1000 is treated as J/(m³·K).
-			this.Minimalkapazitaet.Wert = faktorVerzoegerung * this._heizen.Lastfaktor * 4186.046511627907 * 1000 * this._bereitschaftsVolumen * (this._model.Zapftemperatur - this._heizen.KaltwasserTemperatur.SIValue);
+			// × temperature rise. Cp times Rho is treated as J/(m³·K).
+			this.Minimalkapazitaet.Wert = faktorVerzoegerung * this._heizen.Lastfaktor * DiwaKonstanten.Cp * DiwaKonstanten.Rho * this._bereitschaftsVolumen * (this._model.Zapftemperatur - this._heizen.KaltwasserTemperatur.SIValue);
 
 			//Speicherinhalt (7.3.3)
 			double SpeicherWaermeinhalt = this._heizen.SpeicherWaermeinhalt(this._bereitschaftsVolumen, this._heizen.Bereitschaft.SpeicherTemperatur.SIValue, this._heizen.KaltwasserTemperatur.SIValue);

@@ -18,7 +18,7 @@ namespace QuareTix.DiwaCalculations
       if (fi.Valid)
       {
         // Power = interpolated flow · c · ρ · (tap − cold), in W.
-        return (true, fi.InterpoliereVolumenstrom(T_heizen, T_zapfen) * 4186.046511627907 * 1000d * (T_zapfen - T_kaltwasser));
+        return (true, fi.InterpoliereVolumenstrom(T_heizen, T_zapfen) * DiwaKonstanten.Cp * DiwaKonstanten.Rho * (T_zapfen - T_kaltwasser));
       }
 
       return CalcLeistungAltesVerfahren(typ, T_zapfen, T_heizen, Vp_userDefined);

@@ -134,7 +134,7 @@ namespace QuareTix.DiwaCalculations
         // Storage "mass" derived from the table index N as 5.82·N·(1+√N)/√N, scaled to Ws.
         double Wsp = 5.82 * exactData.Leistungskennzahl.SIValue * (1.0 + Math.Sqrt(exactData.Leistungskennzahl.SIValue)) / Math.Sqrt(exactData.Leistungskennzahl.SIValue) * 3600 * 1000.0;   //spezifische "Masse" 1 W/K/sqrt(W/K) in Ws/sqrt(Ws)
         // Tank heat content for an assumed 50 K spread, measured in units of Wsp.
-        double Wsp_speicher = _getVolumen.Invoke() * 1000.0 * 50 * 4186.046511627907 / Wsp;   //Schichtung Unterschied heiß zu kalt ca 50 K
+        double Wsp_speicher = _getVolumen.Invoke() * DiwaKonstanten.Rho * 50 * DiwaKonstanten.Cp / Wsp;   //Schichtung Unterschied heiß zu kalt ca 50 K
         double sign = 0.5 * Wsp_speicher;
         // Ratio of the power at the requested conditions to the power at the reference row.
         double x = value / pN;

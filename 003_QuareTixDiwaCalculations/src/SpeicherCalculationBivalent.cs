@@ -464,7 +464,7 @@ namespace QuareTix.DiwaCalculations
             _bereitschaft.Q_Speicherinhalt -= Q_Durchfluss;
             // Converts heat-capacity flow in W/K to m³ per interval: dividing by the specific heat
             // in J/(kg·K) and then by 1000 kg/m³.
-            _bereitschaft.V_DurchflussKumuliert += ((mp_cp_Bedarf + mp_cp_Zirkulation) / 4186.046511627907 / 1000.0 * AbgabeBereitschaft.Interval);
+            _bereitschaft.V_DurchflussKumuliert += ((mp_cp_Bedarf + mp_cp_Zirkulation) / DiwaKonstanten.Cp / DiwaKonstanten.Rho * AbgabeBereitschaft.Interval);
         }
 
         /// <summary>
@@ -503,7 +503,7 @@ namespace QuareTix.DiwaCalculations
 
 			// Uses the same m³ conversion as the standby stage, but with demand flow only, without
 			// circulation.
-			_vorwaermung.V_DurchflussKumuliert += (mp_cp / 4186.046511627907 / 1000.0 * AbgabeVorwaermung.Interval);
+			_vorwaermung.V_DurchflussKumuliert += (mp_cp / DiwaKonstanten.Cp / DiwaKonstanten.Rho * AbgabeVorwaermung.Interval);
 		}
 
 		/// <summary>

@@ -140,7 +140,7 @@ namespace QuareTix.DiwaCalculations
 		{
 			// Heat capacity of the effective volume between cold water and setpoint, in J.
 			// Example: factor 0.93, 0.3 m³, 50 K gives 0.93*4186.05*1000*0.3*50 ≈ 5.84e7 J.
-			Q_SpeicherGesamt = lastfaktor * 4186.046511627907 * 1000 * Volumen * (SollTemperatur - T_BezugKaltwasser);
+			Q_SpeicherGesamt = lastfaktor * DiwaKonstanten.Cp * DiwaKonstanten.Rho * Volumen * (SollTemperatur - T_BezugKaltwasser);
 			_V_SpeicherGesamt = lastfaktor * Volumen;
 			_V_Heizbeginn = VerzoegerungSpeicher * _V_SpeicherGesamt;
 

@@ -189,7 +189,7 @@ namespace QuareTix.DiwaCalculations
 			_speicher.Q_Speicherinhalt = _speicher.Q_Speicherinhalt - Q_Heizwasser;
 
 			// Durchfluss kumulieren
-			_speicher.V_DurchflussKumuliert += (mp_cp_Bedarf + mp_cp_Zirkulation) / 4186.046511627907 / 1000 * Abgabe.Interval;
+			_speicher.V_DurchflussKumuliert += (mp_cp_Bedarf + mp_cp_Zirkulation) / DiwaKonstanten.Cp / DiwaKonstanten.Rho * Abgabe.Interval;
 
 			var speicherverlustProIntervalAbsolut = _speicher.SpeicherverlusteProIntervall;
 			// Losses are capped so the content never goes negative.

@@ -28,7 +28,7 @@ namespace QuareTix.DiwaCalculations
             mp = Vp_prim * 1000.0;
             // Primary return follows from P = m·c·ΔT with the flow taken as Vp_prim·1000 kg/s; if
             // the flow is zero this divides by zero.
-            T_RL_prim = T_VL_prim - P / (Vp_prim * 1000.0) / 4186.046511627907;
+            T_RL_prim = T_VL_prim - P / (Vp_prim * DiwaKonstanten.Rho) / DiwaKonstanten.Cp;
             // Log-mean temperature difference between the two ends; it is undefined when both end
             // differences are equal or have opposite signs.
             double a = (T_RL_prim - T_RL_sek - (T_VL_prim - T_VL_sek)) / Math.Log((T_RL_prim - T_RL_sek) / (T_VL_prim - T_VL_sek));

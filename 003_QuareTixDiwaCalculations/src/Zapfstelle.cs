@@ -672,8 +672,8 @@ namespace QuareTix.DiwaCalculations
         /// </summary>
         internal void TemperaturChanged()
         {
-            VerbrauchEnergie.SIValueRounded = VerbrauchVolumen.SIValue * 4186.046511627907 *
-                1000.0 * ( Zapftemperatur.SIValue - KaltwasserTemperatur.SIValue );
+            VerbrauchEnergie.SIValueRounded = VerbrauchVolumen.SIValue * DiwaKonstanten.Cp *
+                DiwaKonstanten.Rho * ( Zapftemperatur.SIValue - KaltwasserTemperatur.SIValue );
         }
 
         /// <summary>
@@ -682,8 +682,8 @@ namespace QuareTix.DiwaCalculations
         /// </summary>
         internal void VerbrauchEnergieChanged()
         {
-            VerbrauchVolumen.SIValueRounded = VerbrauchEnergie.SIValue / 4186.046511627907 /
-                1000.0 / ( Zapftemperatur.SIValue - KaltwasserTemperatur.SIValue );
+            VerbrauchVolumen.SIValueRounded = VerbrauchEnergie.SIValue / DiwaKonstanten.Cp /
+                DiwaKonstanten.Rho / ( Zapftemperatur.SIValue - KaltwasserTemperatur.SIValue );
             VerbrauchVolumenChanged();
         }
 
@@ -695,8 +695,8 @@ namespace QuareTix.DiwaCalculations
         {
             VerbrauchVolumen.SIValueRounded = Bedarfsrate.SIValue * Bedarfsdauer.SIValue;
 
-            VerbrauchEnergie.SIValueRounded = VerbrauchVolumen.SIValue * 4186.046511627907 *
-                1000.0 * ( Zapftemperatur.SIValue - KaltwasserTemperatur.SIValue );
+            VerbrauchEnergie.SIValueRounded = VerbrauchVolumen.SIValue * DiwaKonstanten.Cp *
+                DiwaKonstanten.Rho * ( Zapftemperatur.SIValue - KaltwasserTemperatur.SIValue );
         }
 
         /// <summary>
@@ -707,8 +707,8 @@ namespace QuareTix.DiwaCalculations
         {
             VerbrauchVolumen.SIValueRounded = Bedarfsrate.SIValue * Bedarfsdauer.SIValue;
 
-            VerbrauchEnergie.SIValueRounded = VerbrauchVolumen.SIValue * 4186.046511627907 *
-                1000.0 * ( Zapftemperatur.SIValue - KaltwasserTemperatur.SIValue );
+            VerbrauchEnergie.SIValueRounded = VerbrauchVolumen.SIValue * DiwaKonstanten.Cp *
+                DiwaKonstanten.Rho * ( Zapftemperatur.SIValue - KaltwasserTemperatur.SIValue );
         }
 
         /// <summary>
@@ -729,8 +729,8 @@ namespace QuareTix.DiwaCalculations
 
             VerbrauchVolumen.SIValueRounded = Bedarfsrate.SIValue * Bedarfsdauer.SIValue;
 
-            VerbrauchEnergie.SIValueRounded = VerbrauchVolumen.SIValue * 4186.046511627907 *
-                1000.0 * ( Zapftemperatur.SIValue - KaltwasserTemperatur.SIValue );
+            VerbrauchEnergie.SIValueRounded = VerbrauchVolumen.SIValue * DiwaKonstanten.Cp *
+                DiwaKonstanten.Rho * ( Zapftemperatur.SIValue - KaltwasserTemperatur.SIValue );
         }
 
         /// <summary>

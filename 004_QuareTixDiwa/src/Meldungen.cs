@@ -286,7 +286,7 @@ namespace QuareTix.Diwa
                 // constant, then by 1000, then by the spread between the highest draw temperature
                 // and the cold-water temperature. If those two temperatures are equal the spread
                 // is zero, and the double division gives infinity or NaN instead of throwing.
-                UnitConvert.ToUserValueAndUnitWithDecimalPlaces(_profile.Bedarf.Last / 4186.0465116279069767441860465116 / 1000 / (_model.MaxBedarfZapftemperatur - _model.Heizen.KaltwasserTemperatur.SIValue), Quantity.VolumenFluessigkeit, 0, out wert, out einheit);
+                UnitConvert.ToUserValueAndUnitWithDecimalPlaces(_profile.Bedarf.Last / DiwaKonstanten.Cp / DiwaKonstanten.Rho / (_model.MaxBedarfZapftemperatur - _model.Heizen.KaltwasserTemperatur.SIValue), Quantity.VolumenFluessigkeit, 0, out wert, out einheit);
                 // The empty label makes this row read as the second value of the total-demand row
                 // above it.
                 this.Add(new Meldung("", wert, einheit, true));

@@ -13,14 +13,14 @@ namespace QuareTix.Diwa
     internal static double MaxSchuettleistungFriwa(Projekt projekt)
     {
       var maxBedarf = projekt.Model;
-      return projekt.Profile.Bedarf.MaxSteigung.Wert / 4186.046511627907 / 1000.0 /
+      return projekt.Profile.Bedarf.MaxSteigung.Wert / DiwaKonstanten.Cp / DiwaKonstanten.Rho /
              (maxBedarf.Heizen.FriwaAustrittTemperatur.SIValue - maxBedarf.Heizen.KaltwasserTemperatur.SIValue);
     }
 
     internal static double MaxZapfrate(Projekt projekt, double T_warmwasser)
     {
       var maxBedarf = projekt.Model;
-      return projekt.Profile.Bedarf.MaxSteigung.Wert / 4186.046511627907 / 1000.0 /
+      return projekt.Profile.Bedarf.MaxSteigung.Wert / DiwaKonstanten.Cp / DiwaKonstanten.Rho /
              (T_warmwasser - maxBedarf.Heizen.KaltwasserTemperatur.SIValue);
     }
 

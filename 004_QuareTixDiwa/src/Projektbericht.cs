@@ -701,7 +701,7 @@ namespace QuareTix.Diwa
 					// example, 20000 W at a lift of 50 K gives 20000 / 4186.05 / 1000 / 50 ≈
 					// 9.6e-5 m³/s. A tap temperature equal to the cold-water temperature divides
 					// by zero.
-					Leistung_W = Leistung_W / 4186.046511627907 / 1000d / (T_Zapfen - _model.Heizen.KaltwasserTemperatur.SIValue);
+					Leistung_W = Leistung_W / DiwaKonstanten.Cp / DiwaKonstanten.Rho / (T_Zapfen - _model.Heizen.KaltwasserTemperatur.SIValue);
 					UnitConvert.ToUserValueAndUnitWithDecimalPlaces(Leistung_W, Quantity.Bedarfsrate, 1, out string Leistung_Wert2, out string Leistung_Einheit2);
 					table.AddRow(DP(Resources.rs_EntnahmeZapfleistung), Leistung_Wert + LEERZEICHEN + Leistung_Einheit + "\n" + Leistung_Wert2 + LEERZEICHEN + Leistung_Einheit2, "", "", "", "", "", "", "");
 				}

@@ -177,7 +177,7 @@ namespace QuareTix.Diwa
 						// Energy in J = V · c · ρ · ΔT, with c = 4186.05 J/(kg·K) and ρ = 1000
 						// kg/m³. For example, 0.001 m³ at 50 K gives about 209 kJ. If TWW is below
 						// TKW, the value is negative.
-						wert = volumenstrom * 4186.046511627907 * 1000 * (TWW - TKW);
+						wert = volumenstrom * DiwaKonstanten.Cp * DiwaKonstanten.Rho * (TWW - TKW);
 					}
 					else
 					{
