@@ -777,8 +777,8 @@ namespace QuareTix.DiwaCalculations
             // each daily loss.
             int dauer = _bedarf.LastChange(10) - _bedarf.StartTime;
             double nutzwaerme = _model.Heizen.SpeicherWaermeinhalt(volumen, t_speicher, _model.Heizen.Ruecklauftemperatur);
-            double zirkulationsverluste = dauer * _model.Heizen.TaeglicheZirkulationsverluste / 86400.0;
-            double bereitschaftsverluste = dauer * Speicher.StandardStandbyVerluste(volumen, t_speicher) / 86400.0;
+            double zirkulationsverluste = dauer * _model.Heizen.TaeglicheZirkulationsverluste / DiwaKonstanten.SekundenProTag;
+            double bereitschaftsverluste = dauer * Speicher.StandardStandbyVerluste(volumen, t_speicher) / DiwaKonstanten.SekundenProTag;
             // Total storage holds when usable stored heat minus circulation and standby losses
             // over that duration exceeds the total demand.
             return nutzwaerme - zirkulationsverluste - bereitschaftsverluste > _bedarf.Last;

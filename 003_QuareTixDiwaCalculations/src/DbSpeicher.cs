@@ -82,7 +82,7 @@ namespace QuareTix.DiwaCalculations
             // Scales the stored loss linearly with the temperature rise above 293.15 K (20 °C),
             // with 45 K as the reference difference. Example: at 338.15 K (65 °C) the factor is
             // 45/45, so the stored value comes back unchanged.
-            double ret = Bereitschaftsverluste.SIValue / 45d * (temperatur - 293.15);
+            double ret = Bereitschaftsverluste.SIValue / DiwaKonstanten.BezugsdifferenzSpeicherverluste * (temperatur - DiwaKonstanten.T_BezugVerluste);
             // Missing or negative catalogue losses (-1 default) or temperatures at or below 20 °C
             // fall below the threshold, and a standard loss from volume and temperature is used
             // instead.

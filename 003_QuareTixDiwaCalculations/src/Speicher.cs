@@ -44,10 +44,10 @@ namespace QuareTix.DiwaCalculations
             for (var i = 0; i < verluste.Length; ++i)
             {
                 if (s <= verluste[i])
-                    return kWh[i] * 3600 * 1000 / 45 * (T_speicher - 293.15);
+                    return kWh[i] * 3600 * 1000 / DiwaKonstanten.BezugsdifferenzSpeicherverluste * (T_speicher - DiwaKonstanten.T_BezugVerluste);
             }
             // Volumes above 2000 l keep the largest table value.
-            return kWh.Last() * 3600 * 1000 / 45 * (T_speicher - 293.15);
+            return kWh.Last() * 3600 * 1000 / DiwaKonstanten.BezugsdifferenzSpeicherverluste * (T_speicher - DiwaKonstanten.T_BezugVerluste);
         }
 
         internal override void CopyToInternal(AbstractModelBase<Speicher> other)

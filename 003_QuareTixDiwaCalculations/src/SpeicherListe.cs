@@ -118,8 +118,8 @@ namespace QuareTix.DiwaCalculations
         internal double GesamtStandbyVerluste(double T_speicher)
         {
             double verluste = _alleSpeicher.Sum(s => s.Bereitschaftsverluste.SIValue);
-            verluste /= 45.0;
-            verluste *= T_speicher - 293.15;
+            verluste /= DiwaKonstanten.BezugsdifferenzSpeicherverluste;
+            verluste *= T_speicher - DiwaKonstanten.T_BezugVerluste;
             if (MathHelper.Equal(0, verluste))
                 return Speicher.StandardStandbyVerluste(GesamtVolumen, T_speicher);
             return verluste;

@@ -527,7 +527,7 @@ namespace QuareTix.Diwa
           // = 338.15 the factor is 45/45 = 1 and the value is shown as stored. With 333.15 the
           // factor is 40/45, so 1.8 becomes 1.6. At or below 293.15 the shown loss is zero or
           // negative.
-          GRID_Products.Rows[index].Cells[COL_STANDBY_VERLUST].Value = (UnitConvert.ToUserValueWithDecimalPlaces(product.Speicher.Bereitschaftsverluste.SIValue / 45 * (T_speicher - 293.15), product.Speicher.Bereitschaftsverluste.Quantity, product.Speicher.Bereitschaftsverluste.Precision));
+          GRID_Products.Rows[index].Cells[COL_STANDBY_VERLUST].Value = (UnitConvert.ToUserValueWithDecimalPlaces(product.Speicher.Bereitschaftsverluste.SIValue / DiwaKonstanten.BezugsdifferenzSpeicherverluste * (T_speicher - DiwaKonstanten.T_BezugVerluste), product.Speicher.Bereitschaftsverluste.Quantity, product.Speicher.Bereitschaftsverluste.Precision));
 
           GRID_Products.Rows[index].Cells[COL_HEIZWASSERBEDARF_LOW].Value = heizwasserNiedrig;
           GRID_Products.Rows[index].Cells[COL_HEIZWASSERBEDARF_HIGH].Value = heizwasserHoch;

@@ -201,7 +201,7 @@ namespace QuareTix.Diwa
 						// trailing blank lines do not count against the one-day limit.
 						zeitstempel = zeitstempel + intervall;
 						// Maximal ein Tag importieren
-						if ((zeitstempel - startzeit) >= 86400)
+						if ((zeitstempel - startzeit) >= DiwaKonstanten.SekundenProTag)
 							return profil;
 					}
 				}

@@ -105,7 +105,7 @@ namespace QuareTix.Diwa
                 {
                     // Dividing by 86400, the seconds in a day, puts the loss on the same
                     // per-second footing as the power it is compared with.
-                    Double stbv = Speicher.StandardStandbyVerluste( model.Heizen.Bereitschaft.Volumen.SIValue, model.Heizen.Bereitschaft.SpeicherTemperatur.SIValue ) / 86400d;
+                    Double stbv = Speicher.StandardStandbyVerluste( model.Heizen.Bereitschaft.Volumen.SIValue, model.Heizen.Bereitschaft.SpeicherTemperatur.SIValue ) / DiwaKonstanten.SekundenProTag;
                     Double leistung = model.Heizen.Bereitschaft.Leistung.SIValue;
                     // 172800 s is 48 h, which matches the 48 passed to the message below.
                     Boolean istStopp = _profile.Heizlinie.BedarfMitVerlusten.StopTime >= 172800;
