@@ -20,7 +20,7 @@ namespace QuareTix.DiwaCalculations
         }
 
         /// <summary>
-        /// Table-based standby loss in W for a volume in m³. Each kWh value per day is scaled to 45
+        /// Table-based standby loss in J per day for a volume in m³. Each kWh value per day is scaled to 45
         /// K and then to the actual excess over 293.15 K. Example: 0.2 m³ at 338.15 K gives
         /// 1.56·3600·1000/45·45 = 5616000.
         /// </summary>
