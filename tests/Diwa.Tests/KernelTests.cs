@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
@@ -100,7 +99,7 @@ namespace Diwa.Tests
           bad.Zapfstellen.Add(Zapfstelle.Create(_log, ZapfstellenTyp.Waschtisch_WT), 283.15);
       });
 
-      Assert.Single(bad.Zapfstellen.Where(z => z.Typ == ZapfstellenTyp.Bidet_BD && !z.Aktiv));
+      Assert.Single(bad.Zapfstellen, z => z.Typ == ZapfstellenTyp.Bidet_BD && !z.Aktiv);
     }
 
     [Fact]
