@@ -12,7 +12,7 @@ namespace OpenXMLDocxReport
 	public class DocxDocument
 	{
 		private string _filepath;
-		private DocxHeaderFooter _heaterFooter;
+		private DocxHeaderFooter _headerFooter;
 		private DocxImage _image;
 		private WordprocessingDocument _document;
 		private StyleDefinitionsPart _stylePart;
@@ -69,8 +69,8 @@ namespace OpenXMLDocxReport
 			// replaced.
 			this.AddStylePart();
 
-			// _heaterFooter and _image classes will only work with _document.
-			this._heaterFooter = new DocxHeaderFooter(this._document);
+			// _headerFooter and _image classes will only work with _document.
+			this._headerFooter = new DocxHeaderFooter(this._document);
 			this._image = new DocxImage(this._document);
 
 			// If we want a ToC, we insert the placeholder first.
@@ -450,7 +450,7 @@ namespace OpenXMLDocxReport
 		/// <param name="headerBackgroundColor">The background color of the header; standard "FFFFFF"</param>
 		public void CreateHeaderFooter(string headerImagepath, string headerTextRow1, string headerTextRow2, string footertext1, string footertext2, bool hasTitelpage, string headerBackgroundColor = "FFFFFF")
 		{
-			this._heaterFooter.CreateHeaderFooter(headerImagepath, headerTextRow1, headerTextRow2, footertext1, footertext2, hasTitelpage, headerBackgroundColor);
+			this._headerFooter.CreateHeaderFooter(headerImagepath, headerTextRow1, headerTextRow2, footertext1, footertext2, hasTitelpage, headerBackgroundColor);
 		}
 
 		/// <summary>
