@@ -292,7 +292,7 @@ namespace QuareTix.DiwaCalculations
 
             // A snapshot of the model for later comparison, taken only after the stop times have
             // been adjusted.
-            _lastCalculatedModel = (Model)_model.Clone();
+            _lastCalculatedModel = _model.Clone();
         }
 
         void FinalizeCancelledCalculation()
