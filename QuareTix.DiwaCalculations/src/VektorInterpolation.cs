@@ -112,7 +112,7 @@ namespace QuareTix.DiwaCalculations
         /// <param name="x">x im 2D Raum</param>
         /// <param name="y">y im 2D-Raum</param>
         /// <returns>Interpolierter Z-Wert</returns>
-        public (bool mitExtpolation, double interpolatedZ) Interpoliere(double x, double y)
+        public (bool isValid, double interpolatedZ) Interpoliere(double x, double y)
         {
             // With one or two points no search is made: a constant or a straight line is used.
             if (Count == 1)
