@@ -47,7 +47,7 @@ namespace QuareTix.DiwaCalculations
                                     if (!zs.Aktiv)
                                         angesetzterVerbrauch = 1;
                                     else if (zs == groessteDuscheMitFixerBedarfsKennzahl)
-                                        angesetzterVerbrauch = 2.05128e7 / (45 - zs.KaltwasserTemperatur.UserValue) * (zs.Zapftemperatur.UserValue - zs.KaltwasserTemperatur.UserValue) / zs.VerbrauchEnergie.SIValue;
+                                        angesetzterVerbrauch = Zapfstelle.Verbrauch_NB1 / (45 - zs.KaltwasserTemperatur.UserValue) * (zs.Zapftemperatur.UserValue - zs.KaltwasserTemperatur.UserValue) / zs.VerbrauchEnergie.SIValue;
                                     else
                                         switch (zs.Typ)
                                     {
@@ -112,7 +112,7 @@ namespace QuareTix.DiwaCalculations
             Kesselzuschlag = 123.45;
             // Z is the heat held in the standby volume between storage and return temperature;
             // with 0 the surcharge is 0 and the square roots below are avoided.
-            var Z = 4186046.5116279074 * _model.Speicher.Bereitschaft.GesamtBereitschaftsvolumen * (_model.Heizen.Bereitschaft.SpeicherTemperatur.SIValue - _model.Heizen.Ruecklauftemperatur);
+            var Z = DiwaKonstanten.Cp * DiwaKonstanten.Rho * _model.Speicher.Bereitschaft.GesamtBereitschaftsvolumen * (_model.Heizen.Bereitschaft.SpeicherTemperatur.SIValue - _model.Heizen.Ruecklauftemperatur);
             if (Bedarfskennzahl == 0 || Z == 0)
             {
                 Kesselzuschlag = 0.0;

@@ -560,7 +560,7 @@ namespace QuareTix.DiwaCalculations
 			SpeicherAustrittsTemperaturBereitschaft.Add(_bereitschaft.T_SpeicherAustritt);
 
 			// Speichertemperature plausiblisieren
-			if (_bereitschaft.T_SpeicherGemittelt > 473.15)
+			if (_bereitschaft.T_SpeicherGemittelt > SimulationParameters.MaxErlaubteTemperatur)
 			{
 				// 473.15 K is 200 °C, the upper plausibility limit.
 				Error = new SpeicherCalculationError(_bereitschaft.Zeit, String.Format("Abort: T_SpeicherGemittel_Bereitschaft > {0} °C = {1}", 200.0, _bereitschaft.T_SpeicherGemittelt - 273.15));
@@ -595,7 +595,7 @@ namespace QuareTix.DiwaCalculations
 			SpeicherAustrittsTemperaturVorwaermung.Add(_vorwaermung.T_SpeicherAustritt);
 
 			// Speichertemperature plausiblisieren
-			if (_vorwaermung.T_SpeicherGemittelt > 473.15)
+			if (_vorwaermung.T_SpeicherGemittelt > SimulationParameters.MaxErlaubteTemperatur)
 			{
 				// The error time is taken from the standby stage; the two stages share one clock.
 				Error = new SpeicherCalculationError(_bereitschaft.Zeit, String.Format("Abort: T_SpeicherGemittel_Vorwaermung > {0} °C = {1}", 200.0, _vorwaermung.T_SpeicherGemittelt - 273.15));

@@ -25,7 +25,7 @@ namespace QuareTix.DiwaCalculations
             T_RL_sek = T_Kaltwasser;
             P = daten.Dauerleistung.SIValue;
             Vp_prim = daten.Heizwasservolumenstrom.SIValue;
-            mp = Vp_prim * 1000.0;
+            mp = Vp_prim * DiwaKonstanten.Rho;
             // Primary return follows from P = m·c·ΔT with the flow taken as Vp_prim·1000 kg/s; if
             // the flow is zero this divides by zero.
             T_RL_prim = T_VL_prim - P / (Vp_prim * DiwaKonstanten.Rho) / DiwaKonstanten.Cp;

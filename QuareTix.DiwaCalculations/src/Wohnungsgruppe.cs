@@ -258,7 +258,7 @@ namespace QuareTix.DiwaCalculations
             // Rooms of type Gaestezimmer are skipped, so any other room type counts. The largest
             // shower is kept only when its VerbrauchEnergie.SIValue is strictly below this
             // threshold; at or above it, the result is null, just as when no shower is found.
-            if ((found == null) || (found.VerbrauchEnergie.SIValue >= 2.05128e+07))
+            if ((found == null) || (found.VerbrauchEnergie.SIValue >= Zapfstelle.Verbrauch_NB1))
                 return null;
             return found;
         }
