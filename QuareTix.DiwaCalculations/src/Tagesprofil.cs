@@ -58,8 +58,7 @@ namespace QuareTix.DiwaCalculations
           // 1) try to get the translated string via corresponding resources key
           var translated = Resources.ResourceManager.GetString(@"rs_Systemprofile_" + Name);
           // 2) if that failed, just use the displayname as-is (for international names sic.)
-          var displayname = !String.IsNullOrWhiteSpace(translated) ? translated : Name;
-          return displayname;
+          return !String.IsNullOrWhiteSpace(translated) ? translated : Name;
         }
 
         // Since user-defined profile names are always "out-of-language" names, just use them as display name.

@@ -137,9 +137,7 @@ namespace QuareTix.DiwaCalculations
             //Versuche ein zusammenhaengendens Dreieck zu finden
             if (FindTriangle(v, out v1, out v2, out v3))
             {
-                double z = DrawingHelper.InterpolationDreieck(v, v1, v2, v3);
-
-                return (true, z);
+                return (true, DrawingHelper.InterpolationDreieck(v, v1, v2, v3));
             }
 
             //Versuche eine realistische Linie zu finden

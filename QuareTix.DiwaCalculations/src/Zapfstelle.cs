@@ -53,7 +53,7 @@ namespace QuareTix.DiwaCalculations
             
             // Default pause of 5 minutes, stored as 300 s; the check allows up to 86400, which is
             // one day in seconds.
-            Pause = new TimeModelValue( "TapConnection.Pause", (int)( 5 * 60 ) );
+            Pause = new TimeModelValue( "TapConnection.Pause", 5 * 60 );
             if (withChecks)
             {
                 Pause.InitMinMaxCheckUserValue(0, 86400, errorHandler);
