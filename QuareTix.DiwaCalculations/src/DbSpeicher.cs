@@ -67,9 +67,6 @@ namespace QuareTix.DiwaCalculations
 
         public bool Solar { get; set; }
 
-        /// <summary>
-        /// @nummer 176886
-        /// </summary>
         public bool VorwaermungBivalent { get; set; }
 
         /// <summary>

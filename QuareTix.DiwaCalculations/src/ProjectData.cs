@@ -54,16 +54,8 @@ namespace QuareTix.DiwaCalculations
 
         public Address Anwenderdaten { get; set; }
 
-        /// <summary>
-        /// @nummer 163159
-        /// Sollte inzwischen obsolet sein
-        /// </summary>
         internal bool PlanerAlsAnwenderdaten { get; set; }
 
-        /// <summary>
-        /// @nummer 163159
-        /// Sollte inzwischen obsolet sein
-        /// </summary>
         internal bool FachunternehmenAlsAnwenderdaten { get; set; }
 
         /// <summary>
