@@ -884,7 +884,7 @@ namespace QuareTix.DiwaCalculations
             // Starts one step below Pmax_B, so the first try is exactly Pmax_B.
             double nennleistungBereitschaft = Pmax_B - schleifenSchrittweite;
             double nennleistungBereitschaftIdeal = Pmax_B * 3;
-            double nennleistungVorwaermung = 0, nennleistungVorwaermungIdeal = double.MaxValue;
+            double nennleistungVorwaermung = 0, deltaPhiIdeal = double.MaxValue;
             bool istGesamtbevorratung = Gesamtbevorratung();
             // Überprüfung, ob die Abgabe überhaupt größer als der Spitzenbedarf sein kann.
             // Kann sie nicht, dann hat es keinen Sinn, die Berechnung fortzusetzen,
@@ -918,10 +918,10 @@ namespace QuareTix.DiwaCalculations
                 if (!zweispeicherSystem || nennleistungVorwaermung > 0)
                 {
                     deltaPhi = heizlinie.AbgabeBereitschaft.MaxSteigung.Wert - Pmax_B;
-                    if (deltaPhi > 0 && deltaPhi < nennleistungVorwaermungIdeal)
+                    if (deltaPhi > 0 && deltaPhi < deltaPhiIdeal)
                     {
                         nennleistungBereitschaftIdeal = nennleistungBereitschaft;
-                        nennleistungVorwaermungIdeal = deltaPhi;
+                        deltaPhiIdeal = deltaPhi;
                     }
                 }
                 else

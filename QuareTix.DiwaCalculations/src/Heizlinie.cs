@@ -419,12 +419,12 @@ namespace QuareTix.DiwaCalculations
 				var T = _bedarf.StartTime;
 				// The loop may run past the end of demand while a boiler is still running, but
 				// only up to two days of samples.
-				var endOfYear = (2 * 24 * 3600) / _bedarf.Interval; // zwei Tage...
+				var maxIndex = (2 * 24 * 3600) / _bedarf.Interval; // zwei Tage...
 
 				var kaltesWasserTemp = _heizen.Ruecklauftemperatur;
 
 				// Past the last demand sample, the alphas stay 0, so only recharge continues.
-				while (index < _bedarf.Count || index < endOfYear && KesselInBetrieb)
+				while (index < _bedarf.Count || index < maxIndex && KesselInBetrieb)
 				{
 					double alphaBered = 0;
 					double alphaK_dot = 0;

@@ -135,7 +135,7 @@ namespace QuareTix.DiwaCalculations
         double Wsp = 5.82 * exactData.Leistungskennzahl.SIValue * (1.0 + Math.Sqrt(exactData.Leistungskennzahl.SIValue)) / Math.Sqrt(exactData.Leistungskennzahl.SIValue) * 3600 * 1000.0;   //spezifische "Masse" 1 W/K/sqrt(W/K) in Ws/sqrt(Ws)
         // Tank heat content for an assumed 50 K spread, measured in units of Wsp.
         double Wsp_speicher = _getVolumen.Invoke() * DiwaKonstanten.Rho * 50 * DiwaKonstanten.Cp / Wsp;   //Schichtung Unterschied heiß zu kalt ca 50 K
-        double sign = 0.5 * Wsp_speicher;
+        double halberSpeicheranteil = 0.5 * Wsp_speicher;
         // Ratio of the power at the requested conditions to the power at the reference row.
         double x = value / pN;
         if (MathHelper.Equal(x, 1.0, 0.001))
@@ -148,19 +148,19 @@ namespace QuareTix.DiwaCalculations
         // in both directions.
         if (x > 1.0)
         {
-          if (x - sign > 1.0)
+          if (x - halberSpeicheranteil > 1.0)
           {
-            return (true, exactData.Leistungskennzahl.SIValue * (x - sign));
+            return (true, exactData.Leistungskennzahl.SIValue * (x - halberSpeicheranteil));
           }
-          return (true, exactData.Leistungskennzahl.SIValue / (x - sign));
+          return (true, exactData.Leistungskennzahl.SIValue / (x - halberSpeicheranteil));
         }
         x = 1.0 / x;
-        if (x - sign > 1.0)
+        if (x - halberSpeicheranteil > 1.0)
         {
-          return (true, exactData.Leistungskennzahl.SIValue / (x - sign));
+          return (true, exactData.Leistungskennzahl.SIValue / (x - halberSpeicheranteil));
         }
 
-        return (true, exactData.Leistungskennzahl.SIValue * (x - sign));
+        return (true, exactData.Leistungskennzahl.SIValue * (x - halberSpeicheranteil));
       }
       return (false, AbstractLeistungsdaten.InvalidValue);
     }

@@ -30,12 +30,12 @@ namespace QuareTix.DiwaCalculations
     {
       // Reads the old curves before they are replaced so their visibility carries over; on first
       // creation these are null.
-      var heizlinieIsVisible = Heizlinie;
-      var heizlinieSpeicherIsVisible = HeizlinieSpeicher;
+      var alteHeizlinie = Heizlinie;
+      var alteHeizlinieSpeicher = HeizlinieSpeicher;
       Heizlinie = Heizlinie.Create(model, Bedarf, false);
-      Heizlinie.SetVisibility(heizlinieIsVisible);
+      Heizlinie.SetVisibility(alteHeizlinie);
       HeizlinieSpeicher = Heizlinie.Create(model, Bedarf, true);
-      HeizlinieSpeicher.SetVisibility(heizlinieSpeicherIsVisible);
+      HeizlinieSpeicher.SetVisibility(alteHeizlinieSpeicher);
     }
 
     internal void HideAllDataseries()

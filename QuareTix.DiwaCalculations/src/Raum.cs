@@ -160,10 +160,10 @@ namespace QuareTix.DiwaCalculations
     /// </summary>
     internal Zapfstelle GroessteDusche()
     {
-      var bd = Zapfstellen.Where(z => z.IsShower);
-      if (!bd.Any())
+      var duschen = Zapfstellen.Where(z => z.IsShower);
+      if (!duschen.Any())
         return null;
-      return bd.Aggregate((z1, z2) => z1.VerbrauchEnergie.SIValue > z2.VerbrauchEnergie.SIValue ? z1 : z2);
+      return duschen.Aggregate((z1, z2) => z1.VerbrauchEnergie.SIValue > z2.VerbrauchEnergie.SIValue ? z1 : z2);
     }
 
     // Hilfslogik zur Ersetzung von kleinen Zapfstellen
@@ -171,9 +171,8 @@ namespace QuareTix.DiwaCalculations
     {
       get
       {
-        // Counts wash basins, bidets, hand basins and kitchen sinks, not only bidets, despite the
-        // variable name.
-        int anzahlBidets = 0;
+        // Counts wash basins, bidets, hand basins and kitchen sinks, not only bidets.
+        int anzahl = 0;
         foreach (var z in Zapfstellen)
         {
           if (new[] { ZapfstellenTyp.Waschtisch_WT,
@@ -181,9 +180,9 @@ namespace QuareTix.DiwaCalculations
                   ZapfstellenTyp.Handwaschbecken_HT,
                   ZapfstellenTyp.KuechenSpuele_SP}
                   .Contains(z.Typ))
-            anzahlBidets++;
+            anzahl++;
         }
-        return anzahlBidets;
+        return anzahl;
       }
     }
 

@@ -26,7 +26,7 @@ namespace QuareTix.DiwaCalculations
         /// </summary>
         internal static double StandardStandbyVerluste(double volumen, double T_speicher)
         {
-            double[] verluste = new double[] { 5.0, 30.0, 50.0, 80.0, 100.0, 120.0, 150.0, 200.0, 300.0, 400.0, 500.0, 600.0, 800.0, 1000.0, 1250.0, 1500.0, 2000.0 };
+            double[] volumenStufenLiter = new double[] { 5.0, 30.0, 50.0, 80.0, 100.0, 120.0, 150.0, 200.0, 300.0, 400.0, 500.0, 600.0, 800.0, 1000.0, 1250.0, 1500.0, 2000.0 };
             double[] kWh = new double[] { 0.35, 0.6, 0.78, 0.98, 1.1, 1.2, 1.35, 1.56, 1.91, 2.2, 2.46, 2.69, 3.11, 3.48, 3.89, 4.26, 4.92 };
             // The simulation setting turns standby losses off entirely.
             if (CalculationPreferences.SimParameters.OhneSpeicherverluste)
@@ -37,13 +37,13 @@ namespace QuareTix.DiwaCalculations
             {
                 return 0.0;
             }
-            double s = volumen * 1000;
+            double liter = volumen * 1000;
 
             // The first table step at or above the volume is used, so 0.25 m³ gets the 300 l
             // value.
-            for (var i = 0; i < verluste.Length; ++i)
+            for (var i = 0; i < volumenStufenLiter.Length; ++i)
             {
-                if (s <= verluste[i])
+                if (liter <= volumenStufenLiter[i])
                     return kWh[i] * 3600 * 1000 / DiwaKonstanten.BezugsdifferenzSpeicherverluste * (T_speicher - DiwaKonstanten.T_BezugVerluste);
             }
             // Volumes above 2000 l keep the largest table value.

@@ -375,14 +375,14 @@ namespace QuareTix.DiwaCalculations
             }
 
             // erreichte Wärmemenge kumulieren
-            var Q_Kumuliert_Bereitschaft = P_Uebertragung_Bereitschaft * Bedarf.Interval;
+            var Q_Intervall_Bereitschaft = P_Uebertragung_Bereitschaft * Bedarf.Interval;
             // AbgabeKumuliert is a running total; the series stores the cumulative value, not the
             // value for this step.
-            _bereitschaft.AbgabeKumuliert += Q_Kumuliert_Bereitschaft;
+            _bereitschaft.AbgabeKumuliert += Q_Intervall_Bereitschaft;
             AbgabeBereitschaft.Add(_bereitschaft.AbgabeKumuliert);
 
             // Speicherinhalt erhöhen
-            _bereitschaft.Q_Speicherinhalt += Q_Kumuliert_Bereitschaft;
+            _bereitschaft.Q_Speicherinhalt += Q_Intervall_Bereitschaft;
 
             // The uncapped value is returned when in fast-abort mode; the caller checks Error
             // before using it.
@@ -413,13 +413,13 @@ namespace QuareTix.DiwaCalculations
             }
 
             // erreichte Wärmemenge kumulieren
-            double Q_Kumuliert_Vorwaermung = P_Uebertragung_Vorwaermung * Bedarf.Interval;
-            _vorwaermung.AbgabeKumuliert += Q_Kumuliert_Vorwaermung;
+            double Q_Intervall_Vorwaermung = P_Uebertragung_Vorwaermung * Bedarf.Interval;
+            _vorwaermung.AbgabeKumuliert += Q_Intervall_Vorwaermung;
             // One value is added per step, keeping this series aligned with the others.
             AbgabeVorwaermung.Add(_vorwaermung.AbgabeKumuliert);
 
             // Speicherinhalt erhöhen
-            _vorwaermung.Q_Speicherinhalt += Q_Kumuliert_Vorwaermung;
+            _vorwaermung.Q_Speicherinhalt += Q_Intervall_Vorwaermung;
 
             return P_Uebertragung_Vorwaermung;
         }
@@ -546,12 +546,12 @@ namespace QuareTix.DiwaCalculations
 		{
 			// The old mean temperature is stored as a negative so that adding the new one gives
 			// the change in this step.
-			double oldtemp = -_bereitschaft.T_SpeicherGemittelt;
+			double deltaT = -_bereitschaft.T_SpeicherGemittelt;
 
 			_bereitschaft.CalculateTemperaturen();
 
 			// für Anzeizezwecke kumulieren
-			oldtemp += _bereitschaft.T_SpeicherGemittelt;
+			deltaT += _bereitschaft.T_SpeicherGemittelt;
 
 			// AUFZEICHNEN TEMPERATUR
 			SpeicherMittelTemperaturBereitschaft.Add(_bereitschaft.T_SpeicherGemittelt);
@@ -574,7 +574,7 @@ namespace QuareTix.DiwaCalculations
 				return 0.0;
 			}
 
-			return oldtemp;
+			return deltaT;
 		}
 
 		/// <summary>
@@ -583,12 +583,12 @@ namespace QuareTix.DiwaCalculations
 		//-------------------------------------------------------------------------
 		private double CalculateTemperaturVorwaermung()
 		{
-			double oldtemp = -_vorwaermung.T_SpeicherGemittelt;
+			double deltaT = -_vorwaermung.T_SpeicherGemittelt;
 
 			_vorwaermung.CalculateTemperaturen();
 
 			// für Anzeizezwecke kumulieren
-			oldtemp += _vorwaermung.T_SpeicherGemittelt;
+			deltaT += _vorwaermung.T_SpeicherGemittelt;
 
 			// AUFZEICHNEN TEMPERATUR
 			SpeicherMittelTemperaturVorwaermung.Add(_vorwaermung.T_SpeicherGemittelt);
@@ -608,7 +608,7 @@ namespace QuareTix.DiwaCalculations
 				return 0.0;
 			}
 
-			return oldtemp;
+			return deltaT;
 		}
 
 
