@@ -290,7 +290,7 @@ namespace QuareTix.Diwa
 				int zeilenlaenge = daten[i].Length; 
 				AddColumnsIfNecessary(zeilenlaenge); 
 				GRID_Daten.Rows[i + NR_FIXED_ROWS].Cells[0].Value = string.Format(Resources.rs_ZeileX, (i + 1).ToString()); 
-				for (int j = NR_FIXED_COLUMNS; j < zeilenlaenge + 1; j++) 
+				for (int j = NR_FIXED_COLUMNS; j < zeilenlaenge + NR_FIXED_COLUMNS; j++) 
 				{ 
 					GRID_Daten.Rows[i + NR_FIXED_ROWS].Cells[j].Value = daten[i][j - NR_FIXED_COLUMNS]; 
 				} 
