@@ -188,7 +188,7 @@ namespace QuareTix.Diwa
          // Set when measured data exists but not at 10 °C cold water, or when data cannot be
          // calculated. It appends the note that the product can still be selected. Measured data
          // at 10 °C adds no text.
-         var dontDisplay = false;
+         var trotzdemAuswaehlbarHinweis = false;
 
          //Wenn Kaltwassertemperatur nicht passt, welche gemessen wurde
          if (LeistungsdatenGemessenVorhanden && !Kaltwassertemperatur10C)
@@ -196,7 +196,7 @@ namespace QuareTix.Diwa
             msg += Environment.NewLine;
             msg += Environment.NewLine;
             msg += Resources.rs_KaltwasserTemperaturNichtGleich10GradCelsius;
-            dontDisplay = true;
+            trotzdemAuswaehlbarHinweis = true;
          }
          else if (!LeistungsdatenGemessenVorhanden && !LeistungsdatenNichtBerechenbar)
          {
@@ -206,17 +206,17 @@ namespace QuareTix.Diwa
             msg += Environment.NewLine;
             msg += Environment.NewLine;
             msg += Resources.rs_DieLeistungsdatenWerdenBerechnet;
-            dontDisplay = false;
+            trotzdemAuswaehlbarHinweis = false;
          }
          else if (LeistungsdatenNichtBerechenbar)
          {
             msg += Environment.NewLine;
             msg += Environment.NewLine;
             msg += Resources.rs_KeineMessdatenKannNichtBerechnetWerden;
-            dontDisplay = true;
+            trotzdemAuswaehlbarHinweis = true;
          }
 
-         if (dontDisplay)
+         if (trotzdemAuswaehlbarHinweis)
          {
             msg += Environment.NewLine;
             msg += Environment.NewLine;

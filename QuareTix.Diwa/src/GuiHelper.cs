@@ -95,7 +95,7 @@ namespace QuareTix.Diwa
     }
 
 
-    internal static Color ColorDiv2(Color color)
+    internal static Color ColorTwoThirds(Color color)
     {
       return Color.FromArgb((color.R * 2) / 3, (color.G * 2) / 3, (color.B * 2) / 3);
     }

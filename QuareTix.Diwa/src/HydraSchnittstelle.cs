@@ -221,7 +221,7 @@ namespace QuareTix.Diwa
       // when written.
       var m = projekt.Model;
       var h = m.Heizen;
-      double bedarfskennzahl, speicherzuschlag, tKa, tHei, tHeiB, tSpB;
+      double bedarfskennzahl, kesselzuschlag, tKa, tZapf, tHeiB, tSpB;
       XmlNode productsNode, productNode;
 
       #region Knoten schreiben
@@ -237,19 +237,19 @@ namespace QuareTix.Diwa
       // Demand figure and surcharge are only defined for the normal distribution variant; for all
       // others 0 is written.
       bedarfskennzahl = 0;
-      speicherzuschlag = 0;
+      kesselzuschlag = 0;
       if (m.Berechnungsvariante == Berechnungsvariante.Normalverteilung)
       {
         var nv = projekt.Berechnungen as Berechnungen_Normalverteilung;
         bedarfskennzahl = nv.Bedarfskennzahl;
-        speicherzuschlag = nv.Kesselzuschlag / 1000d;  // W in kW umrechnen
+        kesselzuschlag = nv.Kesselzuschlag / 1000d;  // W in kW umrechnen
       }
       XmlHelper.AddDoubleNode(twe, "Bedarfskennzahl", bedarfskennzahl);
-      XmlHelper.AddDoubleNodeWithAttribute(twe, "Kesselzuschlag", speicherzuschlag, "Einheit", "kW");
+      XmlHelper.AddDoubleNodeWithAttribute(twe, "Kesselzuschlag", kesselzuschlag, "Einheit", "kW");
 
       // The tap temperature is used for the performance figures of both the standby and the
       // preheating tanks.
-      tHei = m.Zapftemperatur;
+      tZapf = m.Zapftemperatur;
 
       tKa = h.KaltwasserTemperatur.SIValue;
       // Kelvin to °C, e.g. 283.15 K gives 10 °C.
@@ -286,8 +286,8 @@ namespace QuareTix.Diwa
         if (speicher.Typ != SpeicherTyp.Heizungswasser)
         {
           // Item2 of the result holds the power in W, which is divided by 1000 to give kW.
-          XmlHelper.AddDoubleNodeWithAttribute(productNode, "Leistung", speicher.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.High, tHei, tHeiB, tKa, false, tSpB).Item2 / 1000, "Einheit", "kW");
-          XmlHelper.AddDoubleNode(productNode, "Leistungskennzahl", speicher.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.High, tHei, tHeiB, tKa).Item2);
+          XmlHelper.AddDoubleNodeWithAttribute(productNode, "Leistung", speicher.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.High, tZapf, tHeiB, tKa, false, tSpB).Item2 / 1000, "Einheit", "kW");
+          XmlHelper.AddDoubleNode(productNode, "Leistungskennzahl", speicher.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.High, tZapf, tHeiB, tKa).Item2);
         }
         else
         {
@@ -323,8 +323,8 @@ namespace QuareTix.Diwa
 
         if (speicher.Typ != SpeicherTyp.Heizungswasser)
         {
-          XmlHelper.AddDoubleNodeWithAttribute(productNode, "Leistung", speicher.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.High, tHei, tHeiB, tKa, false, tSpB).Item2 / 1000, "Einheit", "kW");
-          XmlHelper.AddDoubleNode(productNode, "Leistungskennzahl", speicher.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.High, tHei, tHeiB, tKa).Item2);
+          XmlHelper.AddDoubleNodeWithAttribute(productNode, "Leistung", speicher.Leistungsdaten.CalcLeistung(SpeicherPerformanceTyp.High, tZapf, tHeiB, tKa, false, tSpB).Item2 / 1000, "Einheit", "kW");
+          XmlHelper.AddDoubleNode(productNode, "Leistungskennzahl", speicher.Leistungsdaten.CalcLeistungszahl(SpeicherPerformanceTyp.High, tZapf, tHeiB, tKa).Item2);
         }
         else
         {

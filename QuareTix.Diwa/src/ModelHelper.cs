@@ -12,16 +12,16 @@ namespace QuareTix.Diwa
 
     internal static double MaxSchuettleistungFriwa(Projekt projekt)
     {
-      var maxBedarf = projekt.Model;
+      var model = projekt.Model;
       return projekt.Profile.Bedarf.MaxSteigung.Wert / DiwaKonstanten.Cp / DiwaKonstanten.Rho /
-             (maxBedarf.Heizen.FriwaAustrittTemperatur.SIValue - maxBedarf.Heizen.KaltwasserTemperatur.SIValue);
+             (model.Heizen.FriwaAustrittTemperatur.SIValue - model.Heizen.KaltwasserTemperatur.SIValue);
     }
 
     internal static double MaxZapfrate(Projekt projekt, double T_warmwasser)
     {
-      var maxBedarf = projekt.Model;
+      var model = projekt.Model;
       return projekt.Profile.Bedarf.MaxSteigung.Wert / DiwaKonstanten.Cp / DiwaKonstanten.Rho /
-             (T_warmwasser - maxBedarf.Heizen.KaltwasserTemperatur.SIValue);
+             (T_warmwasser - model.Heizen.KaltwasserTemperatur.SIValue);
     }
 
     internal static bool GesamtBereitschaftsVolumenNichtAusreichend(Model model)

@@ -180,7 +180,7 @@ namespace QuareTix.Diwa
                 Int32 iX = XAchse.GetX( mk.Index );
                 Int32 iY1 = YAchseLinks.GetY( mk.IstBedarf );
                 Int32 iY2 = YAchseLinks.GetY( mk.IstBedarf + mk.Wert );
-                Pen mm = new Pen( GuiHelper.ColorDiv2( _properties.SpeicherColor ), _properties.SpeicherPen.Width );
+                Pen mm = new Pen( GuiHelper.ColorTwoThirds( _properties.SpeicherColor ), _properties.SpeicherPen.Width );
                 _graphics.DrawLine( mm, iX, iY1, iX, iY2 );
 
                 PointF rst = new PointF( iX - 5, iY1 );
