@@ -91,8 +91,8 @@ namespace QuareTix.Diwa
       TemperaturAustrittVorwaermungPen.DashStyle = DashStyle.DashDot;
       MarkierungHeizenPen = new Pen(HeizenColor, 1 * skalierung);
       MarkierungSpeicherPen = new Pen(SpeicherColor, 1 * skalierung);
-      MainTickmarkLength = (int)MathHelper.Round(10 * skalierung);
-      SubTickmarkLength = (int)MathHelper.Round(5 * skalierung);
+      MainTickmarkLength = MathHelper.Round(10 * skalierung);
+      SubTickmarkLength = MathHelper.Round(5 * skalierung);
     }
 
     /// <summary>

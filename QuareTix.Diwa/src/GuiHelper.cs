@@ -14,7 +14,7 @@ namespace QuareTix.Diwa
         foreach (Form form in Application.OpenForms)
         {
           if (form is QuareTix.Diwa.MainView)
-            return form as QuareTix.Diwa.MainView;
+            return form;
         }
 
         return null;

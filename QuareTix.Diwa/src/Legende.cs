@@ -28,7 +28,7 @@ namespace QuareTix.Diwa
     {
       // Fixed width of 300 pixels, adjusted for screen DPI; the height follows from the entry
       // count.
-      Width = GuiHelper.ScaleDpi((int)300, null);
+      Width = GuiHelper.ScaleDpi(300, null);
     }
 
     /// <summary>

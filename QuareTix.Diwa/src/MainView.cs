@@ -365,7 +365,7 @@ namespace QuareTix.Diwa
                 TextAlign = ContentAlignment.MiddleLeft,
                 AutoSize = false,
                 ForeColor = Preferences.Configuration.NavigationTextColor,
-                Font = new Font(new FontFamily(Preferences.Configuration.DefaultFontname), Preferences.Configuration.DefaultFontsize! * 1.2f, FontStyle.Bold)
+                Font = new Font(new FontFamily(Preferences.Configuration.DefaultFontname), Preferences.Configuration.DefaultFontsize * 1.2f, FontStyle.Bold)
             };
             // Vertical padding centers the text in a 30-pixel row, using the label's height before
             // docking. A 23-pixel label gets 3 pixels above and below.
@@ -396,7 +396,7 @@ namespace QuareTix.Diwa
                 AutoSize = false,
                 Tag = (int)id,
                 ForeColor = Preferences.Configuration.NavigationTextColor,
-                Font = new Font(new FontFamily(Preferences.Configuration.DefaultFontname), Preferences.Configuration.DefaultFontsize! * 1.2f, FontStyle.Regular)
+                Font = new Font(new FontFamily(Preferences.Configuration.DefaultFontname), Preferences.Configuration.DefaultFontsize * 1.2f, FontStyle.Regular)
             };
             int offset = (32 - lblEntry.Height) / 2;
             lblEntry.Padding = new Padding(20, offset, 0, offset);

@@ -280,16 +280,16 @@ namespace QuareTix.Diwa {
                     case 1: {
                             e.Graphics.FillRectangle(new SolidBrush(e.CellStyle.BackColor), e.CellBounds);
                             var size = e.Graphics.MeasureString(row.Wert, _textFont, e.CellBounds.Size).ToSize();
-                            var top = e.CellBounds.Y + (int)(e.CellBounds.Height - size.Height) / 2;
+                            var top = e.CellBounds.Y + (e.CellBounds.Height - size.Height) / 2;
                             // Right-aligns the value: x is the cell's right edge minus the text
                             // width.
-                            TextRenderer.DrawText(e.Graphics, row.Wert, _textFont, new Point(e.CellBounds.X + e.CellBounds.Width - (int)size.Width, top), row.TextColor);
+                            TextRenderer.DrawText(e.Graphics, row.Wert, _textFont, new Point(e.CellBounds.X + e.CellBounds.Width - size.Width, top), row.TextColor);
                             break;
                         }
                     case 2: {
                             e.Graphics.FillRectangle(new SolidBrush(e.CellStyle.BackColor), e.CellBounds);
                             var size = e.Graphics.MeasureString(row.Einheit, _textFont, e.CellBounds.Size).ToSize();
-                            var top = e.CellBounds.Y + (int)(e.CellBounds.Height - size.Height) / 2;
+                            var top = e.CellBounds.Y + (e.CellBounds.Height - size.Height) / 2;
                             TextRenderer.DrawText(e.Graphics, row.Einheit, _textFont, new Point(e.CellBounds.X, top), row.TextColor);
                             break;
                         }
