@@ -116,8 +116,7 @@ namespace QuareTix.Diwa
       {
         // "Wq" contains both an ascender and a descender, so the measured height covers a full
         // text line.
-        SizeF tSize = TextExtent("Wq", false);
-        return tSize.Height;
+        return TextExtent("Wq", false).Height;
       }
     }
 

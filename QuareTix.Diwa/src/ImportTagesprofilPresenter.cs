@@ -200,8 +200,7 @@ namespace QuareTix.Diwa
                 // The result is stored in Tagesprofil and the dialog closed only after Import
                 // succeeds; on an exception Tagesprofil keeps its previous value and the dialog
                 // stays open.
-                Tagesprofil tp = _import.Import();
-                Tagesprofil = tp;
+                Tagesprofil = _import.Import();
                 Tagesprofil.Name = name;
                 _view.Close();
             }

@@ -319,9 +319,7 @@ namespace QuareTix.Diwa
             // object is dropped. The return skips the normal start path.
             if (Preferences.CalledFromHydra)
             {
-                var ret = Preferences.HydraSchnittstelle.Laden();
-
-                switch (ret)
+                switch (Preferences.HydraSchnittstelle.Laden())
                 {
                     case HydraLadenStatus.Ok:
                         this._view.InitHydra(Preferences.HydraSchnittstelle);
@@ -499,9 +497,7 @@ namespace QuareTix.Diwa
                     return true;
                 }
 
-                var res = MessageBox.Show(DiwaCalculations.Properties.Resources.rs_SollenProjekteZurueckZuHydraExportiertWerden, "", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-
-                switch (res)
+                switch (MessageBox.Show(DiwaCalculations.Properties.Resources.rs_SollenProjekteZurueckZuHydraExportiertWerden, "", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
                 {
                     // Yes saves and closes the project before exporting, so the handed-back files
                     // hold the latest data.
@@ -562,8 +558,7 @@ namespace QuareTix.Diwa
 
             try
             {
-                var csv = this._projekt.Profile.Bedarf.GetCsvData(3.6e6, 0);
-                File.WriteAllText(saveFileDialog.FileName, csv.ToString());
+                File.WriteAllText(saveFileDialog.FileName, this._projekt.Profile.Bedarf.GetCsvData(3.6e6, 0).ToString());
             }
             catch
             {

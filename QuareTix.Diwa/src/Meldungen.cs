@@ -310,9 +310,7 @@ namespace QuareTix.Diwa
                 return;
             }
 
-            var spitze_Bilanzhorizont = _profile.Heizlinie.BedarfMitVerlusten.MaxSteigung;
-
-            UnitConvert.ToUserValueAndUnitWithDecimalPlaces(spitze_Bilanzhorizont.Wert, Quantity.ThermischeLeistung, _stellenLeistung, out wert, out einheit);
+            UnitConvert.ToUserValueAndUnitWithDecimalPlaces(_profile.Heizlinie.BedarfMitVerlusten.MaxSteigung.Wert, Quantity.ThermischeLeistung, _stellenLeistung, out wert, out einheit);
             Add(new Meldung(Resources.rs_DurchflussMitErklaerung.DP(), wert, einheit, false));
 
             // friwa

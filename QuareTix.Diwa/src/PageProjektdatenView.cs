@@ -39,9 +39,7 @@ namespace QuareTix.Diwa {
          bool fileExists = System.IO.File.Exists(fileFullPath);
          removeButton.Enabled = fileExists;
          if (fileExists) {
-            MemoryStream memoryStream = new MemoryStream(System.IO.File.ReadAllBytes(fileFullPath));
-            Image imageFromStream = Image.FromStream(memoryStream);
-            pictureBox.Image = imageFromStream;
+            pictureBox.Image = Image.FromStream(new MemoryStream(System.IO.File.ReadAllBytes(fileFullPath)));
          }
          else {
             pictureBox.Image = null;

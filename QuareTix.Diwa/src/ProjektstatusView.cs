@@ -193,8 +193,7 @@ namespace QuareTix.Diwa
                 {
                     AddRow();
                     WriteLeft(Resources.rs_Vorwaermvolumen.DP());
-                    string text = _projekt.Model.Heizen.Vorwaermung.Volumen.ToUserValueAndUnit();
-                    WriteRight(text);
+                    WriteRight(_projekt.Model.Heizen.Vorwaermung.Volumen.ToUserValueAndUnit());
                 }
 
                 // Blank spacer row that separates the temperature block.

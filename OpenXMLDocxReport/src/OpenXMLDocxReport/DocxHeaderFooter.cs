@@ -269,8 +269,7 @@ namespace OpenXMLDocxReport
         {
             // EvenAndOddHeaders makes Word use the Even references on even pages; without it every
             // page except a title page uses the Default ones.
-            Settings documentSettings1 = new Settings(new EvenAndOddHeaders());
-            return documentSettings1;
+            return new Settings(new EvenAndOddHeaders());
         }
 
         /// <summary>

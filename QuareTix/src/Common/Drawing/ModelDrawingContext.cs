@@ -61,8 +61,7 @@ namespace QuareTix.Common.Drawing
 
         public DrawingSize TextExtent(string txt, Guid style)
         {
-            var size = _svgDrawing.TextExtent(txt, _styles[style]);
-            return size;
+            return _svgDrawing.TextExtent(txt, _styles[style]);
         }
 
         /// <summary>
