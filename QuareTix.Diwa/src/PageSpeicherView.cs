@@ -136,7 +136,7 @@ namespace QuareTix.Diwa
       // COL_DATA is never shown. An empty grid shows only the name column, which holds the
       // message.
       foreach(DataGridViewColumn col in GRID_Products.Columns)
-        col.Visible = (!col.Index.Equals(COL_DATA) && (col.Index.Equals(0) || !emptyGrid));
+        col.Visible = (!col.Index.Equals(COL_DATA) && (col.Index.Equals(COL_NAME) || !emptyGrid));
 
       if(!emptyGrid)
       {

@@ -13,7 +13,7 @@ namespace QuareTix.Diwa {
 
         IPageStartseiteView _view => View as IPageStartseiteView;
 
-        public override Berechnungsschritt DiagramVisible => 0;
+        public override Berechnungsschritt DiagramVisible => Berechnungsschritt.NichtDefiniert;
 
         public override Boolean BrauchtDefiniertenBedarf => false;
 

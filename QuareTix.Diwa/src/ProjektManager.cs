@@ -50,7 +50,7 @@ namespace QuareTix.Diwa
       };
 
       // Pruefen, ob die Datei eine .diwa- oder .mdb-Erweiterung hat
-      if (!Path.GetExtension(file).Equals(".diwa") && !Path.GetExtension(file).Equals(".mdb"))
+      if (!Path.GetExtension(file).Equals(ProjectConverter.PROJECTFILE_EXTENSION) && !Path.GetExtension(file).Equals(ProjectConverter.OLD_PROJECTFILE_EXTENSION))
       {
         // The extension comparison is case-sensitive, so ".DIWA" is rejected.
         result.Status = ProjectLoadingResult.InvalidFileExtension;
@@ -192,7 +192,7 @@ namespace QuareTix.Diwa
             // The archive must contain model.xml at its root. If it does not, the exception ends
             // in the corrupt-file message. Up to CloseProject below, the open project stays
             // untouched.
-            using (FileStream stream = new FileStream(Path.Combine(tempFolder, "model.xml"), FileMode.Open))
+            using (FileStream stream = new FileStream(Path.Combine(tempFolder, ProjectConverter.MODEL_FILENAME), FileMode.Open))
             {
               loadedModel = this.LoadModel(stream);
             }
@@ -267,7 +267,7 @@ namespace QuareTix.Diwa
         dlg.Filter = GetDialogFilterForProjects();
         dlg.InitialDirectory = Preferences.Options.ProjektePath;
         dlg.Title = DiwaCalculations.Properties.Resources.rs_ProjektOeffnen;
-        dlg.DefaultExt = ".diwa";
+        dlg.DefaultExt = ProjectConverter.PROJECTFILE_EXTENSION;
 
         if (dlg.ShowDialog() == DialogResult.Cancel)
         {
@@ -334,7 +334,7 @@ namespace QuareTix.Diwa
       do
       {
         ++n;
-        candidate = $"Projekt {n}{".diwa"}";
+        candidate = $"Projekt {n}{ProjectConverter.PROJECTFILE_EXTENSION}";
       } while (File.Exists(Path.Combine(folder, candidate)));
       return candidate;
     }
@@ -348,7 +348,7 @@ namespace QuareTix.Diwa
       using (SaveFileDialog dlg = new SaveFileDialog())
       {
         dlg.InitialDirectory = Preferences.Options.ProjektePath;
-        dlg.DefaultExt = ".diwa";
+        dlg.DefaultExt = ProjectConverter.PROJECTFILE_EXTENSION;
         dlg.Filter = this.GetDialogFilterForProjects();
         // Dateinamen generieren
         dlg.FileName = this.CreateNewProjectFilename(Preferences.Options.ProjektePath);
@@ -412,7 +412,7 @@ namespace QuareTix.Diwa
       // Model in Projektdatei speichern
       using (ZipArchive zip = ZipFile.Open(this.Projekt.FullPath, ZipArchiveMode.Create))
       {
-        using (Stream modelStream = zip.CreateEntry("model.xml").Open())
+        using (Stream modelStream = zip.CreateEntry(ProjectConverter.MODEL_FILENAME).Open())
         {
           this.SaveModel(modelStream);
         }

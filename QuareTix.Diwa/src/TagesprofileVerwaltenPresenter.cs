@@ -140,11 +140,11 @@ namespace QuareTix.Diwa
             string pathname = name.Replace('/', '_').Replace('<', '_').Replace('>', '_').Replace(':', '_').Replace('"', '_').Replace('\\', '_').Replace('|', '_').Replace('?', '_').Replace('*', '_');
             int index = 1;
 
-            string fullname = Path.Combine(Preferences.UserDefinedProfilesFolder, $"{pathname}.dp");
+            string fullname = Path.Combine(Preferences.UserDefinedProfilesFolder, $"{pathname}{Tagesprofil.FILE_EXTENSION}");
 
             while (File.Exists(fullname))
             {
-                fullname = Path.Combine(Preferences.UserDefinedProfilesFolder, $"{pathname}_{index}.dp");
+                fullname = Path.Combine(Preferences.UserDefinedProfilesFolder, $"{pathname}_{index}{Tagesprofil.FILE_EXTENSION}");
                 index++;
             }
 
@@ -181,7 +181,7 @@ namespace QuareTix.Diwa
             foreach (string name in Directory.GetFiles(folder))
             {
                 // Only ".dp" files count, matched case-insensitively.
-                if (Path.GetExtension(name).ToLower() != ".dp")
+                if (Path.GetExtension(name).ToLower() != Tagesprofil.FILE_EXTENSION)
                 {
                     continue;
                 }

@@ -353,7 +353,7 @@ namespace QuareTix.Diwa
             // a partial last slot. For example, von 0, bis 100, intervall 30 gives 3 slots, the
             // last one 60-90. With bis <= von there is still one slot. An intervall of zero
             // throws.
-            GRID_Zapfprofile.ColumnCount = 2 + Math.Max(1, (bis - von) / _intervall);
+            GRID_Zapfprofile.ColumnCount = COL_FIRST_DATA + Math.Max(1, (bis - von) / _intervall);
 
             int von2 = von;
             int bis2 = von + intervall;
@@ -429,7 +429,7 @@ namespace QuareTix.Diwa
                 GRID_Zapfprofile.Columns[COL_AKTIV].Visible = false;
                 // This hint row lies past _zapfstellen.Count, so SelectionChanged ignores it.
                 GRID_Zapfprofile.RowCount = 1;
-                GRID_Zapfprofile.Rows[0].Cells[0].Value = Resources.rs_KeineZapfstellenDefiniert;
+                GRID_Zapfprofile.Rows[0].Cells[COL_NAME].Value = Resources.rs_KeineZapfstellenDefiniert;
 
                 _showHint = false;
 

@@ -102,7 +102,7 @@ namespace OpenXMLDocxReport
 		/// </summary>
 		public DocxStyle CreateHeaderStyleRow1()
 		{
-			return this.CreateNewStyle("HeaderStyleRow1");
+			return this.CreateNewStyle(DocxHeaderFooter.HEADER_STYLE_ROW1);
 		}
 
 		/// <summary>
@@ -111,7 +111,7 @@ namespace OpenXMLDocxReport
 		/// </summary>
 		public DocxStyle CreateHeaderStyleRow2()
 		{
-			return this.CreateNewStyle("HeaderStyleRow2");
+			return this.CreateNewStyle(DocxHeaderFooter.HEADER_STYLE_ROW2);
 		}
 
 		/// <summary>
@@ -120,7 +120,7 @@ namespace OpenXMLDocxReport
 		/// </summary>
 		public DocxStyle CreateFooterStyleRow1()
 		{
-			return this.CreateNewStyle("FooterStyleRow1");
+			return this.CreateNewStyle(DocxHeaderFooter.FOOTER_STYLE_ROW1);
 		}
 
 		/// <summary>
@@ -129,7 +129,7 @@ namespace OpenXMLDocxReport
 		/// </summary>
 		public DocxStyle CreateFooterStyleRow2()
 		{
-			return this.CreateNewStyle("FooterStyleRow2");
+			return this.CreateNewStyle(DocxHeaderFooter.FOOTER_STYLE_ROW2);
 		}
 
 		/// <summary>

@@ -111,8 +111,8 @@ namespace QuareTix.Common.Drawing
                 {
                     if (style == BoldToggleStyles[i, j])
                     {
-                        if (j == 0) return BoldToggleStyles[i, 1];
-                        else return BoldToggleStyles[i, 0];
+                        if (j == COLUMN_DEFAULT_STYLES) return BoldToggleStyles[i, COLUMN_BOLD_STYLES];
+                        else return BoldToggleStyles[i, COLUMN_DEFAULT_STYLES];
                     }
                 }
             }

@@ -37,15 +37,15 @@ namespace QuareTix.Drawing.SVG
               DrawRectangle(g, element as SvgRectangle);
               break;
 
-           case "line":
+           case SvgLine.NodeName:
               DrawLine(g, element as SvgLine);
               break;
 
-            case "text":
+            case SvgText.NodeName:
               DrawText(g, element as SvgText);
               break;
 
-            case "circle":
+            case SvgCircle.NodeName:
               DrawCircle(g, element as SvgCircle);
               break;
 
