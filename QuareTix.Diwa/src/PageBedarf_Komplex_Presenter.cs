@@ -313,7 +313,7 @@ namespace QuareTix.Diwa
         public void ZapfprofilStartzeitChangedRequest(string value)
         {
             // Old value is kept so the edit can be rolled back if the profile check rejects it.
-            int sizeValueOld = _selectedZapfprofil.Startzeit.SIValue;
+            int startzeitOld = _selectedZapfprofil.Startzeit.SIValue;
 
             _selectedZapfprofil.Startzeit.SetUserValue(value);
 
@@ -323,7 +323,7 @@ namespace QuareTix.Diwa
             {
                 // Restores the previous SI start time so the profile list never keeps an invalid
                 // entry; the view is refreshed below either way.
-                _selectedZapfprofil.Startzeit.SIValue = sizeValueOld;
+                _selectedZapfprofil.Startzeit.SIValue = startzeitOld;
 
                 
                 MessageBox.Show(DiwaCalculations.Properties.Resources.rs_EingegebeneStartzeitNichtGueltig,

@@ -462,9 +462,9 @@ namespace QuareTix.Diwa
 
                                 // Each profile row adds one Zapfprofil; a device with no profile
                                 // rows gets none.
-                                for (int col = 0; col < tableProfile.Rows.Count; col++)
+                                for (int rowProfile = 0; rowProfile < tableProfile.Rows.Count; rowProfile++)
                                 {
-                                    Guid guidProfile = new Guid(tableProfile.Rows[col]["UUID"].ToString());
+                                    Guid guidProfile = new Guid(tableProfile.Rows[rowProfile]["UUID"].ToString());
                                     Zapfprofil zapfprofil = zapfstelle.AddZapfprofil();
                                     using (OleDbDataReader queryProfile = this.CreateQuery("SELECT * FROM PdProfileUsage WHERE UUID=" + guidProfile.ToString("B")))
                                     {
@@ -702,22 +702,22 @@ namespace QuareTix.Diwa
                 this._model.Projektdaten.ProjectNumber = query.GetFieldValue<string>(query.GetOrdinal("ShortDesc"));
             }
 
-            using (OleDbDataAdapter adapterPlanungsbeginn = CreateAdapter("SELECT * FROM CmContact WHERE ContactType=2"))
+            using (OleDbDataAdapter adapterContact = CreateAdapter("SELECT * FROM CmContact WHERE ContactType=2"))
             {
-                DataSet dsPlanungsbeginn = new DataSet();
-                adapterPlanungsbeginn.Fill(dsPlanungsbeginn);
+                DataSet dsContact = new DataSet();
+                adapterContact.Fill(dsContact);
 
-                DataTable tablePlanungsbeginn = dsPlanungsbeginn.Tables[0];
-                if (tablePlanungsbeginn.Rows.Count != 1)
+                DataTable tableContact = dsContact.Tables[0];
+                if (tableContact.Rows.Count != 1)
                 {
                     return;
                 }
 
-                Guid contactUid = new Guid(tablePlanungsbeginn.Rows[0]["UUID"].ToString());
+                Guid contactUid = new Guid(tableContact.Rows[0]["UUID"].ToString());
                 // Title is trimmed but the names are not, so empty parts leave extra spaces.
-                this._model.Projektdaten.Projektdaten.Name1 = tablePlanungsbeginn.Rows[0]["Title"].ToString().Trim() + " " +
-                    tablePlanungsbeginn.Rows[0]["FirstName"].ToString() + " " +
-                    tablePlanungsbeginn.Rows[0]["LastName"].ToString();
+                this._model.Projektdaten.Projektdaten.Name1 = tableContact.Rows[0]["Title"].ToString().Trim() + " " +
+                    tableContact.Rows[0]["FirstName"].ToString() + " " +
+                    tableContact.Rows[0]["LastName"].ToString();
                 
                 using (OleDbDataAdapter adapterCmtConnect = CreateAdapter("SELECT * FROM CmConnect WHERE ContactUUID=" + contactUid.ToString("B")))
                 {

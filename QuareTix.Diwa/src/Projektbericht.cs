@@ -639,16 +639,16 @@ namespace QuareTix.Diwa
 				{
 					//Warnung für Puffer/Frischwasserstation --> diese muss (bei Berechnung nach P100E, ErP max) die gesamte Durchflussmenge an Warmwasser zur Versorgung der Zapfstelle übernehmen können (max. zulässige Druckdifferenz)
 
-					var avgBSPVol = bsps.Sum(s => s.Bereitschaftsvolumen.SIValue);
+					var summeBereitschaftsvolumen = bsps.Sum(s => s.Bereitschaftsvolumen.SIValue);
 					var flowRatePS = pss.Sum(s => s.Leistungsdaten.CalcHotWaterVolumeFlow(s.Heizwasserbedarf, _model.Zapftemperatur, _heizen.Bereitschaft.Vorlauftemperatur, _model.Heizen.KaltwasserTemperatur.SIValue, s.HeizwasserUserDefined.SIValue));
 					// This is the time until the standby volume of the storage tanks is drawn down
 					// by the summed hot-water flow of the stations. For example, 0.5 m³ at 0.0005
 					// m³/s gives 1000 s, which is shown as 16.7 minutes. If the summed flow is
 					// zero, the division yields infinity or NaN instead of throwing.
-					var flowRateByDiffTempFW = avgBSPVol / flowRatePS;
+					var entleerzeit = summeBereitschaftsvolumen / flowRatePS;
 
 					var hintergrund = Resources.rs_BitteStutzengroeszeBeachten;
-					var text = string.Format(Resources.rs_FriwaPufferWirdInXMinutenEntleert, UnitConvert.ToUserValueAndUnitWithDecimalPlaces(avgBSPVol, Quantity.Speichervolumen, 0), UnitConvert.ToUserValueAndUnitWithDecimalPlaces(flowRatePS, Quantity.Bedarfsrate, 0), UnitConvert.ToUserValueWithDecimalPlaces(flowRateByDiffTempFW, Unit.Minute, 1));
+					var text = string.Format(Resources.rs_FriwaPufferWirdInXMinutenEntleert, UnitConvert.ToUserValueAndUnitWithDecimalPlaces(summeBereitschaftsvolumen, Quantity.Speichervolumen, 0), UnitConvert.ToUserValueAndUnitWithDecimalPlaces(flowRatePS, Quantity.Bedarfsrate, 0), UnitConvert.ToUserValueWithDecimalPlaces(entleerzeit, Unit.Minute, 1));
 
 					// string.Format returns the resource text even when all of its arguments are
 					// empty, so the branch is taken unless that resource itself is empty.
@@ -899,7 +899,7 @@ namespace QuareTix.Diwa
 				return;
 			}
 
-			var imageColum = 2;
+			var textSpalten = 2;
 			var imageHeigt = 80;
 			int[] zeilenBreite1 = new int[] { 30, 30, 40 };   //Anlagenstandortort
 			int[] zeilenBreite2 = new int[] { 30, 30, 40 };   //Kontaktdaten
@@ -968,7 +968,7 @@ namespace QuareTix.Diwa
 			{
 				_docxFile.Text(Resources.rs_Planer, HEADING2);
 				table = NewTable(3, zeilenBreite2, TABLE_WHITE_BACKROUND);
-				table.AddRowWithImage(data, Planer, nrOfColums: imageColum, imgColum: 0, imgHeigt: imageHeigt);
+				table.AddRowWithImage(data, Planer, nrOfColums: textSpalten, imgColum: 0, imgHeigt: imageHeigt);
 				table.Save();
 				_docxFile.Newline();
 			}
@@ -988,7 +988,7 @@ namespace QuareTix.Diwa
 			{
 				_docxFile.Text(Resources.rs_Fachunternehmen, HEADING2);
 				table = NewTable(3, zeilenBreite2, TABLE_WHITE_BACKROUND);
-				table.AddRowWithImage(data, Fachunternehmen, nrOfColums: imageColum, imgColum: 0, imgHeigt: imageHeigt);
+				table.AddRowWithImage(data, Fachunternehmen, nrOfColums: textSpalten, imgColum: 0, imgHeigt: imageHeigt);
 				table.Save();
 				_docxFile.Newline();
 			}
@@ -1006,7 +1006,7 @@ namespace QuareTix.Diwa
 			{
 				_docxFile.Text(Resources.rs_AnlagenbetreiberEndkunde, HEADING2);
 				table = NewTable(3, zeilenBreite2, TABLE_WHITE_BACKROUND);
-				table.AddRowWithImage(data, AnlagenBetreiberArchitekt, nrOfColums: imageColum, imgColum: 0, imgHeigt: imageHeigt);
+				table.AddRowWithImage(data, AnlagenBetreiberArchitekt, nrOfColums: textSpalten, imgColum: 0, imgHeigt: imageHeigt);
 				table.Save();
 				_docxFile.Newline();
 			}
@@ -1027,7 +1027,7 @@ namespace QuareTix.Diwa
 				{
 					_docxFile.Text(Resources.rs_Berichtersteller, HEADING2);
 					table = NewTable(3, zeilenBreite2, TABLE_WHITE_BACKROUND);
-					table.AddRowWithImage(data, Name, nrOfColums: imageColum, imgColum: 0, imgHeigt: imageHeigt);
+					table.AddRowWithImage(data, Name, nrOfColums: textSpalten, imgColum: 0, imgHeigt: imageHeigt);
 					table.Save();
 					_docxFile.Newline();
 				}

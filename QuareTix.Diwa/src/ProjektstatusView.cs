@@ -655,20 +655,20 @@ namespace QuareTix.Diwa
             {
                 foreach (var pair in _speicherPanels)
                 {
-                    var view = pair.speicherInfo;
+                    var presenter = pair.speicherInfo;
 
-                    bool isVorwaerm = view.SpeicherData.IstVorwaermspeicher;
+                    bool isVorwaerm = presenter.SpeicherData.IstVorwaermspeicher;
 
-                    view.SpeicherData.Berechnungsvariante = _projekt.Model.Berechnungsvariante;
-                    view.SpeicherData.Zapftemperatur = _projekt.Model.Zapftemperatur;
+                    presenter.SpeicherData.Berechnungsvariante = _projekt.Model.Berechnungsvariante;
+                    presenter.SpeicherData.Zapftemperatur = _projekt.Model.Zapftemperatur;
                     // Preheating tabs get the preheating temperatures, and all other tabs get the
                     // standby ones.
-                    view.SpeicherData.Heiztemperatur = isVorwaerm ? _projekt.Model.Heizen.Vorwaermung.Vorlauftemperatur : _projekt.Model.Heizen.Bereitschaft.Vorlauftemperatur;
-                    view.SpeicherData.Kaltwassertemperatur = _projekt.Model.Heizen.KaltwasserTemperatur.SIValue;
-                    view.SpeicherData.Speichertemperatur = isVorwaerm ? _projekt.Model.Heizen.Vorwaermung.SpeicherTemperatur.SIValue : _projekt.Model.Heizen.Bereitschaft.SpeicherTemperatur.SIValue;
-                    view.SpeicherData.FriwaRuecklaufTemperaturEingegeben = _projekt.Model.Heizen.FriwaRuecklaufTemperatur.SIValue;
+                    presenter.SpeicherData.Heiztemperatur = isVorwaerm ? _projekt.Model.Heizen.Vorwaermung.Vorlauftemperatur : _projekt.Model.Heizen.Bereitschaft.Vorlauftemperatur;
+                    presenter.SpeicherData.Kaltwassertemperatur = _projekt.Model.Heizen.KaltwasserTemperatur.SIValue;
+                    presenter.SpeicherData.Speichertemperatur = isVorwaerm ? _projekt.Model.Heizen.Vorwaermung.SpeicherTemperatur.SIValue : _projekt.Model.Heizen.Bereitschaft.SpeicherTemperatur.SIValue;
+                    presenter.SpeicherData.FriwaRuecklaufTemperaturEingegeben = _projekt.Model.Heizen.FriwaRuecklaufTemperatur.SIValue;
 
-                    view.Update();
+                    presenter.Update();
                 }
                 
             }

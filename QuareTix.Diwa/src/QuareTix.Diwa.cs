@@ -37,9 +37,9 @@ namespace QuareTix.Diwa
             }
 
             MainView view = new MainView();
-            MainPresenter model = new MainPresenter(view);
+            MainPresenter presenter = new MainPresenter(view);
             // The presenter is built from the view, so the view can only receive it afterwards.
-            view.SetPresenter(model);
+            view.SetPresenter(presenter);
 
             Application.Run(view);
         }

@@ -165,12 +165,12 @@ namespace QuareTix.Diwa
 					AddRow("  " + (Resources.rs_SpeichertemperaturAbk + " = " + UnitConvert.ToUserValueAndUnitWithDecimalPlaces(daten.Zapftemperatur, Quantity.Temperatur, 0)).KK());
 					break;
 				case SpeicherTyp.Frischwasserstation:
-					var leistung = daten.Speicher.Leistungsdaten.CalcHotWaterVolumeFlow(daten.Speicher.Heizwasserbedarf, daten.Zapftemperatur, daten.Heiztemperatur, daten.Kaltwassertemperatur, daten.Speicher.HeizwasserUserDefined.SIValue);
+					var volumenstrom = daten.Speicher.Leistungsdaten.CalcHotWaterVolumeFlow(daten.Speicher.Heizwasserbedarf, daten.Zapftemperatur, daten.Heiztemperatur, daten.Kaltwassertemperatur, daten.Speicher.HeizwasserUserDefined.SIValue);
 
 					// This row must be added before the next line overwrites text_1 and text_2
 					// with the volume flow.
 					AddRow((Resources.rs_EntnahmeZapfleistung).DP(), text_1, text_2);
-					UnitConvert.ToUserValueAndUnitWithSignificantPlaces(leistung, Quantity.Bedarfsrate, 3, out text_1, out text_2);
+					UnitConvert.ToUserValueAndUnitWithSignificantPlaces(volumenstrom, Quantity.Bedarfsrate, 3, out text_1, out text_2);
 					AddRow("  " + (Resources.rs_AustrittstemperaturAbk + " = " + UnitConvert.ToUserValueAndUnitWithDecimalPlaces(daten.Zapftemperatur, Quantity.Temperatur, 0)).KK(), text_1, text_2);
 					break;
 				}

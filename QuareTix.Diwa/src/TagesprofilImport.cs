@@ -167,7 +167,7 @@ namespace QuareTix.Diwa
 					if (this.Inhalt == ImportInhalt.Volumenstrom)
 					{
 						// Rate times interval gives the volume in m³ drawn in this step.
-						double volumenstrom = intervall * UnitConvert.ToSIvalue(ReadDouble(y, this.SpalteVolumenstrom), EinheitVolumenstrom);
+						double volumen = intervall * UnitConvert.ToSIvalue(ReadDouble(y, this.SpalteVolumenstrom), EinheitVolumenstrom);
 						double TKW = this.KaltwasserKonstant ?
 							this.KaltwasserTemperatur.SIValue :
 							UnitConvert.ToSIvalue(ReadDouble(y, this.SpalteTKW), EinheitTemperatur);
@@ -177,7 +177,7 @@ namespace QuareTix.Diwa
 						// Energy in J = V · c · ρ · ΔT, with c = 4186.05 J/(kg·K) and ρ = 1000
 						// kg/m³. For example, 0.001 m³ at 50 K gives about 209 kJ. If TWW is below
 						// TKW, the value is negative.
-						wert = volumenstrom * DiwaKonstanten.Cp * DiwaKonstanten.Rho * (TWW - TKW);
+						wert = volumen * DiwaKonstanten.Cp * DiwaKonstanten.Rho * (TWW - TKW);
 					}
 					else
 					{

@@ -26,7 +26,7 @@ namespace QuareTix.Diwa
     public int LeftMargin { get; set; }
     public int RightMargin { get; set; }
 
-    private int _mainTickLength;
+    private int _mainTickInterval;
     private double _pixelProZeit;
     private int _intervall;
     private int _rangeStufe;
@@ -48,7 +48,7 @@ namespace QuareTix.Diwa
     {
       Height = GuiHelper.ScaleDpi(MathHelper.Round(50 * _properties.Skalierung), null);
       ResetScaling();
-      _mainTickLength = 0;
+      _mainTickInterval = 0;
       MainTickmarks = new List<int>();
     }
 
@@ -70,7 +70,7 @@ namespace QuareTix.Diwa
     {
       get
       {
-        return _mainTickLength;
+        return _mainTickInterval;
       }
     }
 
@@ -155,7 +155,7 @@ namespace QuareTix.Diwa
       {
         i++;
       }
-      _mainTickLength = tickmarkvalues[i] * 60;
+      _mainTickInterval = tickmarkvalues[i] * 60;
 
       MainTickmarks.Clear();
 
@@ -165,13 +165,13 @@ namespace QuareTix.Diwa
 
       double currentX = LeftMargin;
       MainTickmarks.Add(MathHelper.Round(currentX));
-      currentX += _mainTickLength * _pixelProZeit;
+      currentX += _mainTickInterval * _pixelProZeit;
       // A last tick closer than a tenth of a step to the right end is left out so its label does
       // not overrun the axis.
-      while (currentX <= Width - RightMargin - _mainTickLength * _pixelProZeit / 10)
+      while (currentX <= Width - RightMargin - _mainTickInterval * _pixelProZeit / 10)
       {
         MainTickmarks.Add(MathHelper.Round(currentX));
-        currentX += _mainTickLength * _pixelProZeit;
+        currentX += _mainTickInterval * _pixelProZeit;
       }
     }
 
@@ -222,7 +222,7 @@ namespace QuareTix.Diwa
         _graphics.DrawLine(_properties.AxisPen, startPoint, endPoint);
         // Label i assumes ticks are exactly one step apart starting at StartTime, matching
         // InitDrawInternal.
-        string tLabel = MathHelper.FormatTime(StartTime + i * _mainTickLength, false);
+        string tLabel = MathHelper.FormatTime(StartTime + i * _mainTickInterval, false);
         tSize = TextExtent(tLabel);
         var tPoint = new Point(MathHelper.Round(startPoint.X - tSize.Width / 2), _properties.MainTickmarkLength);
          DrawText(tPoint, tLabel);

@@ -100,8 +100,8 @@ namespace QuareTix.Diwa
 
             if( model.Heizen.Systemtyp == Systemtyp.Speichersystem )
             {
-                Func<Berechnungsschritt, Boolean> istEinerDerber = b => ( b == Berechnungsschritt.Heizen || b == Berechnungsschritt.Speicher );
-                if( istEinerDerber( _profile.Berechnungsschritt ) )
+                Func<Berechnungsschritt, Boolean> istHeizenOderSpeicher = b => ( b == Berechnungsschritt.Heizen || b == Berechnungsschritt.Speicher );
+                if( istHeizenOderSpeicher( _profile.Berechnungsschritt ) )
                 {
                     // Dividing by 86400, the seconds in a day, puts the loss on the same
                     // per-second footing as the power it is compared with.
@@ -132,8 +132,8 @@ namespace QuareTix.Diwa
 
             if( model.Heizen.Systemtyp == Systemtyp.Speichersystem )
             {
-                Func<Berechnungsschritt, Boolean> istEinerDerber = b => ( b == Berechnungsschritt.Heizen || b == Berechnungsschritt.Speicher );
-                if( istEinerDerber( _profile.Berechnungsschritt ) && _profile.Heizlinie.Minimalkapazitaet.IstWert > 0 )
+                Func<Berechnungsschritt, Boolean> istHeizenOderSpeicher = b => ( b == Berechnungsschritt.Heizen || b == Berechnungsschritt.Speicher );
+                if( istHeizenOderSpeicher( _profile.Berechnungsschritt ) && _profile.Heizlinie.Minimalkapazitaet.IstWert > 0 )
                 {
                     Color minKapColor = _profile.Heizlinie.Minimalkapazitaet.Unterschritten ? _properties.HeizenColor : Color.Black;
                     Minimalkapazitaet mk = _profile.Heizlinie.Minimalkapazitaet;

@@ -238,16 +238,16 @@ namespace OpenXMLDocxReport
                     Bitmap img = new Bitmap(tempImageFile);
                     // This is the fixed base size: 1200 * 634 = 760800 EMU, about 79.9 after
                     // dividing by 9525.
-                    double widthinEMU = imageheight * 634; //EMU: Englisch metric units
+                    double imageHeightEmu = imageheight * 634; //EMU: Englisch metric units
                     double aspectRatio = (double)img.Width / (double)img.Height;
                     // This scales the base by width/height, so a 200x100 PNG gives 760800 * 2 =
                     // 1521600 EMU.
-                    double heightInEMU = widthinEMU * aspectRatio;
+                    double imageWidthEmu = imageHeightEmu * aspectRatio;
                     // LoadImage turns its first size argument into the horizontal extent, so the
                     // aspect-scaled value passed first sets the drawn width and the fixed 760800
                     // EMU value sets the drawn height. Both are divided by 9525 here and
                     // multiplied by 9525 again in LoadImage.
-                    Drawing drawing = LoadImage(headerPart.GetIdOfPart(drawingImagePart), imagepath, "HeaderImage",heightInEMU/9525, widthinEMU / 9525);
+                    Drawing drawing = LoadImage(headerPart.GetIdOfPart(drawingImagePart), imagepath, "HeaderImage",imageWidthEmu/9525, imageHeightEmu / 9525);
                     headerP.Append(new Run(drawing));
                 }
             }
@@ -285,14 +285,14 @@ namespace OpenXMLDocxReport
         {
             // The arguments were divided by 9525 by the caller, so multiplying here restores EMU.
             // Both extents are cast to long and the fraction is truncated.
-            double a4WidthEMU = 9525 * inWidth;
-            double a4HeightEMU = 9525 * inHeight;
+            double widthEmu = 9525 * inWidth;
+            double heightEmu = 9525 * inHeight;
 
 
             var element =
                  new Drawing(
                      new DW.Inline(
-                         new DW.Extent() { Cx = (long)a4WidthEMU, Cy = (long)a4HeightEMU },
+                         new DW.Extent() { Cx = (long)widthEmu, Cy = (long)heightEmu },
                          new DW.EffectExtent()
                          {
                              LeftEdge = 0L,
@@ -339,7 +339,7 @@ namespace OpenXMLDocxReport
                                      new PIC.ShapeProperties(
                                          new D.Transform2D(
                                              new D.Offset() { X = 0L, Y = 0L },
-                                             new D.Extents() { Cx = (long)a4WidthEMU, Cy = (long)a4HeightEMU }),
+                                             new D.Extents() { Cx = (long)widthEmu, Cy = (long)heightEmu }),
                                          new D.PresetGeometry(
                                              new D.AdjustValueList()
                                          )

@@ -204,13 +204,13 @@ namespace OpenXMLDocxReport
             }
             // Reads the index before incrementing it, so the first data row gets the even color,
             // and colors alternate on every AddRow call. Header rows don't advance the counter.
-            var even = _rowIndex++  % 2 == 0 ? _style.TableEvenRowBackroundColor : _style.TableOddRowBackroundColor;
+            var fill = _rowIndex++  % 2 == 0 ? _style.TableEvenRowBackroundColor : _style.TableOddRowBackroundColor;
             for (int i = 0; i < _columnCount; i++)
             {
                 // Indexes text by column, so AddRow(string[]) needs at least as many entries as
                 // layout columns. The nine-argument overload always supplies nine, which limits it
                 // to nine columns.
-                AddCell(tableRow, text[i], _columnWidth[i], _columnJustification[i], even);
+                AddCell(tableRow, text[i], _columnWidth[i], _columnJustification[i], fill);
             }
             Append(tableRow);
         }
