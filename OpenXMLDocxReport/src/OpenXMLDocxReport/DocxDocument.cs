@@ -637,8 +637,9 @@ namespace OpenXMLDocxReport
 			var cols = sp.GetFirstChild<Columns>();
 			if (cols == null)
 			{
-				var prev = sp.ChildElements.LastOrDefault(e => e is HeaderReference || e is FooterReference || e is FootnoteProperties || e is EndnoteProperties || e is SectionType || e is PageSize || e is PageMargin || e is PaperSource || e is PageBorders || e is LineNumberType || e is PageNumberType);
-				cols = prev != null ? sp.InsertAfter(new Columns(), prev) : sp.PrependChild(new Columns());
+				// AddChild places the element where the section-properties schema orders it.
+				cols = new Columns();
+				sp.AddChild(cols);
 			}
 
 			cols.EqualWidth = true;          // gleiche Breite je Spalte
