@@ -138,7 +138,7 @@ namespace OpenXMLDocxReport
         {
             // The template is opened read-only. The cloned nodes are independent copies, so the
             // target does not depend on this package.
-            var templatePackage = WordprocessingDocument.Open(templatePath, false);
+            using var templatePackage = WordprocessingDocument.Open(templatePath, false);
             var templateDoc = templatePackage.MainDocumentPart.Document;
             var templateBody = templateDoc.Body;
 
@@ -170,7 +170,6 @@ namespace OpenXMLDocxReport
                 // jetzt kann der Rest nach targetBody
                 targetBody.Append(clonedChild);
             }
-            templatePackage.Dispose();
             
 
             // This runs before the sectPr is appended. The sectPr holds no Text nodes, so the
