@@ -39,9 +39,9 @@ namespace Diwa.Tests
 
     static void Eingabe(MainPresenter p, string name, string text) => Eingabe(Control<Control>(p, name), text);
 
-    /// <summary>Answers Yes where a message box offers it, otherwise OK.</summary>
-    static List<string> MitJa(Action aktion) => MitDialogen(aktion, DialogResult.OK, (typeof(Form), f =>
-      f.DialogResult = f.GetType().GetField("msgbox_buttons", Privat)?.GetValue(f).ToString().StartsWith("Yes") == true ? DialogResult.Yes : DialogResult.OK));
+    /// <summary>Answers Yes where a message box offers it, otherwise OK (or the given answer).</summary>
+    static List<string> MitJa(Action aktion, DialogResult sonst = DialogResult.OK) => MitDialogen(aktion, DialogResult.OK, (typeof(Form), f =>
+      f.DialogResult = f.GetType().GetField("msgbox_buttons", Privat)?.GetValue(f).ToString().StartsWith("Yes") == true ? DialogResult.Yes : sonst));
 
     static List<string> Gehe(MainPresenter p, PageID id) => MitJa(() => p.NavigationChangedRequest(id));
 
@@ -211,8 +211,7 @@ namespace Diwa.Tests
       Assert.Equal(1, Projekt(p).Model.Speicher.Count);
       Gehe(p, PageID.Systemtyp);
       // Yes to deleting the storages, then Cancel on the new type's default temperatures: nothing changes.
-      MitDialogen(() => Control<RadioButton>(p, "RB_Speicherladesystem").Checked = true, DialogResult.OK, (typeof(Form), f =>
-        f.DialogResult = f.GetType().GetField("msgbox_buttons", Privat)?.GetValue(f).ToString().StartsWith("Yes") == true ? DialogResult.Yes : DialogResult.Cancel));
+      MitJa(() => Control<RadioButton>(p, "RB_Speicherladesystem").Checked = true, DialogResult.Cancel);
       Assert.Equal(Systemtyp.Speichersystem, Projekt(p).Model.Heizen.Systemtyp);
       Assert.Equal(1, Projekt(p).Model.Speicher.Count);
       var dialoge = MitJa(() => Control<RadioButton>(p, "RB_Speicherladesystem").Checked = true);
