@@ -86,6 +86,7 @@ namespace QuareTix.DiwaCalculations
             _steps = steps;
             _cancelled = false;
             CalculationPreferences.BerechnungenUI.LockUI(true);
+            bool fehlgeschlagen = false;
             try
             {
                 InternalCalculation();
@@ -93,11 +94,13 @@ namespace QuareTix.DiwaCalculations
             catch
             {
                 CalculationPreferences.BerechnungenUI.CloseIterationProgress();
+                fehlgeschlagen = true;
             }
 
             // The cancelled flag is set through the progress dialog's cancel handler during an
-            // iteration.
-            if (_cancelled)
+            // iteration. A calculation that failed is finished the same way, so no partial
+            // curves are kept as results.
+            if (_cancelled || fehlgeschlagen)
                 FinalizeCancelledCalculation();
             else
                 FinalizeCalculation();
@@ -684,7 +687,7 @@ namespace QuareTix.DiwaCalculations
                 CalculationPreferences.BerechnungenUI.UpdateIterationProgress(Resources.rs_Leistung.DPL() +
                     UnitConvert.ToUserValueAndUnitWithDecimalPlaces(leistungBereitschaft,
                         Quantity.ThermischeLeistung, 1));
-                bool berechnungAbbrechen = speichersystem && (leistungVorwaermung <
+                bool berechnungAbbrechen = speichersystem && (leistungBereitschaft <
                                                               heizlinie.BedarfMitVerlusten.MaxSteigung.Wert);
                 if (speichersystem && zweispeicherSystem)
                 {
@@ -980,9 +983,9 @@ namespace QuareTix.DiwaCalculations
                     anzIterationen = anzIterationenMax + 1;
             } while ((deltaPhi < 0 || deltaPhi > abweichungIdeal) && anzIterationen != anzIterationenMax + 1);
 
-            // Returns the best overshoot only when the count equals anzIterationenMax; otherwise
-            // it returns the last phi tried.
-            return anzIterationen == anzIterationenMax ? nennleistung_V : phi;
+            // On abort (the sentinel anzIterationenMax + 1) it returns the best overshoot;
+            // otherwise the phi that met the goal.
+            return anzIterationen == anzIterationenMax + 1 ? nennleistung_V : phi;
         }
 
         internal double CalculateStartLeistung()

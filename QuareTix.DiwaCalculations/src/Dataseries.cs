@@ -185,12 +185,12 @@ namespace QuareTix.DiwaCalculations
 		internal void GetCsvData(StringBuilder output, double faktor, double offset)
 		{
 			string line = "Minute;kWh";
-			output.Append(line);
+			output.AppendLine(line);
 			for (int i = 00; i <= Count - 2; i++)
 			{
-				// Each row is the energy in one interval, divided by faktor and less offset. Rows
-				// are appended without line breaks.
-				output.Append(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0};{1}", i, (this.Data[i + 1] - this.Data[i]) / faktor - offset));
+				// Each row is the energy in one interval, divided by faktor and less offset, on
+				// its own line.
+				output.AppendLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0};{1}", i, (this.Data[i + 1] - this.Data[i]) / faktor - offset));
 			}
 		}
 
@@ -267,9 +267,7 @@ namespace QuareTix.DiwaCalculations
 		/// </summary>
 		internal void Insert(int start, int dauer, double wert)
 		{
-			// The series is extended first so that stop_idx can be indexed. ZeitErweitern rounds
-			// to whole intervals, so stop_idx is only covered when start + dauer lines up closely
-			// with the grid.
+			// The series is extended first so that stop_idx can be indexed.
 			ZeitErweitern(start + dauer);
 			int start_idx = (start - this.StartTime) / this.Interval;
 			// wert is ramped linearly from start_idx to stop_idx, and every later sample gets the
@@ -285,6 +283,9 @@ namespace QuareTix.DiwaCalculations
 			{
 				this.Data[i] += wert;
 			}
+			this._maxValid = false;
+			this._minValid = false;
+			this._maxSteigungValid = false;
 		}
 
 		internal double Max
@@ -392,9 +393,8 @@ namespace QuareTix.DiwaCalculations
 			if (neueStoppZeit <= this.StopTime)
 				return;
 
-			// Adds half an interval before dividing, so it rounds to the nearest whole interval.
-			// With Interval 60, a gap of 29 s adds nothing and 30 s adds one sample.
-			int n = (neueStoppZeit - this.StopTime + (this.Interval / 2)) / this.Interval;
+			// Rounds up to whole intervals. With Interval 60, a gap of 1 s to 60 s adds one sample.
+			int n = (neueStoppZeit - this.StopTime + this.Interval - 1) / this.Interval;
 			double last = this.Last;
 			for (int i = 0; i < n; i++)
 			{

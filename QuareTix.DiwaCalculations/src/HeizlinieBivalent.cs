@@ -39,9 +39,7 @@ namespace QuareTix.DiwaCalculations
 			{
 				// Verluste der Standardspeicher
 				_bereitschaftsVerlustleistung = Speicher.StandardStandbyVerluste(_bereitschaftsVolumen, _heizen.Bereitschaft.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
-				// The non-storage branch sizes the preheating loss from the preheating volume in
-				// the heating settings, not from the preheating volume field used elsewhere.
-				_vorwaermVerlustleistung = Speicher.StandardStandbyVerluste(_heizen.Vorwaermung.Volumen.SIValue, _heizen.Vorwaermung.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
+				_vorwaermVerlustleistung = Speicher.StandardStandbyVerluste(_vorwaermVolumen, _heizen.Vorwaermung.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 			}
 		}
 

@@ -37,9 +37,7 @@ namespace QuareTix.DiwaCalculations
 			{
 				// Verluste der Standardspeicher
 				_bereitschaftsVerlustleistung = Speicher.StandardStandbyVerluste(_bereitschaftsVolumen, _heizen.Bereitschaft.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
-				// The standard-loss branch takes the preheating volume from the heating settings
-				// rather than from the preheating volume field.
-				_vorwaermVerlustleistung = Speicher.StandardStandbyVerluste(_heizen.Vorwaermung.Volumen.SIValue, _heizen.Vorwaermung.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
+				_vorwaermVerlustleistung = Speicher.StandardStandbyVerluste(_vorwaermVolumen, _heizen.Vorwaermung.SpeicherTemperatur.SIValue) / DiwaKonstanten.SekundenProTag;
 			}
 		}
 

@@ -443,32 +443,29 @@ namespace QuareTix.DiwaCalculations
             else
             {
                 if (!Int32.TryParse(dur[0].Trim(), out int std))
-                    value = 0;
+                    return false;
                 else
                     value = std * 3600;
             }
 
             if (dur.Length > 1)
             {
-                // A minute part that cannot be parsed is skipped, and the hours are kept.
                 if (!Int32.TryParse(dur[1].Trim(), out int min))
-                    value += 0;
+                    return false;
                 else
                     value += min * 60;
             }
             if (dur.Length > 2)
             {
-                // A seconds part that cannot be parsed resets the whole value to zero.
                 if (!Int32.TryParse(dur[2].Trim(), out int sec))
-                    value = 0;
+                    return false;
                 else
                     value += sec;
             }
 
             value *= vz;
 
-            // The input counts as parsed even when some of its parts failed. Only a wrong number
-            // of parts returns false.
+            // A wrong number of parts, or a part that cannot be parsed, returns false.
             return true;
         }
 

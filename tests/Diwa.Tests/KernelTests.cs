@@ -184,6 +184,27 @@ namespace Diwa.Tests
       }
     }
 
+    [Fact]
+    public void Datenreihe_Einfuegen_Verlaengern_und_Csv()
+    {
+      var reihe = new Dataseries("Bedarf", 60);
+      reihe.Add(0); reihe.Add(0); reihe.Add(0);
+      Assert.Equal((0.0, 0.0), (reihe.Max, reihe.MaxSteigung.Wert));
+      // A draw inserted after Max and the peak slope were read shows in both.
+      reihe.Insert(60, 60, 3600);
+      Assert.Equal((3600.0, 60.0), (reihe.Max, reihe.MaxSteigung.Wert));
+
+      // Extending 20 s past the end reaches that time.
+      int ende = reihe.StopTime + 20;
+      reihe.ZeitErweitern(ende);
+      Assert.True(reihe.StopTime >= ende);
+
+      // The export into the caller's text: the header and a line per interval.
+      var text = new System.Text.StringBuilder();
+      reihe.GetCsvData(text, 3.6e6, 0);
+      Assert.Equal(reihe.Count, text.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Length);
+    }
+
     #endregion
 
     #region Heizen und Speicher
