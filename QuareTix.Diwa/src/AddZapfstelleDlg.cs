@@ -40,9 +40,8 @@ namespace QuareTix.Diwa
                     return null;
                 }
 
-                // The row index is used directly as the list index, so grid rows must stay in list
-                // order.
-                return _zapfstellen[LST_Zapfstellen.CurrentRow.Index];
+                // Each row carries its Zapfstelle, so a sorted grid still returns the one shown.
+                return (Zapfstelle)LST_Zapfstellen.CurrentRow.Tag;
             }
         }
 
@@ -88,6 +87,7 @@ namespace QuareTix.Diwa
             int i = 0;
             foreach (Zapfstelle z in _zapfstellen)
             {
+                LST_Zapfstellen.Rows[i].Tag = z;
                 LST_Zapfstellen.Rows[i].Cells[COL_NAME].Value = z.GetFullName(Berechnungsvariante.Normalverteilung);
                 // Rate and duration are shown only for a positive duration. Otherwise those cells
                 // stay empty.

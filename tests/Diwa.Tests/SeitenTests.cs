@@ -163,7 +163,11 @@ namespace Diwa.Tests
     [Fact]
     public void Abweichende_Normalverteilung_gibt_eine_Bedarfskurve() => Mit((view, p) =>
     {
+      Gehe(p, PageID.Heizen);
+      Assert.True(Projekt(p).Profile.Heizlinie.IsValid);
+      // The new variant has no demand unit yet, so its demand calculation fails: the old heating curve goes with it.
       Variante(p, "BT_NormalverteilungAbweichend");
+      Assert.False(Projekt(p).Profile.Heizlinie.IsValid);
       Klick(p, "BT_AddBedarfseinheit");
       Zapfstelle(p, 0);
       Assert.Single(Projekt(p).Model.Bedarf_NormalverteilungAbweichend.Bedarfseinheiten[0].Zapfstellen);
@@ -174,8 +178,18 @@ namespace Diwa.Tests
     public void Seriell_gibt_eine_Bedarfskurve() => Mit((view, p) =>
     {
       Variante(p, "BT_SerielleBedarfe");
-      Zapfstelle(p, 5);
+      // A list sorted by name: the row picked is the draw-off point added.
+      string gezeigt = null;
+      MitDialogen(() => Klick(p, "BT_AddZapfstelle"), DialogResult.OK, (typeof(AddZapfstelleDlg), f =>
+      {
+        var liste = Control<DataGridView>(f, "LST_Zapfstellen");
+        liste.Sort(liste.Columns[0], System.ComponentModel.ListSortDirection.Descending);
+        liste.CurrentCell = liste.Rows[0].Cells[0];
+        gezeigt = (string)liste.Rows[0].Cells[0].Value;
+        Control<Button>(f, "BT_OK").PerformClick();
+      }));
       Assert.Single(Projekt(p).Model.Bedarf_Seriell.Zapfstellen);
+      Assert.Equal(gezeigt, Projekt(p).Model.Bedarf_Seriell.Zapfstellen[0].GetFullName(Berechnungsvariante.Normalverteilung));
       Assert.True(Projekt(p).Profile.Bedarf.MittlereSteigung > 0);
     });
 
@@ -188,6 +202,10 @@ namespace Diwa.Tests
       Eingabe(p, "TXT_Profil_Nutzeranzahl", "1");
       var zapfstelle = Projekt(p).Model.Bedarf_Komplex.Zapfstellen[0];
       Assert.Equal(1, zapfstelle.Zapfprofile[0].Nutzeranzahl.SIValue);
+      // A start time with a letter in its minutes is ignored.
+      var start = zapfstelle.Zapfprofile[0].Startzeit.SIValue;
+      Eingabe(p, "TXT_Profil_Entnahmebeginn", "10:3O");
+      Assert.Equal(start, zapfstelle.Zapfprofile[0].Startzeit.SIValue);
       var steigung = Projekt(p).Profile.Bedarf.MittlereSteigung;
       Assert.True(steigung > 0);
 

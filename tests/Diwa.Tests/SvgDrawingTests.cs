@@ -83,10 +83,13 @@ namespace Diwa.Tests
       stile.AddStyle(stil, Color.Blue, Color.Yellow, 1, true);
       var kontext = new ModelDrawingContext(stile) { ViewBox = new DrawingRect(100, 100, 200, 150) };
       kontext.DrawRectangle(new DrawingPoint(120, 110), new DrawingSize(20, 10), stil, true);
+      // An outline of the same style leaves the first rectangle filled.
+      kontext.DrawRectangle(new DrawingPoint(150, 110), new DrawingSize(20, 10), stil, false);
       using (var bmp = kontext.GetBitmap(2))
       {
         Assert.Equal(201, bmp.Width);
         Assert.Equal(Color.Yellow.ToArgb(), bmp.GetPixel(60, 30).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(120, 30).ToArgb());
         Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(90, 30).ToArgb());
       }
     }

@@ -123,16 +123,17 @@ namespace QuareTix.Common.Drawing
         
 
         /// <summary>
-        /// The style object is shared through the dictionary, so setting IsFilled here changes it
-        /// for every element that uses this style, including earlier ones.
+        /// The style object is shared through the dictionary, so the rectangle gets its own copy
+        /// with the fill flag, and other elements of this style keep theirs.
         /// </summary>
         public void DrawRectangle(DrawingPoint pos, DrawingSize size, Guid style, Boolean isFilled)
         {
             var svgRectangle = new SvgRectangle();
             svgRectangle.Rectangle = new DrawingRect(pos, size);
             svgRectangle.RadiusEdge = new DrawingSize(0.0F, 0.0F);
-            svgRectangle.Style = _styles[style];
-            svgRectangle.Style.IsFilled = isFilled;
+            var sharedStyle = _styles[style];
+            svgRectangle.Style = new SvgStyle { Color = sharedStyle.Color, FillColor = sharedStyle.FillColor, Width = sharedStyle.Width,
+                IsFilled = isFilled, FontSize = sharedStyle.FontSize, FontFamily = sharedStyle.FontFamily };
             _svg.AddElement(svgRectangle, _currentLayerName);
         }
 
