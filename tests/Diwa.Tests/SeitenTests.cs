@@ -52,13 +52,24 @@ namespace Diwa.Tests
       Gehe(p, PageID.Bedarf);
     }
 
-    /// <summary>Picks a row of AddZapfstelleDlg (0-10: the DIN 4708 draw-off points) and confirms.</summary>
-    static List<string> Zapfstelle(MainPresenter p, int zeile) => MitDialogen(() => Klick(p, "BT_AddZapfstelle"), DialogResult.OK, (typeof(AddZapfstelleDlg), f =>
+    /// <summary>
+    /// Picks a row of AddZapfstelleDlg (0-10: the DIN 4708 draw-off points), on request after sorting by name
+    /// downwards, and confirms. Gives the name shown in that row.
+    /// </summary>
+    static string Zapfstelle(MainPresenter p, int zeile, bool nachNameAbsteigend = false)
     {
-      var liste = Control<DataGridView>(f, "LST_Zapfstellen");
-      liste.CurrentCell = liste.Rows[zeile].Cells[0];
-      Control<Button>(f, "BT_OK").PerformClick();
-    }));
+      string gezeigt = null;
+      MitDialogen(() => Klick(p, "BT_AddZapfstelle"), DialogResult.OK, (typeof(AddZapfstelleDlg), f =>
+      {
+        var liste = Control<DataGridView>(f, "LST_Zapfstellen");
+        if (nachNameAbsteigend)
+          liste.Sort(liste.Columns[0], System.ComponentModel.ListSortDirection.Descending);
+        liste.CurrentCell = liste.Rows[zeile].Cells[0];
+        gezeigt = (string)liste.CurrentRow.Cells[0].Value;
+        Control<Button>(f, "BT_OK").PerformClick();
+      }));
+      return gezeigt;
+    }
 
     static List<string> Produktnamen(MainPresenter p) => Control<DataGridView>(p, "GRID_Products").Rows.Cast<DataGridViewRow>()
       .Select(r => (r.Cells[13].Value as SpeicherInfoData)?.Speicher.Baureihe).ToList();
@@ -179,15 +190,7 @@ namespace Diwa.Tests
     {
       Variante(p, "BT_SerielleBedarfe");
       // A list sorted by name: the row picked is the draw-off point added.
-      string gezeigt = null;
-      MitDialogen(() => Klick(p, "BT_AddZapfstelle"), DialogResult.OK, (typeof(AddZapfstelleDlg), f =>
-      {
-        var liste = Control<DataGridView>(f, "LST_Zapfstellen");
-        liste.Sort(liste.Columns[0], System.ComponentModel.ListSortDirection.Descending);
-        liste.CurrentCell = liste.Rows[0].Cells[0];
-        gezeigt = (string)liste.Rows[0].Cells[0].Value;
-        Control<Button>(f, "BT_OK").PerformClick();
-      }));
+      var gezeigt = Zapfstelle(p, 0, nachNameAbsteigend: true);
       Assert.Single(Projekt(p).Model.Bedarf_Seriell.Zapfstellen);
       Assert.Equal(gezeigt, Projekt(p).Model.Bedarf_Seriell.Zapfstellen[0].GetFullName(Berechnungsvariante.Normalverteilung));
       Assert.True(Projekt(p).Profile.Bedarf.MittlereSteigung > 0);
